@@ -1,0 +1,296 @@
+namespace Assets.Scripts.Menu.MenuAchievement {
+    using SimpleJson;
+    using Assets.Scripts.Menu.MenuAchievement.SubPanel;
+    using System;
+    using System.Collections.Generic;
+    using System.Globalization;
+    using System.Linq;
+    using UnityEngine;
+
+    /// <summary>
+    /// Hosts four tabs (daily activity, achievement, gift, backpack); only one is highlighted at a
+    /// time, and CurrentHighlight doubles as the "already open" guard for every click handler.
+    /// </summary>
+    internal class UIAchievementController : MenuRootController {
+        public UIAchievementSubController AchievementControl;
+        public ButtonHighlightObject HighlightObject;
+
+        public void OnClickBackpack() {
+            if (this.HighlightObject.CurrentHighlight == ButtonHighlightObject.HighlightID.Backpack) {
+                return;
+            }
+            this.AchievementControl.Disable();
+            this.HighlightObject.Highlight(ButtonHighlightObject.HighlightID.Backpack);
+            // The callback reopens the achievement menu with no close handler when the bag closes,
+            // so leaving the bag returns here.
+            Singleton<MenuBag>.ins.Show(delegate {
+                Singleton<global::MenuAchievement>.ins.Show(null);
+            });
+        }
+
+        public void OnClickBusinessGift() {
+            if (this.HighlightObject.CurrentHighlight == ButtonHighlightObject.HighlightID.BusinessGift) {
+                return;
+            }
+            this.AchievementControl.Disable();
+            this.HighlightObject.Highlight(ButtonHighlightObject.HighlightID.BusinessGift);
+            Singleton<MenuBag>.ins.ShowGift(delegate {
+                Singleton<global::MenuAchievement>.ins.Show(null);
+            });
+        }
+
+        public void OnClickClose() {
+            Singleton<global::MenuAchievement>.ins.Close();
+        }
+
+        public void OnClickDailyActivity() {
+            if (this.HighlightObject.CurrentHighlight == ButtonHighlightObject.HighlightID.DailyActivity) {
+                return;
+            }
+            // Highlight is cleared before the request so a repeat click while waiting is not
+            // swallowed by the guard; InitData sets the real highlight only after a successful
+            // response.
+            this.HighlightObject.Highlight(ButtonHighlightObject.HighlightID.None);
+            this.AchievementControl.Disable();
+            Singleton<MenuConnecting>.ins.Show();
+            // Both tabs fetch the same list; only the callback differs, filtering SubType 1 for
+            // daily activity and SubType 2 for achievements.
+            MonoSingleton<WWWConnect>.ins.Request("area.achieveHandler.getAchievementList", new JsonObject(),
+                    E_SignalType.OnRefreshAchievement, this.CallBackOfRefreshDailyActivity);
+        }
+
+        public void OnClickAchievement() {
+            if (this.HighlightObject.CurrentHighlight == ButtonHighlightObject.HighlightID.Achievement) {
+                return;
+            }
+            this.HighlightObject.Highlight(ButtonHighlightObject.HighlightID.None);
+            this.AchievementControl.Disable();
+            Singleton<MenuConnecting>.ins.Show();
+            MonoSingleton<WWWConnect>.ins.Request("area.achieveHandler.getAchievementList", new JsonObject(),
+                    E_SignalType.OnRefreshAchievement, this.CallBackOfRefreshAchievement);
+        }
+
+        /// <summary>
+        /// Refetches only for the two server-backed tabs; with Backpack, BusinessGift or None
+        /// highlighted it does nothing.
+        /// </summary>
+        public void ReloadCurrentAchievement() {
+            if (this.HighlightObject.CurrentHighlight == ButtonHighlightObject.HighlightID.Achievement) {
+                this.HighlightObject.Highlight(ButtonHighlightObject.HighlightID.None);
+                this.AchievementControl.Disable();
+                Singleton<MenuConnecting>.ins.Show();
+                MonoSingleton<WWWConnect>.ins.Request("area.achieveHandler.getAchievementList", new JsonObject(),
+                        E_SignalType.OnRefreshAchievement, this.CallBackOfRefreshAchievement);
+            } else if (this.HighlightObject.CurrentHighlight == ButtonHighlightObject.HighlightID.DailyActivity) {
+                this.HighlightObject.Highlight(ButtonHighlightObject.HighlightID.None);
+                this.AchievementControl.Disable();
+                Singleton<MenuConnecting>.ins.Show();
+                MonoSingleton<WWWConnect>.ins.Request("area.achieveHandler.getAchievementList", new JsonObject(),
+                        E_SignalType.OnRefreshAchievement, this.CallBackOfRefreshDailyActivity);
+            }
+        }
+
+        private void CallBackOfRefreshAchievement(JsonObject response) {
+            // On error the connecting overlay is hidden here; the early returns for a missing or
+            // unparsable "flags" leave it shown.
+            if (response.StandardErrorHandler()) {
+                Singleton<MenuConnecting>.ins.Hide();
+                return;
+            }
+            object obj2;
+            if (!response.TryGetValue("flags", out obj2)) {
+                return;
+            }
+            List<int> list = new List<int>();
+            try {
+                // "flags" is one decimal digit per achievement ID: character j belongs to ID j+1.
+                // For "012", ID 1 gets 0, ID 2 gets 1, ID 3 gets 2. Any non-digit throws and the
+                // whole response is dropped.
+                string str = obj2.ToString().Trim();
+                for (int i = str.Length, j = 0; j < i; j++) {
+                    list.Add((short) Convert.ToInt16(str[j].ToString(CultureInfo.InvariantCulture)));
+                }
+            } catch {
+                return;
+            }
+            Dictionary<int, int> source = new Dictionary<int, int>();
+            bool flag = false;
+            for (int k = 0; k < list.Count; k++) {
+                int id = k + 1;
+                foreach (AchievementConfigure configure in StaticConfigure.ins.achievementConfigure) {
+                    if (((configure.IsShow == 1) && (configure.ID == id)) && (configure.SubType == ((short) 2))) {
+                        // Only the first upgrade-level achievement not in state 2 is listed, so a
+                        // chain of such entries shows one slot at a time. A state-2 entry breaks
+                        // only the inner loop, so later IDs are still checked.
+                        if (AchievementDragSlotData.HardcodeCategory(configure.ID) == AchievementCategory.AchievementForXUpgradeLevel) {
+                            if (!flag) {
+                                if (list[k] == 2) {
+                                    break;
+                                }
+                                flag = true;
+                                // Dictionary.Add throws on a duplicate key, so
+                                // achievementConfigure must not hold two shown SubType 2 rows with
+                                // the same ID.
+                                source.Add(configure.ID, list[k]);
+                            }
+                        } else {
+                            source.Add(configure.ID, list[k]);
+                        }
+                    }
+                }
+            }
+            if (!flag) {
+                // With no pending upgrade-level entry, a placeholder slot with ID -4 and state 2
+                // is added instead. Its negative key sorts ahead of every real ID.
+                source.Add(-4, 2);
+            }
+            // Dictionary enumeration order is not guaranteed, so a key-ordered copy is built to
+            // set slot order; at two entries or fewer the insertion order is kept as is.
+            if (source.Count > 2) {
+                source = (from key in source
+                    orderby key.Key
+                    select key).ToDictionary<KeyValuePair<int, int>, int, int>((Func<KeyValuePair<int, int>, int>) (keyItem => keyItem.Key), (Func<KeyValuePair<int, int>, int>) (valueItem => valueItem.Value));
+            }
+            // Each flag digit is cast straight to AchievementDragSlotData.State, so the server
+            // digits must match that enum's values.
+            List<AchievementDragSlotData> slotDatas = (from keyValuePair in source select new AchievementDragSlotData(keyValuePair.Key, (AchievementDragSlotData.State) keyValuePair.Value)).ToList<AchievementDragSlotData>();
+            this.InitData(ButtonHighlightObject.HighlightID.Achievement, slotDatas);
+        }
+
+        private void CallBackOfRefreshDailyActivity(JsonObject response) {
+            if (response.StandardErrorHandler()) {
+                Singleton<MenuConnecting>.ins.Hide();
+                return;
+            }
+            object obj2;
+            if (!response.TryGetValue("flags", out obj2)) {
+                return;
+            }
+            List<int> list = new List<int>();
+            try {
+                string str = obj2.ToString().Trim();
+                for (int i = str.Length, j = 0; j < i; j++) {
+                    list.Add((short) Convert.ToInt16(str[j].ToString(CultureInfo.InvariantCulture)));
+                }
+            } catch {
+                return;
+            }
+            Dictionary<int, int> source = new Dictionary<int, int>();
+            bool flag = false;
+            for (int k = 0; k < list.Count; k++) {
+                int id = k + 1;
+                foreach (AchievementConfigure configure in StaticConfigure.ins.achievementConfigure) {
+                    if (((configure.IsShow == 1) && (configure.ID == id)) && (configure.SubType == ((short) 1))) {
+                        // Only one fixed-time daily entry is shown: the first one not in state 2
+                        // whose Parameter2 hour is still ahead of the server clock. Entries whose
+                        // hour has passed are skipped.
+                        if (AchievementDragSlotData.HardcodeCategory(configure.ID) == AchievementCategory.DailyActivityForFixedTimeStamp) {
+                            if (!flag) {
+                                if (list[k] == 2) {
+                                    break;
+                                }
+                                // Hours compare on ServerTime, so the device clock does not decide
+                                // which timed reward appears.
+                                if (ServerTime.Now.Hour < configure.Parameter2) {
+                                    flag = true;
+                                    source.Add(configure.ID, list[k]);
+                                    break;
+                                }
+                            }
+                        } else {
+                            source.Add(configure.ID, list[k]);
+                        }
+                    }
+                }
+            }
+            if (!flag) {
+                // Placeholder slot ID -1 stands in when no timed daily entry qualifies, and sorts
+                // first.
+                source.Add(-1, 2);
+            }
+            if (source.Count > 2) {
+                source = (from key in source
+                    orderby key.Key
+                    select key).ToDictionary<KeyValuePair<int, int>, int, int>((Func<KeyValuePair<int, int>, int>) (keyItem => keyItem.Key), (Func<KeyValuePair<int, int>, int>) (valueItem => valueItem.Value));
+            }
+            List<AchievementDragSlotData> slotDatas = (from keyValuePair in source select new AchievementDragSlotData(keyValuePair.Key, (AchievementDragSlotData.State) keyValuePair.Value)).ToList<AchievementDragSlotData>();
+            this.InitData(ButtonHighlightObject.HighlightID.DailyActivity, slotDatas);
+        }
+
+        private void InitData(ButtonHighlightObject.HighlightID highlightId, List<AchievementDragSlotData> slotDatas) {
+            this.AchievementControl.Init(slotDatas);
+            this.AchievementControl.Show();
+            this.HighlightObject.Highlight(highlightId);
+        }
+
+        [Serializable]
+        public class ButtonHighlightObject {
+            public GameObject Achievement;
+            public GameObject Backpack;
+            public GameObject BusinessGift;
+            public GameObject DailyActivity;
+            public UILabel MainTitle;
+            public UILabel SubTitle;
+            public GameObject TitleObject;
+
+            /// <summary>
+            /// None hides every tab marker and the title. Any other value shows exactly one marker,
+            /// sets both title labels from localization, and shows the title.
+            /// </summary>
+            public void Highlight(HighlightID highlightId) {
+                this.CurrentHighlight = highlightId;
+                if (highlightId == HighlightID.None) {
+                    this.DailyActivity.SetActive(false);
+                    this.Achievement.SetActive(false);
+                    this.BusinessGift.SetActive(false);
+                    this.Backpack.SetActive(false);
+                    this.TitleObject.SetActive(false);
+                } else {
+                    if (highlightId == HighlightID.DailyActivity) {
+                        this.DailyActivity.SetActive(true);
+                        this.Achievement.SetActive(false);
+                        this.BusinessGift.SetActive(false);
+                        this.Backpack.SetActive(false);
+                        this.MainTitle.text = Localization.instance.Get("Achievement_MAIN_DAILYACTIVITY_TITLE");
+                        this.SubTitle.text = Localization.instance.Get("Achievement_SUB_DAILYACTIVITY_TITLE");
+                    }
+                    if (highlightId == HighlightID.Achievement) {
+                        this.DailyActivity.SetActive(false);
+                        this.Achievement.SetActive(true);
+                        this.BusinessGift.SetActive(false);
+                        this.Backpack.SetActive(false);
+                        this.MainTitle.text = Localization.instance.Get("Achievement_MAIN_ACHIEVEMENT_TITLE");
+                        this.SubTitle.text = Localization.instance.Get("Achievement_SUB_ACHIEVEMENT_TITLE");
+                    }
+                    if (highlightId == HighlightID.BusinessGift) {
+                        this.DailyActivity.SetActive(false);
+                        this.Achievement.SetActive(false);
+                        this.BusinessGift.SetActive(true);
+                        this.Backpack.SetActive(false);
+                        this.MainTitle.text = Localization.instance.Get("Achievement_MAIN_BUSSINESSGIFT_TITLE");
+                        this.SubTitle.text = Localization.instance.Get("Achievement_SUB_BUSSINESSGIFT_TITLE");
+                    }
+                    if (highlightId == HighlightID.Backpack) {
+                        this.DailyActivity.SetActive(false);
+                        this.Achievement.SetActive(false);
+                        this.BusinessGift.SetActive(false);
+                        this.Backpack.SetActive(true);
+                        this.MainTitle.text = Localization.instance.Get("Achievement_MAIN_BACKPACK_TITLE");
+                        this.SubTitle.text = Localization.instance.Get("Achievement_SUB_BACKPACK_TITLE");
+                    }
+                    this.TitleObject.SetActive(true);
+                }
+            }
+
+            public HighlightID CurrentHighlight { get; private set; }
+
+            public enum HighlightID {
+                None,
+                DailyActivity,
+                Achievement,
+                BusinessGift,
+                Backpack
+            }
+        }
+    }
+}

@@ -1,0 +1,6 @@
+public enum E_HorizontalAlign
+{
+    Left = 0,
+    Center,
+    Right,
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Menu区域
+/// </summary>
+public class MenuPlot : MenuBase<MenuPlot>
+{
+   
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using Holoville.HOTween;
+using Holoville.HOTween.Plugins;
+
+public class UIMenuAnnounce : MenuRootController
+{
+
+	void OnButtonClickClose(GameObject go)
+	{
+		// The close button unloads the menu, which triggers MenuAnnounce's stored close callback.
+		Unload();
+	}
+
+}
