@@ -2,12 +2,6 @@ using System;
 using ProtoBuf;
 using CodeTitans.JSon;
 
-public enum AlchemyPotState
-{
-    Idle = 0,           // 空闲中
-    Metallurge = 1,     // 炼金中
-}
-
 //坩埚信息
 [Serializable]
 [ProtoContract]

@@ -1,0 +1,192 @@
+// Stand-in for the Unity engine (UnityEngine.GameObject): components, activation, messages, blank placeholders.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> m_components = new List<Component>();
+        internal bool m_activeSelf = true;
+        internal bool m_placeholder;    // blank stand-in for a prefab that has no file: fills what a prefab would have wired
+        internal bool m_asset;          // loaded from Resources: no frame loop until instantiated
+        private Transform m_transform;
+
+        public int layer;
+        public string tag = "Untagged";
+
+        public GameObject() : this("New Game Object")
+        {
+        }
+
+        public GameObject(string name) : this(name, true)
+        {
+        }
+
+        internal GameObject(string name, bool inScene)
+        {
+            this.name = name;
+            m_transform = new Transform();
+            Attach(m_transform);
+            if (inScene) PlayerLoop.AddRoot(this);
+        }
+
+        public Transform transform
+        {
+            get { return m_transform; }
+        }
+
+        public GameObject gameObject
+        {
+            get { return this; }
+        }
+
+        public bool activeSelf
+        {
+            get { return m_activeSelf; }
+        }
+
+        public bool activeInHierarchy
+        {
+            get
+            {
+                for (Transform t = m_transform; t != null; t = t.parent)
+                    if (!t.gameObject.m_activeSelf) return false;
+                return !m_asset && !m_destroyed;
+            }
+        }
+
+        public Renderer renderer
+        {
+            get { return GetComponent<Renderer>(); }
+        }
+
+        public void SetActive(bool value)
+        {
+            if (m_activeSelf == value) return;
+            bool was = activeInHierarchy;
+            m_activeSelf = value;
+            PlayerLoop.ActiveChanged(this, was);
+        }
+
+        internal void Attach(Component c)
+        {
+            c.m_gameObject = this;
+            m_components.Add(c);
+        }
+
+        public Component AddComponent(Type componentType)
+        {
+            var c = (Component)Activator.CreateInstance(componentType, true);
+            Attach(c);
+            if (m_placeholder) FillPlaceholderFields(c, 0);
+            PlayerLoop.Added(c);
+            return c;
+        }
+
+        public T AddComponent<T>() where T : Component
+        {
+            return (T)AddComponent(typeof(T));
+        }
+
+        // A component added to a blank placeholder gets blank children for the objects its prefab would have wired.
+        internal static void FillPlaceholderFields(Component c, int depth)
+        {
+            if (depth > 3) return;
+            for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                    if (f.GetValue(c) != null) continue;
+                    Type ft = f.FieldType;
+                    if (ft.IsArray && (typeof(Component).IsAssignableFrom(ft.GetElementType()) || ft.GetElementType() == typeof(GameObject)))
+                        f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+                    else if (ft == typeof(GameObject))
+                        f.SetValue(c, c.transform.FindOrMake(f.Name).gameObject);
+                    else if (ft == typeof(Transform))
+                        f.SetValue(c, c.transform.FindOrMake(f.Name));
+                    else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract)
+                    {
+                        GameObject child = c.transform.FindOrMake(f.Name).gameObject;
+                        Component existing = child.GetComponent(ft);
+                        if (existing == null)
+                        {
+                            existing = (Component)Activator.CreateInstance(ft, true);
+                            child.Attach(existing);
+                            FillPlaceholderFields(existing, depth + 1);
+                            PlayerLoop.Added(existing);
+                        }
+                        f.SetValue(c, existing);
+                    }
+                }
+        }
+
+        public Component GetComponent(Type type)
+        {
+            foreach (Component c in m_components)
+                if (type.IsInstanceOfType(c) && !c.m_destroyed) return c;
+            return null;
+        }
+
+        public Component GetComponent(string type)
+        {
+            foreach (Component c in m_components)
+                if (c.GetType().Name == type && !c.m_destroyed) return c;
+            return null;
+        }
+
+        public T GetComponent<T>() where T : Component
+        {
+            return GetComponent(typeof(T)) as T;
+        }
+
+        public T[] GetComponents<T>() where T : Component
+        {
+            var list = new List<T>();
+            foreach (Component c in m_components)
+                if (c is T t && !c.m_destroyed) list.Add(t);
+            return list.ToArray();
+        }
+
+        public T GetComponentInChildren<T>() where T : Component
+        {
+            return m_transform.FirstInChildren<T>();
+        }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component
+        {
+            return m_transform.AllInChildren<T>(includeInactive);
+        }
+
+        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            if (!activeInHierarchy) return;
+            bool found = false;
+            foreach (Component c in m_components.ToArray())
+                if (c is MonoBehaviour mb && !c.m_destroyed)
+                    found |= mb.CallMessage(methodName, value);
+            if (!found && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
+        }
+
+        public void SendMessage(string methodName, SendMessageOptions options)
+        {
+            SendMessage(methodName, null, options);
+        }
+
+        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            foreach (Transform child in m_transform.m_children.ToArray())
+                child.gameObject.BroadcastMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
+            SendMessage(methodName, value, options);
+        }
+
+        public static GameObject Find(string name)
+        {
+            foreach (GameObject go in PlayerLoop.AllObjects())
+                if (go.name == name && go.activeInHierarchy) return go;
+            return null;
+        }
+    }
+}
