@@ -60,14 +60,10 @@ public class BattleUnit
     [JSonMember]
     public int m_exp;
 
-    /// <summary>
-    /// m_SGCount and m_subAttribute both use protobuf tag 15; changing either tag changes the wire
-    /// format.
-    /// </summary>
     [ProtoMember(15), JSonMember(SuppressThrowWhenMissing = true)]
     public int m_SGCount;
 
-    [ProtoMember(15), JSonMember(SuppressThrowWhenMissing = true)]
+    [ProtoMember(16), JSonMember(SuppressThrowWhenMissing = true)]
     public int m_subAttribute;
 
     [ProtoIgnore]

@@ -11,4 +11,5 @@ public enum E_BattleUnitType
     Assist = 1 << 1,
     Leader = 1 << 2,
     Boss = 1 << 3,
+    Maid = 1 << 4,
 }

@@ -732,12 +732,9 @@ public class PVPEntity
 {
 	[JSonMemberAttribute, ProtoMember(1)]
 	public long nDBID;
-	[JSonMemberAttribute, ProtoMember(2)]
+	[JSonMemberAttribute, ProtoMember(24)]
 	public int nLv;
 
-	/// <summary>
-	/// This uses ProtoMember(2), the same tag as nLv, so protobuf cannot tell the two fields apart.
-	/// </summary>
 	[JSonMemberAttribute, ProtoMember(2)]
 	public int nMaidID0;
 	[JSonMemberAttribute, ProtoMember(3)]
