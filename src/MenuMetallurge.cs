@@ -8,7 +8,7 @@ public class MenuMetallurge : MenuBase<MenuMetallurge>
         {
             base.Show(true);
         }
-        else if (con_state == E_ConnectionState.Connected1 || con_state == E_ConnectionState.Offline)
+        else if (con_state == E_ConnectionState.Online || con_state == E_ConnectionState.Offline)
         {
             RequestGetAlchemyInfo();
         }

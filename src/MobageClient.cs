@@ -69,7 +69,7 @@ public class MobageClient : MonoBehaviour
     {
       if (m_pomeloClient != null && !m_pomeloClient.Closed())
       {
-        return E_ConnectionState.Connected;
+        return E_ConnectionState.Online;
       }
       else
       {

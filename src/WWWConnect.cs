@@ -56,7 +56,7 @@ public class WWWConnect : MonoSingleton<WWWConnect>
 	public static int port = 0;					/// 连接端口
 
     private static string m_macAddress;
-    private string DMPHost = "dmp.mobage.cn";
+    private string DMPHost = Singleton<GameDefine>.ins.DMP_HOST;
     private int MobageAppId = 0;
     private string DMPKey = "YOUR_DMP_KEY";
     private string DMPPath = "/action";
@@ -75,11 +75,11 @@ public class WWWConnect : MonoSingleton<WWWConnect>
 			{
 				// Reading the client can throw, and that is treated as Offline. LocalMode always
 				// wins over the real link.
-				return m_isLocalMode ? E_ConnectionState.LocalMode : (Singleton<PC>.ins.pc != null && !Singleton<PC>.ins.pc.Closed() ? E_ConnectionState.Connected : E_ConnectionState.Offline);
+				return m_isLocalMode ? E_ConnectionState.Local : (Singleton<PC>.ins.pc != null && !Singleton<PC>.ins.pc.Closed() ? E_ConnectionState.Online : E_ConnectionState.Offline);
 			}
 			catch
 			{
-				return  m_isLocalMode ? E_ConnectionState.LocalMode : E_ConnectionState.Offline;
+				return  m_isLocalMode ? E_ConnectionState.Local : E_ConnectionState.Offline;
 			}
 		}
 	}

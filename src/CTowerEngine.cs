@@ -1,0 +1,12 @@
+//*************************************************************************
+/// <summary>
+/// Tower flow of PlayerInfoManager: entering opens the tower menu.
+/// </summary>
+//*************************************************************************
+public class CTowerEngine
+{
+    public void EnterTowerMenu()
+    {
+        Singleton<MenuTower>.ins.OpenTower();
+    }
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+//*************************************************************************
+/// <summary>
+/// Keeps the hint flags (E_HintType bits) that the server sends as "_n".
+/// </summary>
+//*************************************************************************
+public class GameHintManager : MonoSingleton<GameHintManager>
+{
+    private uint m_flags = 0;
+
+    public uint Flags
+    {
+        get { return m_flags; }
+    }
+
+    public void SetFlag(uint hintFlags)
+    {
+        m_flags = hintFlags;
+    }
+
+    public bool HasFlag(E_HintType hint)
+    {
+        return (m_flags & (uint)hint) != 0;
+    }
+}

@@ -1,0 +1,9 @@
+//*************************************************************************
+/// <summary>
+/// What the player typed in before the role exists.
+/// </summary>
+//*************************************************************************
+public class GlobalPlayer
+{
+    public string name;
+}

@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using SimpleJson;
+using UnityEngine;
+
+//*************************************************************************
+/// <summary>
+/// Handlers of the server pushes, bound by WWWConnect to the route in "_r". Each updates
+/// PlayerInfoManager and fires the signal that the waiting request registered.
+/// </summary>
+//*************************************************************************
+public class WWWCallback : MonoSingleton<WWWCallback>
+{
+    [RequestHandler("onPlayer")]
+    public void OnPlayer(JsonObject data)
+    {
+        if (!data.IsError()) {
+            Singleton<PlayerInfoManager>.ins.LocalPlayer = data.ToString().FromJSonString<PlayerInfo>();
+        }
+        Singleton<SignalSlot>.ins.Fire(E_SignalType.OnPlayer, data);
+    }
+
+    [RequestHandler("onPlayerChange")]
+    public void OnPlayerChange(JsonObject data)
+    {
+        if (!data.IsError()) {
+            ApplyChange(data.ToString().FromJSonString<RespPlayerChange>());
+        }
+        Singleton<SignalSlot>.ins.Fire(E_SignalType.OnPlayerChange, data);
+    }
+
+    /// <summary>
+    /// Writes a change push into the local player: set fields replace, adds append, dels remove.
+    /// </summary>
+    public static void ApplyChange(RespPlayerChange change)
+    {
+        PlayerInfo player = Singleton<PlayerInfoManager>.ins.LocalPlayer;
+        if (player == null) {
+            return;
+        }
+        if (change.profile != null) {
+            CopySetFields(change.profile, player.profile);
+        }
+        List<MaidInfo> maids = new List<MaidInfo>(player.maids);
+        foreach (RespMaidChange m in change.maids_add ?? new RespMaidChange[0]) {
+            MaidInfo maid = new MaidInfo();
+            CopySetFields(m, maid);
+            maids.Add(maid);
+        }
+        foreach (RespMaidChange m in change.maids_mod ?? new RespMaidChange[0]) {
+            MaidInfo maid = maids.Find(x => x.id == m.id);
+            if (maid != null) {
+                CopySetFields(m, maid);
+                maid.ClearCacheInfo();
+            }
+        }
+        maids.RemoveAll(x => Array.IndexOf(change.maids_del ?? new long[0], x.id) >= 0);
+        player.maids = maids.ToArray();
+
+        List<ItemInfo> items = new List<ItemInfo>(player.items);
+        List<RespItemChange> itemChanges = new List<RespItemChange>(change.items_add ?? new RespItemChange[0]);
+        itemChanges.AddRange(change.items_mod ?? new RespItemChange[0]);
+        foreach (RespItemChange c in itemChanges) {
+            ItemInfo item = items.Find(x => x.configid == c.configid);
+            if (item == null) {
+                item = new ItemInfo();
+                item.configid = c.configid;
+                items.Add(item);
+            }
+            if (c.amount != -1) {
+                item.amount = c.amount;
+            }
+        }
+        items.RemoveAll(x => Array.IndexOf(change.items_del ?? new int[0], x.configid) >= 0);
+        player.items = items.ToArray();
+    }
+
+    // Copies each public field that the change set (not -1, null or empty) to the member of the same name.
+    private static void CopySetFields(object from, object to)
+    {
+        foreach (FieldInfo f in from.GetType().GetFields()) {
+            object v = f.GetValue(from);
+            if (v == null || v.Equals(-1) || v.Equals(-1L) || v.Equals(string.Empty)) {
+                continue;
+            }
+            FieldInfo tf = to.GetType().GetField(f.Name);
+            PropertyInfo tp = to.GetType().GetProperty(f.Name);
+            if (tf != null && tf.FieldType == f.FieldType) {
+                tf.SetValue(to, v);
+            }
+            else if (tp != null && tp.CanWrite && tp.PropertyType == f.FieldType) {
+                tp.SetValue(to, v, null);
+            }
+        }
+    }
+}
