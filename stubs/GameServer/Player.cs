@@ -1,0 +1,61 @@
+// Stand-in for the game's servers: one player's state (account, role profile, items, maids), kept in memory.
+using System;
+using SimpleJson;
+
+namespace GameServer
+{
+    /// <summary>
+    /// Profile holds every [JSonMember] field of ProfileInfo (src/PlayerInfoManager.cs); Items holds
+    /// {configid, amount} (ItemInfo) and Maids the MaidInfo fields {id, configid, lv, ...}.
+    /// </summary>
+    public class Player
+    {
+        public readonly long Id;
+        public readonly string Name;
+        public readonly string Pwd;
+        public readonly JsonObject Profile;
+        public readonly JsonArray Items = new JsonArray();
+        public readonly JsonArray Maids = new JsonArray();
+        public uint Hints;
+
+        /// <summary>
+        /// A new role: level 1 with the starting points, no items or maids, guide not started.
+        /// </summary>
+        public Player(long id, string name, string pwd, string roleName, int avatar)
+        {
+            Id = id;
+            Name = name;
+            Pwd = pwd;
+            int now = Server.Now;
+            Profile = new JsonObject
+            {
+                { "name", roleName }, { "lv", 1 }, { "AP", 20 }, { "BP", 5 }, { "CP", 10 }, { "FP", 0 },
+                { "exp", 0 }, { "Aexp", 0 }, { "money", 1000 }, { "gold", 100 }, { "gachaticket", 1 },
+                { "formation", new long[12] }, { "itemformation", new int[0] }, { "alchemyformation", new long[0] },
+                { "captain", 0 }, { "missionId", 0 }, { "missionState", 0 }, { "useAPTime", now }, { "useBPTime", now },
+                { "career", avatar }, { "notify", 0 }, { "lastSCTime", 0 }, { "pkWin", 0 }, { "pkLose", 0 },
+                { "dailyFlag", 0 }, { "alchemyAssistCount", 0 }, { "sayHelloCount", 0 }, { "missionChapter", 0 },
+                { "guideFlag", 0 }, { "lastMysteryGachaTime", 0 }, { "collection", new uint[0] }, { "sweepPoint", 0 },
+                { "lastSweepTime", 0 }, { "additiveMaidSlot", 0 }, { "monthly", 0 }, { "vip", 0 }, { "goldrealin", 0 },
+                { "tower_captain", 0 }, { "tower_formation", new long[12] }, { "SP", 5 }, { "useSPTime", now },
+                { "soulCrystal", 0 }, { "dailyFinishStage", 0 }, { "dailyPVPChipTines", 0 }, { "dailyGachaTimes", 0 },
+                { "dailySocBossTimes", 0 }, { "dailyPVPLadderTimes", 0 }, { "achievementFlag0", 0 },
+                { "achievementFlag1", 0 }, { "monthlyShineFlag", 0 },
+            };
+        }
+
+        /// <summary>
+        /// An integer profile field, e.g. player["gold"] -= cost.
+        /// </summary>
+        public int this[string key]
+        {
+            get { return Convert.ToInt32(Profile[key]); }
+            set { Profile[key] = value; }
+        }
+
+        public JsonObject ToJson()
+        {
+            return new JsonObject { { "id", Id }, { "uid", Name }, { "profile", Profile }, { "items", Items }, { "maids", Maids } };
+        }
+    }
+}

@@ -1,0 +1,50 @@
+// Stand-in for the game's servers: runs the gate, connector, auth and content servers until killed or "quit" on stdin.
+using System;
+using System.Threading;
+
+namespace GameServer
+{
+    /// <summary>
+    /// Settings come as NAME=value arguments or environment variables: GATE_PORT (13010),
+    /// CONNECTOR_PORT (13011), AUTH_PORT (13012), CONTENT_PORT (18080), SERVER_VERSION (1.4.0),
+    /// CONTENT_DIR and RESOURCES_DIR (the repository's stubs/GameServer/content and Resources).
+    /// </summary>
+    public static class Program
+    {
+        public static void Main(string[] args)
+        {
+            Server server = new Server();
+            server.Version = Setting(args, "SERVER_VERSION") ?? server.Version;
+            server.ContentDir = Setting(args, "CONTENT_DIR") ?? server.ContentDir;
+            server.ResourcesDir = Setting(args, "RESOURCES_DIR") ?? server.ResourcesDir;
+            server.Start(Port(args, "GATE_PORT", 13010), Port(args, "CONNECTOR_PORT", 13011),
+                Port(args, "AUTH_PORT", 13012), Port(args, "CONTENT_PORT", 18080));
+            Console.WriteLine("GameServer {0}: gate {1}, connector {2}, auth {3}, content http://127.0.0.1:{4}/",
+                server.Version, server.GatePort, server.ConnectorPort, server.AuthPort, server.ContentPort);
+
+            string line;
+            while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
+            {
+            }
+            if (line == null)
+                Thread.Sleep(Timeout.Infinite);
+            server.Stop();
+        }
+
+        private static string Setting(string[] args, string name)
+        {
+            foreach (string arg in args)
+            {
+                if (arg.StartsWith(name + "=", StringComparison.Ordinal))
+                    return arg.Substring(name.Length + 1);
+            }
+            return Environment.GetEnvironmentVariable(name);
+        }
+
+        private static int Port(string[] args, string name, int port)
+        {
+            string value = Setting(args, name);
+            return string.IsNullOrEmpty(value) ? port : int.Parse(value);
+        }
+    }
+}

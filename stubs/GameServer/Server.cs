@@ -1,0 +1,143 @@
+// Stand-in for the game's servers: starts the gate, connector, auth and content servers and keeps the route table and player state.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using SimpleJson;
+
+namespace GameServer
+{
+    /// <summary>
+    /// Tests start it in-process: new Server().Start() picks free loopback ports, read back from
+    /// GatePort, ConnectorPort, AuthPort and ContentPort. Settings are fields, set before Start.
+    /// </summary>
+    public class Server
+    {
+        public string Version = "1.4.0";
+        public string DmpEnv = "local";
+        public int HeartbeatSeconds = 10;
+        public string ContentDir = RepoPath("stubs/GameServer/content");
+        public string ResourcesDir = RepoPath("Resources");
+
+        /// <summary>
+        /// Route -> handler. A handler gets the session and the request body and returns the ack;
+        /// "_c" 200 and "_t" are added to the ack when it has none. Handlers run one at a time.
+        /// </summary>
+        public readonly Dictionary<string, Func<Session, JsonObject, JsonObject>> Routes = new Dictionary<string, Func<Session, JsonObject, JsonObject>>();
+
+        /// <summary>
+        /// Players by account name; OAuth tokens the auth server issued (temporary token -> secret,
+        /// access token -> oauth2 token).
+        /// </summary>
+        public readonly Dictionary<string, Player> Players = new Dictionary<string, Player>();
+        public readonly Dictionary<string, string> TempTokens = new Dictionary<string, string>();
+        public readonly Dictionary<string, string> AccessTokens = new Dictionary<string, string>();
+
+        private readonly PomeloServer m_gate;
+        private readonly PomeloServer m_connector;
+        private readonly PomeloServer m_auth;
+        private readonly ContentServer m_content;
+
+        public Server()
+        {
+            m_gate = new PomeloServer(this, "gate.");
+            m_connector = new PomeloServer(this, "connector.", "area.");
+            m_auth = new PomeloServer(this, "auth.");
+            m_content = new ContentServer(this);
+
+            Routes["gate.gateHandler.queryconnector"] = GateHandler.QueryConnector;
+            Routes["connector.entryHandler.entry"] = EntryHandler.Entry;
+            Routes["area.playerHandler.getPlayerInfo"] = PlayerHandler.GetPlayerInfo;
+            Routes["area.playerHandler.createRole"] = PlayerHandler.CreateRole;
+            Routes["auth.mobageHandler.requestTempToken"] = AuthHandler.RequestTempToken;
+            Routes["auth.mobageHandler.requestTokenCredential"] = AuthHandler.RequestTokenCredential;
+        }
+
+        public int GatePort { get { return m_gate.Port; } }
+        public int ConnectorPort { get { return m_connector.Port; } }
+        public int AuthPort { get { return m_auth.Port; } }
+        public int ContentPort { get { return m_content.Port; } }
+
+        /// <summary>
+        /// The bodies of the last ContentServer.MAX_POSTS analytics POSTs, oldest first.
+        /// </summary>
+        public string[] ActionPosts { get { return m_content.Posts; } }
+
+        public static int Now { get { return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); } }
+
+        /// <summary>
+        /// Port 0 picks a free port.
+        /// </summary>
+        public void Start(int gatePort = 0, int connectorPort = 0, int authPort = 0, int contentPort = 0)
+        {
+            m_gate.Start(gatePort);
+            m_connector.Start(connectorPort);
+            m_auth.Start(authPort);
+            m_content.Start(contentPort);
+        }
+
+        public void Stop()
+        {
+            m_gate.Stop();
+            m_connector.Stop();
+            m_auth.Stop();
+            m_content.Stop();
+        }
+
+        internal JsonObject Handle(Session session, string route, JsonObject msg)
+        {
+            Func<Session, JsonObject, JsonObject> handler;
+            JsonObject ack;
+            lock (Players)
+            {
+                try
+                {
+                    ack = Routes.TryGetValue(route, out handler) && session.Listener.Serves(route) ? handler(session, msg) : Error(404);
+                }
+                catch (Exception e)
+                {
+                    Console.Error.WriteLine(route + ": " + e);
+                    ack = Error(500);
+                }
+                if (!ack.ContainsKey("_c"))
+                    ack["_c"] = 200;
+                ack["_t"] = Now;
+                if (session.Player != null)
+                    ack["_n"] = session.Player.Hints;
+            }
+            return ack;
+        }
+
+        public static JsonObject Error(int code)
+        {
+            return new JsonObject { { "_c", code } };
+        }
+
+        public static string Str(JsonObject msg, string key)
+        {
+            object value;
+            return msg.TryGetValue(key, out value) && value != null ? Convert.ToString(value) : null;
+        }
+
+        public static int Int(JsonObject msg, string key)
+        {
+            object value;
+            return msg.TryGetValue(key, out value) && value != null ? Convert.ToInt32(value) : 0;
+        }
+
+        /// <summary>
+        /// A path in the repository, found by walking up from the program and the working folder.
+        /// </summary>
+        private static string RepoPath(string relative)
+        {
+            foreach (string start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
+            {
+                for (DirectoryInfo dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
+                {
+                    if (Directory.Exists(Path.Combine(dir.FullName, "stubs", "GameServer")))
+                        return Path.Combine(dir.FullName, relative);
+                }
+            }
+            return Path.GetFullPath(relative);
+        }
+    }
+}
