@@ -13,7 +13,8 @@ namespace GameServer
     /// <summary>
     /// GET /&lt;any&gt;/Android/&lt;file&gt; or /&lt;file&gt; serves the file from the content folder,
     /// its bundles folder or the Resources folder. BundleVersion.txt and BundleInfo.bytes (protobuf
-    /// BundleInfo {version, metaList [{path, md5}]}) are computed from the bundles at start.
+    /// BundleInfo {version, metaList [{path, md5}]}) are computed from the bundles at start, and
+    /// ConfigureVersion.txt from Configure.bytes.
     /// </summary>
     public class ContentServer
     {
@@ -113,6 +114,8 @@ namespace GameServer
                     body = Encoding.UTF8.GetBytes(m_bundleVersion.ToString());
                 else if (file == "BundleInfo.bytes")
                     body = m_bundleInfo;
+                else if (file == "ConfigureVersion.txt")
+                    body = ConfigureVersion();
                 else
                     body = ReadFile(file);
             }
@@ -133,6 +136,47 @@ namespace GameServer
                     return File.ReadAllBytes(full);
             }
             return null;
+        }
+
+        /// <summary>
+        /// The version (field 1) of the LZF-compressed StaticConfigure protobuf in Configure.bytes,
+        /// written as the client writes it once it has loaded the file.
+        /// </summary>
+        private byte[] ConfigureVersion()
+        {
+            byte[] bytes = ReadFile("Configure.bytes");
+            if (bytes == null)
+                return null;
+            byte[] data = CLZF2.Decompress(bytes);
+            int version = 0;
+            for (int pos = 0; pos < data.Length; )
+            {
+                long key = ReadVarint(data, ref pos);
+                int wireType = (int)(key & 7);
+                if (wireType == 0)
+                {
+                    long value = ReadVarint(data, ref pos);
+                    if (key >> 3 == 1)
+                        version = (int)value;
+                }
+                else if (wireType == 2)
+                    pos += (int)ReadVarint(data, ref pos);
+                else
+                    pos += wireType == 1 ? 8 : 4;
+            }
+            return Encoding.UTF8.GetBytes(version.ToString());
+        }
+
+        private static long ReadVarint(byte[] data, ref int pos)
+        {
+            long value = 0;
+            for (int shift = 0; ; shift += 7)
+            {
+                byte b = data[pos++];
+                value |= (long)(b & 0x7f) << shift;
+                if (b < 0x80)
+                    return value;
+            }
         }
 
         /// <summary>
