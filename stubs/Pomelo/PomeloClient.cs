@@ -213,7 +213,7 @@ namespace Pomelo.DotNetClient
                     {
                         if (messageType == MessageType.MSG_RESPONSE && m_callbacks.TryGetValue(id, out action))
                             m_callbacks.Remove(id);
-                        else if (messageType == MessageType.MSG_PUSH)
+                        else if (messageType == MessageType.MSG_PUSH && route != null)
                             m_events.TryGetValue(route, out action);
                     }
                     Invoke(action, msg);
