@@ -12,7 +12,7 @@ public class PlayerInfo
     [JSonMember]
     public long id;
     [JSonMember]
-    public long uid;
+    public string uid;
     [JSonMember]
     public ProfileInfo profile = new ProfileInfo();
     [JSonMember(SuppressThrowWhenMissing = true)]
@@ -52,7 +52,7 @@ public class PlayerInfo
     {
         PlayerInfo info = new PlayerInfo();
         info.id = 1;
-        info.uid = 1;
+        info.uid = "local";
         info.profile.name = "Local";
         info.profile.lv = 1;
         info.profile.AP = StaticConfigure.ins.playerAttr.maxAP;

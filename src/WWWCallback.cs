@@ -16,7 +16,7 @@ public class WWWCallback : MonoSingleton<WWWCallback>
     public void OnPlayer(JsonObject data)
     {
         if (!data.IsError()) {
-            Singleton<PlayerInfoManager>.ins.LocalPlayer = data.ToString().FromJSonString<PlayerInfo>();
+            Singleton<PlayerInfoManager>.ins.LocalPlayer = data["player"].ToString().FromJSonString<PlayerInfo>();
         }
         Singleton<SignalSlot>.ins.Fire(E_SignalType.OnPlayer, data);
     }
