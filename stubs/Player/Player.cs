@@ -4,6 +4,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Text;
 using System.Threading;
 using UnityEngine;
 
@@ -11,9 +12,10 @@ public static class Player
 {
     public const float FrameStep = 1f / 30f;
 
-    // Menu prefabs whose root controller is not named "UI" + the prefab's name.
+    // Prefabs whose component is not the menu convention's (a menu prefab carries "UI" + its name).
     private static readonly Dictionary<string, string> s_controllers = new Dictionary<string, string>
     {
+        { "Prefabs/ClickAnim", "UIAnimController" },
     };
 
     private static readonly Stopwatch s_clock = Stopwatch.StartNew();
@@ -28,14 +30,30 @@ public static class Player
         return scene;
     }
 
-    // Instantiating a menu prefab gives its root controller, as the prefab would carry it.
+    // Instantiating a menu prefab gives its root controller, as the prefab would carry it: under Camera/MenuRoot,
+    // the NGUI editor's layout that MenuManager takes apart. A tween there sits on a widget, as in a prefab.
+    // The menu stage "MenuPrefabs/CommonStage" is a UIRoot with a camera and a panel.
     private static void BuildPlaceholder(string path, GameObject go)
     {
-        if (!path.StartsWith("MenuPrefabs/")) return;
-        string menu = path.Substring("MenuPrefabs/".Length);
-        if (!s_controllers.TryGetValue(menu, out string controller)) controller = "UI" + menu;
+        if (path == "MenuPrefabs/CommonStage")
+        {
+            go.AddComponent<UIRoot>();
+            go.transform.Find("Camera").gameObject.AddComponent<Camera>();
+            go.transform.Find("Camera/Panel").gameObject.AddComponent<UIPanel>();
+            return;
+        }
+        bool menu = path.StartsWith("MenuPrefabs/");
+        if (!s_controllers.TryGetValue(path, out string controller))
+        {
+            if (!menu) return;
+            controller = "UI" + path.Substring("MenuPrefabs/".Length);
+        }
         Type type = typeof(Player).Assembly.GetType(controller);
-        if (type != null && typeof(Component).IsAssignableFrom(type)) go.AddComponent(type);
+        if (type == null || !typeof(Component).IsAssignableFrom(type)) return;
+        GameObject root = menu ? go.transform.Find("Camera/MenuRoot").gameObject : go;
+        root.AddComponent(type);
+        foreach (UITweener tween in root.GetComponentsInChildren<UITweener>(true))
+            if (tween.GetComponent<UIWidget>() == null && tween.GetComponent<UIPanel>() == null) tween.gameObject.AddComponent<UISprite>();
     }
 
     // Runs n frames, paced to the frame step in real time so that timers and the network agree.
@@ -61,9 +79,63 @@ public static class Player
             case "frames":
                 Frames(int.Parse(arg));
                 return "";
+            case "screen":
+                return ShowScreen();
+            case "click":
+            case "send":
+            case "type":
+                string[] words = arg.Split(new[] { ' ' }, parts[0] == "send" ? 3 : 2);
+                GameObject go = FindNamed(words[0]);
+                if (go == null) return "no object " + words[0];
+                GameObject hit = UICamera.HitObject(go);
+                if (parts[0] == "click") UICamera.Tap(hit);
+                if (hit != go) return words[0] + " is covered by " + hit.name;
+                if (parts[0] == "send") go.SendMessage(words[1], words.Length > 2 ? words[2] : (object)go);
+                if (parts[0] == "type") go.GetComponent<UIInput>().Submit(words.Length > 1 ? words[1] : "");
+                return "";
             default:
                 return "unknown command: " + parts[0];
         }
+    }
+
+    // The active object the path's last part names, whose ancestors hold its earlier parts in order; the
+    // frontmost when several match.
+    private static GameObject FindNamed(string path)
+    {
+        string[] names = path.Split('/');
+        GameObject found = null;
+        foreach (GameObject go in PlayerLoop.AllObjects())
+        {
+            if (!go.activeInHierarchy || go.name != names[names.Length - 1]) continue;
+            int i = names.Length - 2;
+            for (Transform t = go.transform.parent; t != null && i >= 0; t = t.parent)
+                if (t.name == names[i]) i--;
+            if (i < 0 && (found == null || go.transform.position.z < found.transform.position.z)) found = go;
+        }
+        return found;
+    }
+
+    // The shown menus, frontmost first, each with its inputs and the text of its active labels.
+    private static string ShowScreen()
+    {
+        var menus = new List<MenuRootController>();
+        foreach (GameObject go in PlayerLoop.AllObjects())
+            if (go.activeInHierarchy && go.GetComponent<MenuRootController>() != null) menus.Add(go.GetComponent<MenuRootController>());
+        menus.Sort((a, b) => a.transform.position.z.CompareTo(b.transform.position.z));
+        var sb = new StringBuilder();
+        foreach (MenuRootController menu in menus)
+        {
+            sb.AppendLine(menu.name);
+            var inputLabels = new HashSet<UILabel>();
+            foreach (UIInput input in menu.GetComponentsInChildren<UIInput>())
+            {
+                sb.AppendLine("  " + input.name + " [input]: " + input.text);
+                inputLabels.Add(input.label);
+            }
+            foreach (UILabel label in menu.GetComponentsInChildren<UILabel>())
+                if (!inputLabels.Contains(label) && label.text.Length > 0) sb.AppendLine("  " + label.name + ": " + label.text.Replace('\n', ' '));
+        }
+        return sb.ToString().TrimEnd();
     }
 
     public static int Main(string[] args)
@@ -84,7 +156,15 @@ public static class Player
             {
                 if (line.Trim() == "quit") return 0;
                 Console.WriteLine("> " + line);
-                string output = Run(line);
+                string output;
+                try
+                {
+                    output = Run(line);
+                }
+                catch (Exception e)
+                {
+                    output = e.Message;
+                }
                 if (output.Length > 0) Console.WriteLine(output);
             }
             if (input.IsCompleted) return 0;
