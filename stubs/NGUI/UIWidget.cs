@@ -8,8 +8,8 @@ public abstract class UIWidget : MonoBehaviour
 {
     public enum Pivot
     {
-        Left,
         Center,
+        Left,
     }
 
     private Color m_color = Color.white;
