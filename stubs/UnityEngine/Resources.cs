@@ -25,7 +25,7 @@ namespace UnityEngine
                     dir = FindUp(Directory.GetCurrentDirectory()) ?? FindUp(AppContext.BaseDirectory) ?? "Resources";
                 return s_root = dir;
             }
-            set { s_root = value; }
+            set { s_root = value; s_loaded.Clear(); }
         }
 
         private static string FindUp(string dir)
