@@ -12,4 +12,13 @@ public class StartupTests
         Player.Frames(1);
         Assert.IsType<GS_Startup>(MonoSingleton<GameStateManager>.ins.CurState);
     }
+
+    [Fact]
+    public void StartCommandLogsStartupAndQuits()
+    {
+        using (var run = new GameRun(false).Start())
+        {
+            run.WaitFor("Enter game state GS_Startup");
+        }
+    }
 }

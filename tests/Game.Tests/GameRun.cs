@@ -1,0 +1,103 @@
+extern alias server;
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Threading;
+
+// Runs the game as the README starts it (a child process reading typed commands), against the
+// server stand-in started in this process on free loopback ports.
+public sealed class GameRun : IDisposable
+{
+    public readonly server::GameServer.Server Server;
+    public readonly string DataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+    private readonly StringBuilder m_out = new StringBuilder();
+    private Process m_game;
+    private int m_mark;
+
+    public GameRun(bool withServer = true)
+    {
+        Directory.CreateDirectory(DataDir);
+        if (withServer)
+        {
+            Server = new server::GameServer.Server();
+            Server.Start();
+        }
+    }
+
+    public GameRun Start(params string[] env)
+    {
+        var psi = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Game.dll"))
+        {
+            RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
+        };
+        psi.Environment["GAME_DATA_DIR"] = DataDir;
+        if (Server != null)
+        {
+            psi.Environment["GATE_PORT"] = Server.GatePort.ToString();
+            psi.Environment["AUTH_PORT"] = Server.AuthPort.ToString();
+            psi.Environment["BUNDLE_SERVER"] = "http://127.0.0.1:" + Server.ContentPort + "/";
+            psi.Environment["DMP_HOST"] = "127.0.0.1:" + Server.ContentPort;
+        }
+        else psi.Environment["GATE_PORT"] = "1";
+        foreach (string kv in env) psi.Environment[kv.Split('=')[0]] = kv.Substring(kv.IndexOf('=') + 1);
+        m_game = Process.Start(psi);
+        m_game.OutputDataReceived += (s, e) => { if (e.Data != null) lock (m_out) m_out.AppendLine(e.Data); };
+        m_game.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (m_out) m_out.AppendLine(e.Data); };
+        m_game.BeginOutputReadLine();
+        m_game.BeginErrorReadLine();
+        return this;
+    }
+
+    public string Output
+    {
+        get { lock (m_out) return m_out.ToString(); }
+    }
+
+    // Sends a typed command; WaitFor then looks only at what was printed after it.
+    public GameRun Send(string command)
+    {
+        lock (m_out) m_mark = m_out.Length;
+        m_game.StandardInput.WriteLine(command);
+        m_game.StandardInput.Flush();
+        return this;
+    }
+
+    // Waits until the output since the last command holds the text; fails with the output otherwise.
+    public string WaitFor(string text, int seconds = 30)
+    {
+        var clock = Stopwatch.StartNew();
+        while (clock.Elapsed.TotalSeconds < seconds)
+        {
+            string since;
+            lock (m_out) since = m_out.ToString(m_mark, m_out.Length - m_mark);
+            if (since.Contains(text)) return since;
+            if (m_game.HasExited) break;
+            Thread.Sleep(50);
+        }
+        throw new Exception("'" + text + "' not seen. Output:\n" + Output);
+    }
+
+    // The screen as the `screen` command prints it, after the given frames.
+    public string Screen(int frames = 5)
+    {
+        Send("frames " + frames);
+        Send("screen");
+        return WaitFor("> screen");
+    }
+
+    public void Dispose()
+    {
+        try
+        {
+            if (m_game != null && !m_game.HasExited)
+            {
+                m_game.StandardInput.WriteLine("quit");
+                if (!m_game.WaitForExit(5000)) m_game.Kill(true);
+            }
+        }
+        catch (Exception) { }
+        Server?.Stop();
+        try { Directory.Delete(DataDir, true); } catch (Exception) { }
+    }
+}
