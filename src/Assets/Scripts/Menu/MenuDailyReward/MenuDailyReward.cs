@@ -1,0 +1,20 @@
+using System;
+
+namespace Assets.Scripts.Menu.MenuDailyReward
+{
+    //*********************************************************************
+    /// <summary>
+    ///  Menu class of the daily sign-in reward
+    /// </summary>
+    //*********************************************************************
+    public class MenuDailyReward : MenuBase<MenuDailyReward>
+    {
+        private Action m_onClose;
+
+        public void Show(Action onClose)
+        {
+            m_onClose = onClose;
+            base.Show(true);
+        }
+    }
+}

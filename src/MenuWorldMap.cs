@@ -1,0 +1,19 @@
+using System;
+
+//*********************************************************************
+/// <summary>
+///  Menu class of the world map
+/// </summary>
+//*********************************************************************
+public class MenuWorldMap : MenuBase<MenuWorldMap>
+{
+    public UIMenuWorldMap m_menuWorldMap;     // controller of this menu
+    private Action m_onClose;
+
+    public void Show(Action onClose)
+    {
+        m_onClose = onClose;
+        base.Show(true);
+        m_menuWorldMap = Controller as UIMenuWorldMap;
+    }
+}
