@@ -19,6 +19,17 @@ public class GameHintManager : MonoSingleton<GameHintManager>
         m_flags = hintFlags;
     }
 
+    /// <summary>
+    /// Adds the hints kept in the local player's profile ("notify") to those of the last ack.
+    /// </summary>
+    public void UpdateNotifyFlags()
+    {
+        PlayerInfo player = Singleton<PlayerInfoManager>.ins.LocalPlayer;
+        if (player != null) {
+            m_flags |= (uint)player.profile.notify;
+        }
+    }
+
     public bool HasFlag(E_HintType hint)
     {
         return (m_flags & (uint)hint) != 0;

@@ -25,4 +25,54 @@ public static class MonoUtil
     {
         return CreatePrefab(prefab, name, parent, Vector3.zero);
     }
+
+    /// <summary>
+    /// Destroys the children past count and adds copies of prefab up to count.
+    /// </summary>
+    public static void SetChildCount(Transform parent, GameObject prefab, int count)
+    {
+        for (int i = parent.childCount - 1; i >= count; i--) {
+            Object.Destroy(parent.GetChild(i).gameObject);
+        }
+        for (int i = parent.childCount; i < count; i++) {
+            CreatePrefab(prefab, prefab.name, parent);
+        }
+    }
+
+    /// <summary>
+    /// A new GameObject named after type, carrying that behaviour.
+    /// </summary>
+    public static MonoBehaviour CreateBehaviour(System.Type type)
+    {
+        return new GameObject(type.Name).AddComponent(type) as MonoBehaviour;
+    }
+
+    /// <summary>
+    /// x, y, z of each vector in turn.
+    /// </summary>
+    public static float[] Vector3ToArray(Vector3[] v)
+    {
+        float[] a = new float[v.Length * 3];
+        for (int i = 0; i < v.Length; i++) {
+            a[i * 3] = v[i].x;
+            a[i * 3 + 1] = v[i].y;
+            a[i * 3 + 2] = v[i].z;
+        }
+        return a;
+    }
+
+    /// <summary>
+    /// The vectors of Vector3ToArray's layout; a trailing part short of three is dropped, null stays null.
+    /// </summary>
+    public static Vector3[] ArrayToVector3(float[] a)
+    {
+        if (a == null) {
+            return null;
+        }
+        Vector3[] v = new Vector3[a.Length / 3];
+        for (int i = 0; i < v.Length; i++) {
+            v[i] = new Vector3(a[i * 3], a[i * 3 + 1], a[i * 3 + 2]);
+        }
+        return v;
+    }
 }

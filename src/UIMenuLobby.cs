@@ -1,14 +1,5 @@
 using UnityEngine;
-using Assets.Scripts.Common.Managers;
-using Unit.Zaldarel.Assets.Scripts.Menu.MenuBoss;
-using Assets.Scripts.Menu.MenuActivity;
 using System;
-using Assets.Scripts.Menu.MenuBrisatro;
-using Assets.Scripts.Menu.MenuChgwiGacha;
-using Assets.Scripts.Menu.DailyGacha;
-using Assets.Scripts.Menu.MenuTutorial;
-using Assets.Scripts.Menu.MenuGemOpen;
-using Assets.Scripts.Common.Util;
 
 /// <summary>
 /// A queued message shown once when the lobby opens; m_onClose, if set, replaces the chaining to
@@ -125,11 +116,11 @@ public class UIMenuLobby : MenuRootController
             {
                 // With its own m_onClose, the message does not chain, so any later queued messages
                 // wait until ShowLoginMessage is called again.
-                Singleton<MenuMessageBox>.ins.Show(loginMessage.m_message, string.Empty, loginMessage.m_onClose, UIWidget.Pivot.Center, 0, Framework.E_ModalLayer.System);
+                Singleton<MenuMessageBox>.ins.Show(loginMessage.m_message, string.Empty, loginMessage.m_onClose, UIWidget.Pivot.Center, 0, E_ModalLayer.System);
             }
             else
             {
-                Singleton<MenuMessageBox>.ins.Show(loginMessage.m_message, string.Empty, UIWidget.Pivot.Center, ShowLoginMessage, 0, Framework.E_ModalLayer.System);
+                Singleton<MenuMessageBox>.ins.Show(loginMessage.m_message, string.Empty, UIWidget.Pivot.Center, ShowLoginMessage, 0, E_ModalLayer.System);
             }
         }
     }
@@ -217,7 +208,7 @@ public class UIMenuLobby : MenuRootController
 
     void OnMysticalTent()
     {
-        Singleton<MenuMessageBox>.ins.Show(Localization.instance.Get("LOBBY_NoOpen"), string.Empty, UIWidget.Pivot.Center, (Action)null, 0, Framework.E_ModalLayer.System);
+        Singleton<MenuMessageBox>.ins.Show(Localization.instance.Get("LOBBY_NoOpen"), string.Empty, UIWidget.Pivot.Center, (Action)null, 0, E_ModalLayer.System);
         Debug.Log("OnMysticalTent");
     }
     #endregion
@@ -241,7 +232,7 @@ public class UIMenuLobby : MenuRootController
 
     void OnHelp()
     {
-        Singleton<MenuMessageBox>.ins.Show(Localization.instance.Get("ERR_NotImplemented"), string.Empty, UIWidget.Pivot.Center, (Action)null, 0, Framework.E_ModalLayer.System);
+        Singleton<MenuMessageBox>.ins.Show(Localization.instance.Get("ERR_NotImplemented"), string.Empty, UIWidget.Pivot.Center, (Action)null, 0, E_ModalLayer.System);
     }
 
     void OnMaidCollection(GameObject go)
@@ -287,7 +278,7 @@ public class UIMenuLobby : MenuRootController
     {
         if (MonoSingleton<WWWConnect>.ins.State == E_ConnectionState.Local)
         {
-            Singleton<MenuMessageBox>.ins.Show(Localization.instance.Get("ERR_LocalModeNotSupported"), string.Empty, UIWidget.Pivot.Center, (Action)null, 0, Framework.E_ModalLayer.System);
+            Singleton<MenuMessageBox>.ins.Show(Localization.instance.Get("ERR_LocalModeNotSupported"), string.Empty, UIWidget.Pivot.Center, (Action)null, 0, E_ModalLayer.System);
             return;
         }
 
@@ -368,12 +359,12 @@ public class UIMenuLobby : MenuRootController
         if (Singleton<PlayerInfoManager>.ins.LocalPlayer != null
             && Singleton<PlayerInfoManager>.ins.LocalPlayer.profile.lv < StaticConfigure.ins.playerAttr.collectLv)
         {
-            Singleton<MenuMessageBox>.ins.Show(String.Format(Localization.instance.Get("CRG_PlayerLevel"), StaticConfigure.ins.playerAttr.collectLv), string.Empty, UIWidget.Pivot.Center, (Action)null, 0, Framework.E_ModalLayer.System);
+            Singleton<MenuMessageBox>.ins.Show(String.Format(Localization.instance.Get("CRG_PlayerLevel"), StaticConfigure.ins.playerAttr.collectLv), string.Empty, UIWidget.Pivot.Center, (Action)null, 0, E_ModalLayer.System);
         }
         else
         {
             // The tutorial starts before the buttons slide, only once the level gate has passed.
-            Singleton<TutorialManager>.ins.StartInClient(E_GuideTypeMode.NearCollect);
+            Singleton<TutorialManager>.ins.StartInClient((int)E_GuideTypeMode.NearCollect);
             // hide second floor main buttons and showing sub buttons
             TweenPosition.Begin(m_goPage2Buttons, 0.3f, m_ButtonsInvisiblePos);
             TweenPosition.Begin(m_goTrainButtons, 0.3f, m_ButtonsVisiblePos);

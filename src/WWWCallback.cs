@@ -30,6 +30,24 @@ public class WWWCallback : MonoSingleton<WWWCallback>
         Singleton<SignalSlot>.ins.Fire(E_SignalType.OnPlayerChange, data);
     }
 
+    [RequestHandler("onSocBossList")]
+    public void OnSocBossList(JsonObject data)
+    {
+        Singleton<SignalSlot>.ins.Fire(E_SignalType.OnListAB, data);
+    }
+
+    [RequestHandler("onFPEX")]
+    public void OnFPEX(JsonObject data)
+    {
+        Singleton<SignalSlot>.ins.Fire(E_SignalType.OnGetFPEX, data);
+    }
+
+    [RequestHandler("onLoginInfo")]
+    public void OnLoginInfo(JsonObject data)
+    {
+        Singleton<SignalSlot>.ins.Fire(E_SignalType.OnGetLoginInfo, data);
+    }
+
     /// <summary>
     /// Writes a change push into the local player: set fields replace, adds append, dels remove.
     /// </summary>

@@ -19,6 +19,14 @@ namespace GameServer
         public uint Hints;
 
         /// <summary>
+        /// Lobby state: when the own assist boss comes back (unix seconds, 0: it is out); friend
+        /// points earned by assists, not yet told; the PVP guard maid and its defences not yet told.
+        /// </summary>
+        public int BossRebirthTime;
+        public int FpEx;
+        public int GuardMaid, GuardWins, GuardLosses;
+
+        /// <summary>
         /// A new role: level 1 with the starting points, no items or maids, guide not started.
         /// </summary>
         public Player(long id, string name, string pwd, string roleName, int avatar)

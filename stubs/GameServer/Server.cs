@@ -32,6 +32,11 @@ namespace GameServer
         public readonly Dictionary<string, string> TempTokens = new Dictionary<string, string>();
         public readonly Dictionary<string, string> AccessTokens = new Dictionary<string, string>();
 
+        /// <summary>
+        /// The broadcasts the ticker shows (LobbyHandler.Broadcast), a welcome for a week from the start.
+        /// </summary>
+        public readonly List<JsonObject> Broadcasts = new List<JsonObject> { LobbyHandler.Broadcast("Welcome! The server is open.", Now, 7 * 86400) };
+
         private readonly PomeloServer m_gate;
         private readonly PomeloServer m_connector;
         private readonly PomeloServer m_auth;
@@ -48,6 +53,10 @@ namespace GameServer
             Routes["connector.entryHandler.entry"] = EntryHandler.Entry;
             Routes["area.playerHandler.getPlayerInfo"] = PlayerHandler.GetPlayerInfo;
             Routes["area.playerHandler.createRole"] = PlayerHandler.CreateRole;
+            Routes["connector.entryHandler.getBroadcast"] = LobbyHandler.GetBroadcast;
+            Routes["area.socbossHandler.getSocBossList"] = LobbyHandler.GetSocBossList;
+            Routes["area.friendHandler.getFPEX"] = LobbyHandler.GetFPEX;
+            Routes["area.playerHandler.getLoginInfo"] = LobbyHandler.GetLoginInfo;
             Routes["auth.mobageHandler.requestTempToken"] = AuthHandler.RequestTempToken;
             Routes["auth.mobageHandler.requestTokenCredential"] = AuthHandler.RequestTokenCredential;
         }

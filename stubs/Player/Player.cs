@@ -18,6 +18,14 @@ public static class Player
         { "Prefabs/ClickAnim", "UIAnimController" },
     };
 
+    // Parts a prefab carries besides its root controller, each on a child of the root: child name, component.
+    // A part goes in before the controller, so it is the root's first child (the ticker's clip panel).
+    private static readonly Dictionary<string, string[]> s_parts = new Dictionary<string, string[]>
+    {
+        { "MenuPrefabs/MenuLobby", new[] { "PlayerInfoBoard", "UIPlayerInfoBoard", "LobbyTip", "UILobbyTip" } },
+        { "MenuPrefabs/MenuBusyText", new[] { "Panel", "UIPanel" } },
+    };
+
     private static readonly Stopwatch s_clock = Stopwatch.StartNew();
     private static double s_nextFrame;
 
@@ -48,9 +56,13 @@ public static class Player
             if (!menu) return;
             controller = "UI" + path.Substring("MenuPrefabs/".Length);
         }
-        Type type = typeof(Player).Assembly.GetType(controller);
+        // A menu with no controller class of its own carries the plain MenuRootController.
+        Type type = typeof(Player).Assembly.GetType(controller) ?? (menu ? typeof(MenuRootController) : null);
         if (type == null || !typeof(Component).IsAssignableFrom(type)) return;
         GameObject root = menu ? go.transform.Find("Camera/MenuRoot").gameObject : go;
+        if (s_parts.TryGetValue(path, out string[] parts))
+            for (int i = 0; i < parts.Length; i += 2)
+                root.transform.Find(parts[i]).gameObject.AddComponent(typeof(Player).Assembly.GetType(parts[i + 1]));
         root.AddComponent(type);
         foreach (UITweener tween in root.GetComponentsInChildren<UITweener>(true))
             if (tween.GetComponent<UIWidget>() == null && tween.GetComponent<UIPanel>() == null) tween.gameObject.AddComponent<UISprite>();

@@ -1,0 +1,12 @@
+//*********************************************************************
+/// <summary>
+///  Menu class of the friend list
+/// </summary>
+//*********************************************************************
+public class MenuFriendList : MenuBase<MenuFriendList>
+{
+    public void Show()
+    {
+        base.Show(true);
+    }
+}

@@ -1,0 +1,12 @@
+//*********************************************************************
+/// <summary>
+///  Menu class of the maid formation
+/// </summary>
+//*********************************************************************
+public class MenuMaidFormation : MenuBase<MenuMaidFormation>
+{
+    public void Show(E_FormationCategory category)
+    {
+        base.Show(true);
+    }
+}

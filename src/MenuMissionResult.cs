@@ -1,0 +1,8 @@
+//*********************************************************************
+/// <summary>
+///  Menu class of a mission's result
+/// </summary>
+//*********************************************************************
+public class MenuMissionResult : MenuBase<MenuMissionResult>
+{
+}

@@ -1,0 +1,15 @@
+//*********************************************************************
+/// <summary>
+///  Menu class of the player battles (PVP)
+/// </summary>
+//*********************************************************************
+public class MenuPVP : MenuBase<MenuPVP>
+{
+    public MenuRootController m_meunCtrl;     // controller of this menu
+
+    public void Show()
+    {
+        base.Show(true);
+        m_meunCtrl = Controller;
+    }
+}
