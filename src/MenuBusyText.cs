@@ -42,7 +42,7 @@ public class MenuBusyText : MenuBase<MenuBusyText>
 
     private void OnRequestGetBroadcastComp(SimpleJson.JsonObject response)
     {
-        Debug.Log("request get broadcast response is " + response.ToString());
+        Debug.Log("request get broadcast response is " + response);
 
         if (ErrorCodeExtension.StandardErrorHandler(response))
         {

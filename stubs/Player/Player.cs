@@ -127,7 +127,7 @@ public static class Player
         return found;
     }
 
-    // The shown menus, frontmost first, each with its inputs and the text of its active labels.
+    // The shown menus, frontmost first, each with its inputs, the text of its active labels and its bars not full.
     private static string ShowScreen()
     {
         var menus = new List<MenuRootController>();
@@ -146,6 +146,8 @@ public static class Player
             }
             foreach (UILabel label in menu.GetComponentsInChildren<UILabel>())
                 if (!inputLabels.Contains(label) && label.text.Length > 0) sb.AppendLine("  " + label.name + ": " + label.text.Replace('\n', ' '));
+            foreach (UISprite bar in menu.GetComponentsInChildren<UISprite>())
+                if (bar.fillAmount < 1) sb.AppendLine("  " + bar.name + " [fill]: " + bar.fillAmount.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
         }
         return sb.ToString().TrimEnd();
     }
