@@ -62,6 +62,11 @@ namespace UnityEngine
             get { return GetComponent<Renderer>(); }
         }
 
+        public Animation animation
+        {
+            get { return GetComponent<Animation>(); }
+        }
+
         public void SetActive(bool value)
         {
             if (m_activeSelf == value) return;

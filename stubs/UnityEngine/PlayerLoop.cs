@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's player loop: Awake/OnEnable/Start/Update/LateUpdate/OnDisable/OnDestroy,
+// Stand-in for the Unity engine's player loop: Awake/OnEnable/Start/Update/LateUpdate/OnGUI/OnDisable/OnDestroy,
 // coroutines, and destruction at frame end. The host (stubs/Player) calls Step once a frame.
 using System;
 using System.Collections;
@@ -148,7 +148,7 @@ namespace UnityEngine
             c.m_destroyed = true;
         }
 
-        // One frame: Start for new behaviours, Update, coroutines, LateUpdate, then the frame's destructions.
+        // One frame: Start for new behaviours, Update, coroutines, LateUpdate, OnGUI, then the frame's destructions.
         public static void Step(float deltaTime)
         {
             Time.Advance(deltaTime);
@@ -163,6 +163,9 @@ namespace UnityEngine
                     if (!mb.m_destroyed && mb.m_gameObject.activeInHierarchy) co.Step();
             foreach (MonoBehaviour mb in live)
                 if (IsLive(mb)) mb.CallMessage("LateUpdate", null);
+            GUI.labels.Clear();
+            foreach (MonoBehaviour mb in live)
+                if (IsLive(mb)) mb.CallMessage("OnGUI", null);
             while (s_destroyQueue.Count > 0)
             {
                 Object o = s_destroyQueue[0];

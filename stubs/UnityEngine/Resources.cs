@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine.Resources): reads the project's Resources/ folder. A file becomes a
-// TextAsset; a prefab path with no file becomes a blank placeholder prefab named after its last segment.
+// TextAsset (an AnimationClip when one is asked for); a prefab path with no file becomes a blank placeholder prefab
+// named after its last segment.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -52,13 +53,14 @@ namespace UnityEngine
 
         private static Object Find(string path, Type type)
         {
-            bool wantsText = type == null || type == typeof(TextAsset) || type == typeof(Object);
+            bool wantsText = type == null || type == typeof(TextAsset) || type == typeof(Object) || type == typeof(AnimationClip);
             string dir = Path.Combine(root, Path.GetDirectoryName(path) ?? "");
             string stem = Path.GetFileName(path);
             if (wantsText && Directory.Exists(dir))
                 foreach (string file in Directory.GetFiles(dir, stem + ".*"))
                     if (Path.GetFileNameWithoutExtension(file) == stem)
-                        return new TextAsset(File.ReadAllBytes(file)) { name = stem };
+                        return type == typeof(AnimationClip) ? AnimationClip.FromText(stem, File.ReadAllText(file))
+                            : (Object)new TextAsset(File.ReadAllBytes(file)) { name = stem };
             string first = path.Split('/')[0];
             bool prefabPath = first == "MenuPrefabs" || first == "Prefabs" || first == "Atlases";
             if (type == typeof(GameObject) || (type == null && prefabPath))
