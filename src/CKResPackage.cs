@@ -206,6 +206,7 @@ public class CKResPackage : MonoBehaviour
         package.m_resPaths = resPaths;
         package.m_onReady = onReady;
         package.m_concurrentLimit = concurrentLimit;
+        package.m_timeLimit = timeLimit;
         package.m_failLimit = failLimit;
         package.m_unloadImmediately = unloadImmediately;
         package.m_lastProgress = lastProgress;
