@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class SystemsTests
+{
+    [Fact]
+    public void SameSeedGivesSameNumbers()
+    {
+        BattleRandom a = new BattleRandom(7), b = new BattleRandom(7), other = new BattleRandom(8);
+        for (int i = 0; i < 100; i++) Assert.Equal(a.Range(0, 1000), b.Range(0, 1000));
+        Assert.Equal(a.GetRandArray(3, 13, 10), b.GetRandArray(3, 13, 10));
+        Assert.Equal(110, a.RanCount);
+        Assert.NotEqual(a.Range(0, 1000000), other.Range(0, 1000000));
+        // seed 0 is ran1 started at idum -1, whose first number is 0.41599935
+        Assert.Equal(0.4159994f, new BattleRandom(0).ran(), 6);
+    }
+
+    [Fact]
+    public void NatureFactorBeatsTheNextNatureCyclically()
+    {
+        Assert.Equal(0.5f, E_MaidNature.Liquid.GetNatureFactor(E_MaidNature.Solid));
+        Assert.Equal(-0.5f, E_MaidNature.Solid.GetNatureFactor(E_MaidNature.Liquid));
+        Assert.Equal(0.5f, E_MaidNature.Gas.GetNatureFactor(E_MaidNature.Liquid));
+        Assert.Equal(0f, E_MaidNature.Gas.GetNatureFactor(E_MaidNature.Gas));
+        Assert.Throws<IndexOutOfRangeException>(() => E_MaidNature.All.GetNatureFactor(E_MaidNature.Gas));
+    }
+
+    [Fact]
+    public void SignalsFireInOrderAndOneShotsRunOnce()
+    {
+        var slot = new SignalSlot();
+        var log = new List<string>();
+        Action<object> a = o => log.Add("a" + o), b = o => log.Add("b" + o), c = o => log.Add("c" + o);
+        slot.Register(E_SignalType.OnPlayer, a, false);
+        slot.Register(E_SignalType.OnPlayer, b, true);
+        slot.Register(E_SignalType.OnPlayer, c, false);
+        slot.Register(E_SignalType.OnPlayer, a, false);
+        slot.Fire(E_SignalType.OnPlayer, 1);
+        slot.Fire(E_SignalType.OnPlayer, 2);
+        slot.Unregister(E_SignalType.OnPlayer, c);
+        slot.Fire(E_SignalType.OnPlayer, 3);
+        slot.Fire(E_SignalType.OnPlayerChange, 4);
+        Assert.Equal(new[] { "a1", "b1", "c1", "a2", "c2", "a3" }, log);
+    }
+
+    [Fact]
+    public void TimerFiresAtOnceThenEveryIntervalUntilStopped()
+    {
+        Player.Boot();
+        MyTimer timer = new GameObject("Timer").AddComponent<MyTimer>();
+        int count = 0;
+        timer.Initiate(0.25f, () => count++);
+        timer.StartRun();
+        Assert.Equal(1, count);
+        Player.Frames(20);
+        Assert.Equal(3, count);
+        timer.StopRun();
+        Player.Frames(20);
+        Assert.Equal(3, count);
+        Assert.False(timer.IsRun());
+    }
+}
