@@ -1,5 +1,5 @@
 // Stand-in for NGUI 2.x widgets: UIWidget, UILabel, UISprite, UITexture, UIFont, UIAtlas. Nothing is drawn;
-// a widget keeps its colour and alpha, a label its text, and sizes are measured from the text.
+// a widget keeps its colour and alpha, a label its text, a texture its Texture, and sizes are measured from the text.
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -106,6 +106,7 @@ public class UISprite : UIWidget
 
 public class UITexture : UIWidget
 {
+    public Texture mainTexture { get; set; }
 }
 
 // Fixed-width: every glyph is one unit (the font size) wide and a line one unit high.
