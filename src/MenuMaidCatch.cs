@@ -1,5 +1,4 @@
 using System;
-using Unit.Zaldarel;
 
 
 public class MenuMaidCatch : MenuBase<MenuMaidCatch> {

@@ -1,14 +1,17 @@
 using System;
+using System.Collections;
 using UnityEngine;
 
 //*************************************************************************
 /// <summary>
-/// Plays a menu's animation and calls back when it ends. Prefabs here carry no animation clips
-/// (missing art is blank), so an animation ends as soon as it starts.
+/// Plays a menu's animation clip of m_length seconds and calls back when it ends; the widgets under
+/// it that start hidden (alpha 0) appear over the clip. A prefab with no clip (missing art is
+/// blank) has length 0 and ends as soon as it starts.
 /// </summary>
 //*************************************************************************
 public class UIAnimController : MonoBehaviour
 {
+    public float m_length = 0f;
     private float m_startTime = 0f;
 
     public float TimeSinceStart
@@ -19,6 +22,23 @@ public class UIAnimController : MonoBehaviour
     public void Play(Action onEnd)
     {
         m_startTime = Time.time;
+        if( m_length <= 0f ) {
+            if( onEnd != null ) {
+                onEnd();
+            }
+            return;
+        }
+        foreach( UIWidget widget in GetComponentsInChildren<UIWidget>(true) ) {
+            if( widget.alpha == 0f ) {
+                TweenAlpha.Begin(widget.gameObject, m_length, 1f);
+            }
+        }
+        StartCoroutine(WaitEnd(onEnd));
+    }
+
+    private IEnumerator WaitEnd(Action onEnd)
+    {
+        yield return new WaitForSeconds(m_length);
         if( onEnd != null ) {
             onEnd();
         }
@@ -26,5 +46,6 @@ public class UIAnimController : MonoBehaviour
 
     public void Stop()
     {
+        StopAllCoroutines();
     }
 }

@@ -267,6 +267,11 @@ public class UIMenuLobby : MenuRootController
         Singleton<MenuTower>.ins.Show(null);
     }
 
+    void OnSetting()
+    {
+        Singleton<MenuSetting>.ins.Show(null);
+    }
+
     void OnSubBackAdv()
     {
         TweenPosition.Begin(m_goPage1Buttons, 0.3f, m_ButtonsVisiblePos);

@@ -50,6 +50,11 @@ public static class Player
             go.transform.Find("Camera/Panel").gameObject.AddComponent<UIPanel>();
             return;
         }
+        if (path.StartsWith("Prefabs/ProgressAnim/"))
+        {
+            go.AddComponent<UIAnimController>().m_length = 5f;     // a story clip's length
+            return;
+        }
         bool menu = path.StartsWith("MenuPrefabs/");
         if (!s_controllers.TryGetValue(path, out string controller))
         {
@@ -63,6 +68,12 @@ public static class Player
         if (s_parts.TryGetValue(path, out string[] parts))
             for (int i = 0; i < parts.Length; i += 2)
                 root.transform.Find(parts[i]).gameObject.AddComponent(typeof(Player).Assembly.GetType(parts[i + 1]));
+        if (path == "MenuPrefabs/MenuProgressAnim")
+        {
+            // the skip button sits hidden under the animation that reveals it
+            root.transform.Find("m_anim").gameObject.AddComponent<UIAnimController>().m_length = 0.3f;
+            root.transform.Find("m_anim/m_wgtSkip").gameObject.AddComponent<UISprite>().alpha = 0f;
+        }
         root.AddComponent(type);
         foreach (UITweener tween in root.GetComponentsInChildren<UITweener>(true))
             if (tween.GetComponent<UIWidget>() == null && tween.GetComponent<UIPanel>() == null) tween.gameObject.AddComponent<UISprite>();

@@ -105,7 +105,10 @@ namespace UnityEngine
                     if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     if (f.GetValue(c) != null) continue;
                     Type ft = f.FieldType;
-                    if (ft.IsArray && (typeof(Component).IsAssignableFrom(ft.GetElementType()) || ft.GetElementType() == typeof(GameObject)))
+                    Component wired = typeof(Component).IsAssignableFrom(ft) ? Wired(c.transform, f.Name, ft) : null;
+                    if (wired != null)
+                        f.SetValue(c, wired);
+                    else if (ft.IsArray && (typeof(Component).IsAssignableFrom(ft.GetElementType()) || ft.GetElementType() == typeof(GameObject)))
                         f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
                     else if (ft == typeof(GameObject))
                         f.SetValue(c, c.transform.FindOrMake(f.Name).gameObject);
@@ -125,6 +128,17 @@ namespace UnityEngine
                         f.SetValue(c, existing);
                     }
                 }
+        }
+
+        // A part the host already put in the placeholder: a descendant of that name carrying the type.
+        private static Component Wired(Transform t, string name, Type type)
+        {
+            foreach (Transform child in t.m_children)
+            {
+                Component found = child.gameObject.name == name ? child.gameObject.GetComponent(type) : null;
+                if ((found ?? (found = Wired(child, name, type))) != null) return found;
+            }
+            return null;
         }
 
         public Component GetComponent(Type type)
