@@ -429,7 +429,7 @@ public class UIMenuLogin : MenuRootController
                     return;
                 }
                 Localization.instance.Append(mono_res.m_bytes);
-            }, path_extand_name: ".txt", is_for_bytes: true);
+            }, fileFormat: ".txt");
         }
         else
         {
@@ -437,7 +437,7 @@ public class UIMenuLogin : MenuRootController
             {
                 TextAsset script = mono_res.m_obj as TextAsset;
                 Localization.instance.Append(script);
-            }, path_extand_name: ".unity3d", is_for_bytes: false);
+            }, fileFormat: ".unity3d");
         }
     }
 

@@ -92,6 +92,20 @@ namespace GameServer
             m_content.Stop();
         }
 
+        /// <summary>
+        /// A known player: its role (named as the account) exists and its guide is done.
+        /// </summary>
+        public Player AddPlayer(string name, string pwd)
+        {
+            lock (Players)
+            {
+                Player player = new Player(10001 + Players.Count, name, pwd, name, 1);
+                player["guideFlag"] = 1;
+                Players[name] = player;
+                return player;
+            }
+        }
+
         internal JsonObject Handle(Session session, string route, JsonObject msg)
         {
             Func<Session, JsonObject, JsonObject> handler;

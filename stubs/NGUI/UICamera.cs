@@ -55,25 +55,38 @@ public class UIInput : MonoBehaviour
     public int maxChars;
 
     private string m_text = "";
+    private string m_defaultText;
+    private bool m_selected;
 
-    public bool selected { get; set; }
+    // While it has the focus the input takes the typed text.
+    public bool selected
+    {
+        get { return m_selected; }
+        set { m_selected = value; UpdateLabel(); }
+    }
 
-    // Shown through its label.
+    // Shown through its label; an empty input out of focus shows the label's first text, the prefab's hint.
     public string text
     {
         get { return m_text; }
-        set
-        {
-            m_text = value ?? "";
-            if (label != null) label.text = m_text;
-        }
+        set { m_text = value ?? ""; UpdateLabel(); }
     }
 
-    // The player types a line (cut to maxChars) and presses Enter: "OnSubmit" goes to the receiver with the text.
+    private void UpdateLabel()
+    {
+        if (label == null) return;
+        if (m_defaultText == null) m_defaultText = label.text;
+        label.text = m_text.Length > 0 || m_selected ? m_text : m_defaultText;
+    }
+
+    // The player types a line (cut to maxChars) and presses Enter: "OnSubmit" goes to the receiver with the text,
+    // then the input loses the focus.
     internal void Submit(string typed)
     {
+        selected = true;
         text = maxChars > 0 && typed.Length > maxChars ? typed.Substring(0, maxChars) : typed;
         UICamera.SendUp(gameObject, "OnSubmit", text);
+        selected = false;
     }
 }
 

@@ -24,6 +24,7 @@ public static class Player
     {
         { "MenuPrefabs/MenuLobby", new[] { "PlayerInfoBoard", "UIPlayerInfoBoard", "LobbyTip", "UILobbyTip" } },
         { "MenuPrefabs/MenuBusyText", new[] { "Panel", "UIPanel" } },
+        { "MenuPrefabs/MenuRoleCreate", new[] { "NameCreater/TextfieldView/Input", "UIInput", "NameCreater", "NameCreater" } },
     };
 
     private static readonly Stopwatch s_clock = Stopwatch.StartNew();
@@ -35,6 +36,7 @@ public static class Player
         Resources.placeholderBuilder = BuildPlaceholder;
         var scene = new GameObject("GameMain");
         scene.AddComponent<GameMain>();
+        if (Singleton<GameDefine>.ins.MOBAGE) scene.AddComponent(typeof(Player).Assembly.GetType("MobageClient"));
         return scene;
     }
 
@@ -63,6 +65,8 @@ public static class Player
         if (s_parts.TryGetValue(path, out string[] parts))
             for (int i = 0; i < parts.Length; i += 2)
                 root.transform.Find(parts[i]).gameObject.AddComponent(typeof(Player).Assembly.GetType(parts[i + 1]));
+        if (path == "MenuPrefabs/MenuRoleCreate") // the name field's label shows the hint until a name is typed
+            root.transform.Find("NameCreater/TextfieldView/Input").GetComponent<UIInput>().label.text = Localization.instance.Get("pam_input_name");
         root.AddComponent(type);
         foreach (UITweener tween in root.GetComponentsInChildren<UITweener>(true))
             if (tween.GetComponent<UIWidget>() == null && tween.GetComponent<UIPanel>() == null) tween.gameObject.AddComponent<UISprite>();

@@ -86,6 +86,20 @@ public sealed class GameRun : IDisposable
         return WaitFor("> screen");
     }
 
+    // Logs the player in as the README's login job does (name and password typed on the login menu) and waits
+    // for the lobby state. The server stand-in gets the player first if it doesn't know it: role name = name,
+    // guide done.
+    public GameRun LogIn(string name, string password = "pw")
+    {
+        lock (Server.Players)
+            if (!Server.Players.ContainsKey(name)) Server.AddPlayer(name, password);
+        foreach (string command in new[] { "frames 10", "type MenuLogin/m_inUserName " + name, "type MenuLogin/m_inPassword " + password,
+                                           "send MenuLogin OnBGClicked", "send MenuLogin OnLogin" })
+            Send(command);
+        WaitFor("Enter game state GS_Lobby");
+        return this;
+    }
+
     public void Dispose()
     {
         try
