@@ -24,6 +24,7 @@ public static class Player
     {
         { "MenuPrefabs/MenuLobby", new[] { "PlayerInfoBoard", "UIPlayerInfoBoard", "LobbyTip", "UILobbyTip" } },
         { "MenuPrefabs/MenuBusyText", new[] { "Panel", "UIPanel" } },
+        { "MenuPrefabs/MenuRoleCreate", new[] { "NameCreater/TextfieldView/Input", "UIInput", "NameCreater", "NameCreater" } },
     };
 
     private static readonly Stopwatch s_clock = Stopwatch.StartNew();
@@ -35,6 +36,7 @@ public static class Player
         Resources.placeholderBuilder = BuildPlaceholder;
         var scene = new GameObject("GameMain");
         scene.AddComponent<GameMain>();
+        if (Singleton<GameDefine>.ins.MOBAGE) scene.AddComponent(typeof(Player).Assembly.GetType("MobageClient"));
         return scene;
     }
 
@@ -74,6 +76,8 @@ public static class Player
             root.transform.Find("m_anim").gameObject.AddComponent<UIAnimController>().m_length = 0.3f;
             root.transform.Find("m_anim/m_wgtSkip").gameObject.AddComponent<UISprite>().alpha = 0f;
         }
+        if (path == "MenuPrefabs/MenuRoleCreate") // the name field's label shows the hint until a name is typed
+            root.transform.Find("NameCreater/TextfieldView/Input").GetComponent<UIInput>().label.text = Localization.instance.Get("pam_input_name");
         root.AddComponent(type);
         foreach (UITweener tween in root.GetComponentsInChildren<UITweener>(true))
             if (tween.GetComponent<UIWidget>() == null && tween.GetComponent<UIPanel>() == null) tween.gameObject.AddComponent<UISprite>();
