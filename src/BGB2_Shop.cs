@@ -55,7 +55,7 @@ public class BGB2_Shop : TutorialBeforeMission
         Singleton<MenuCommonTutorial>.ins.Show(tuCommand, () =>
         {
             // The store opens before the gacha menu is unloaded, so one menu is always on screen.
-            Singleton<MenuStore>.ins.Show();
+            Singleton<MenuStore>.ins.Show(null);
             Singleton<MenuGacha>.ins.Unload();
             Singleton<MenuCommonTutorial>.ins.Unload();
         }, 0.5f);

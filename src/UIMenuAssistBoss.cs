@@ -674,7 +674,7 @@ public class UIMenuAssistBoss : MenuRootController {
 	}
 
 	private void BtnBuy(){
-		Singleton<MenuStore>.ins.Show();
+		Singleton<MenuStore>.ins.Show(null);
 		m_tipsAttackMgr.SetActive(false);
 	}
 
@@ -706,7 +706,7 @@ public class UIMenuAssistBoss : MenuRootController {
 	}
 	
 	private void BtnBuyItem(){
-		Singleton<MenuStore>.ins.Show();
+		Singleton<MenuStore>.ins.Show(null);
 		m_tipsChargeMgr.SetActive(false);
 	}
 
