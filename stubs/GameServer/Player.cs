@@ -16,6 +16,7 @@ namespace GameServer
         public readonly JsonObject Profile;
         public readonly JsonArray Items = new JsonArray();
         public readonly JsonArray Maids = new JsonArray();
+        public readonly JsonArray Purchases = new JsonArray();   // the store's history {id, lastPurchaseTime, dailyPurchaseAmount}
         public uint Hints;
 
         /// <summary>

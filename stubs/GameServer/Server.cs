@@ -32,6 +32,15 @@ namespace GameServer
         public readonly Dictionary<string, string> TempTokens = new Dictionary<string, string>();
         public readonly Dictionary<string, string> AccessTokens = new Dictionary<string, string>();
 
+        /// <summary>
+        /// Asks the billing service whether a transaction was paid. Its stand-in (stubs/Mobage) runs
+        /// in the game's process, out of reach, so every bill counts unpaid unless a test running the
+        /// game in its own process sets this to MobageBankDebit.IsPaid. Billed: the transactions
+        /// already credited.
+        /// </summary>
+        public Func<string, bool> BillingPaid = id => false;
+        public readonly HashSet<string> Billed = new HashSet<string>();
+
         private readonly PomeloServer m_gate;
         private readonly PomeloServer m_connector;
         private readonly PomeloServer m_auth;
@@ -50,6 +59,9 @@ namespace GameServer
             Routes["area.playerHandler.createRole"] = PlayerHandler.CreateRole;
             Routes["auth.mobageHandler.requestTempToken"] = AuthHandler.RequestTempToken;
             Routes["auth.mobageHandler.requestTokenCredential"] = AuthHandler.RequestTokenCredential;
+            Routes["area.playerHandler.getBuyHistory"] = StoreHandler.GetBuyHistory;
+            Routes["area.playerHandler.buy"] = StoreHandler.Buy;
+            Routes["area.mobageHandler.confirmBilling"] = StoreHandler.ConfirmBilling;
         }
 
         public int GatePort { get { return m_gate.Port; } }

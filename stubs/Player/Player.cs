@@ -52,8 +52,40 @@ public static class Player
         if (type == null || !typeof(Component).IsAssignableFrom(type)) return;
         GameObject root = menu ? go.transform.Find("Camera/MenuRoot").gameObject : go;
         root.AddComponent(type);
+        if (path == "MenuPrefabs/MenuStore") BuildStore(root.transform);
         foreach (UITweener tween in root.GetComponentsInChildren<UITweener>(true))
             if (tween.GetComponent<UIWidget>() == null && tween.GetComponent<UIPanel>() == null) tween.gameObject.AddComponent<UISprite>();
+    }
+
+    // What the store prefab wires beyond its root controller's fields: the row templates' widgets and buttons
+    // (a props row's UIStoreSelectList points at the store), the list's grid inside the props and gold page,
+    // the month card and VIP panels on the root with their labels in their pages, and the Mobage balance view.
+    private static void BuildStore(Transform root)
+    {
+        Transform list = root.Find("ItemPanel");
+        list.parent = root.Find("m_objStoreMgr");
+        list.gameObject.AddComponent<UIGrid>();
+        list.gameObject.AddComponent<UIPanel>();
+        Component select = Part(root.Find("ItemSrc"), "UIStoreSelectList");
+        select.GetType().GetField("Tager").SetValue(select, root.gameObject);
+        foreach (string button in new[] { "ItemSrc:OnItemPress", "ItemSrc/BuyOne:BuyOne", "ItemSrc/BuyTen:BuyTen", "ItemGold:OnGoldPress", "ItemGold/BuyMoney:BuyMoney" })
+            root.Find(button.Split(':')[0]).gameObject.AddComponent<UIButtonMessage>().functionName = button.Split(':')[1];
+        foreach (string label in new[] { "ItemSrc/BuyOne/Label", "ItemSrc/BuyTen/Label", "ItemSrc/DetailPanel/GoldNum", "ItemSrc/DetailPanel/TotalNum",
+            "ItemSrc/Desc", "ItemGold/BuyMoney/Label", "ItemGold/DetailPanel/GoldNum", "ItemGold/DetailPanel/GoldNumDesc", "ItemGold/Desc" })
+            root.Find(label).gameObject.AddComponent<UILabel>();
+        root.Find("ItemSrc/ItemImage").gameObject.AddComponent<UITexture>();
+        root.Find("ItemGold/ItemImage").gameObject.AddComponent<UITexture>();
+        Part(root, "UIPayMonth");
+        root.Find("m_labMonthly").parent = root.Find("m_objPayMonthMgr");
+        Part(root, "UIVIP");
+        root.Find("m_labVIP").parent = root.Find("m_objVIPMgr");
+        Part(root.Find("m_objStoreMgr/Balance"), "BalanceViewController");
+    }
+
+    // Adds the game's component of that name, as the prefab carries it.
+    private static Component Part(Transform t, string type)
+    {
+        return t.gameObject.AddComponent(typeof(Player).Assembly.GetType(type));
     }
 
     // Runs n frames, paced to the frame step in real time so that timers and the network agree.
@@ -99,18 +131,22 @@ public static class Player
     }
 
     // The active object the path's last part names, whose ancestors hold its earlier parts in order; the
-    // frontmost when several match.
+    // frontmost when several match, or with "NAME#n" the n-th match (from 0) in scene order, for a list's rows.
     private static GameObject FindNamed(string path)
     {
         string[] names = path.Split('/');
+        string[] last = names[names.Length - 1].Split('#');
+        int n = last.Length > 1 ? int.Parse(last[1]) : -1;
         GameObject found = null;
         foreach (GameObject go in PlayerLoop.AllObjects())
         {
-            if (!go.activeInHierarchy || go.name != names[names.Length - 1]) continue;
+            if (!go.activeInHierarchy || go.name != last[0]) continue;
             int i = names.Length - 2;
             for (Transform t = go.transform.parent; t != null && i >= 0; t = t.parent)
                 if (t.name == names[i]) i--;
-            if (i < 0 && (found == null || go.transform.position.z < found.transform.position.z)) found = go;
+            if (i >= 0) continue;
+            if (n >= 0 && n-- == 0) return go;
+            if (n < 0 && (found == null || go.transform.position.z < found.transform.position.z)) found = go;
         }
         return found;
     }
