@@ -33,6 +33,11 @@ namespace GameServer
         public readonly Dictionary<string, string> AccessTokens = new Dictionary<string, string>();
 
         /// <summary>
+        /// The broadcasts the ticker shows (LobbyHandler.Broadcast), a welcome for a week from the start.
+        /// </summary>
+        public readonly List<JsonObject> Broadcasts = new List<JsonObject> { LobbyHandler.Broadcast("Welcome! The server is open.", Now, 7 * 86400) };
+
+        /// <summary>
         /// Asks the billing service whether a transaction was paid. Its stand-in (stubs/Mobage) runs
         /// in the game's process, out of reach, so every bill counts unpaid unless a test running the
         /// game in its own process sets this to MobageBankDebit.IsPaid. Billed: the transactions
@@ -57,6 +62,10 @@ namespace GameServer
             Routes["connector.entryHandler.entry"] = EntryHandler.Entry;
             Routes["area.playerHandler.getPlayerInfo"] = PlayerHandler.GetPlayerInfo;
             Routes["area.playerHandler.createRole"] = PlayerHandler.CreateRole;
+            Routes["connector.entryHandler.getBroadcast"] = LobbyHandler.GetBroadcast;
+            Routes["area.socbossHandler.getSocBossList"] = LobbyHandler.GetSocBossList;
+            Routes["area.friendHandler.getFPEX"] = LobbyHandler.GetFPEX;
+            Routes["area.playerHandler.getLoginInfo"] = LobbyHandler.GetLoginInfo;
             Routes["auth.mobageHandler.requestTempToken"] = AuthHandler.RequestTempToken;
             Routes["auth.mobageHandler.requestTokenCredential"] = AuthHandler.RequestTokenCredential;
             Routes["area.playerHandler.getBuyHistory"] = StoreHandler.GetBuyHistory;
