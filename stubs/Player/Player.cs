@@ -24,6 +24,11 @@ public static class Player
     {
         { "MenuPrefabs/MenuLobby", new[] { "PlayerInfoBoard", "UIPlayerInfoBoard", "LobbyTip", "UILobbyTip" } },
         { "MenuPrefabs/MenuBusyText", new[] { "Panel", "UIPanel" } },
+        { "MenuPrefabs/MenuStore", new[] { "ItemPanel", "UIGrid", "ItemPanel", "UIPanel", "ItemSrc", "UIStoreSelectList",
+            "ItemSrc/BuyOne/Label", "UILabel", "ItemSrc/BuyTen/Label", "UILabel", "ItemSrc/DetailPanel/GoldNum", "UILabel",
+            "ItemSrc/DetailPanel/TotalNum", "UILabel", "ItemSrc/Desc", "UILabel", "ItemSrc/ItemImage", "UITexture",
+            "ItemGold/BuyMoney/Label", "UILabel", "ItemGold/DetailPanel/GoldNum", "UILabel", "ItemGold/DetailPanel/GoldNumDesc", "UILabel",
+            "ItemGold/Desc", "UILabel", "ItemGold/ItemImage", "UITexture", "m_objStoreMgr/Balance", "BalanceViewController" } },
     };
 
     private static readonly Stopwatch s_clock = Stopwatch.StartNew();
@@ -69,35 +74,19 @@ public static class Player
             if (tween.GetComponent<UIWidget>() == null && tween.GetComponent<UIPanel>() == null) tween.gameObject.AddComponent<UISprite>();
     }
 
-    // What the store prefab wires beyond its root controller's fields: the row templates' widgets and buttons
-    // (a props row's UIStoreSelectList points at the store), the list's grid inside the props and gold page,
-    // the month card and VIP panels on the root with their labels in their pages, and the Mobage balance view.
+    // What else the store prefab wires: its rows point at the store and carry buttons, its list sits in the props
+    // and gold page, and the month card and VIP panels are on the root with their labels in their pages.
     private static void BuildStore(Transform root)
     {
-        Transform list = root.Find("ItemPanel");
-        list.parent = root.Find("m_objStoreMgr");
-        list.gameObject.AddComponent<UIGrid>();
-        list.gameObject.AddComponent<UIPanel>();
-        Component select = Part(root.Find("ItemSrc"), "UIStoreSelectList");
+        root.Find("ItemPanel").parent = root.Find("m_objStoreMgr");
+        Component select = root.Find("ItemSrc").gameObject.GetComponent("UIStoreSelectList");
         select.GetType().GetField("Tager").SetValue(select, root.gameObject);
         foreach (string button in new[] { "ItemSrc:OnItemPress", "ItemSrc/BuyOne:BuyOne", "ItemSrc/BuyTen:BuyTen", "ItemGold:OnGoldPress", "ItemGold/BuyMoney:BuyMoney" })
             root.Find(button.Split(':')[0]).gameObject.AddComponent<UIButtonMessage>().functionName = button.Split(':')[1];
-        foreach (string label in new[] { "ItemSrc/BuyOne/Label", "ItemSrc/BuyTen/Label", "ItemSrc/DetailPanel/GoldNum", "ItemSrc/DetailPanel/TotalNum",
-            "ItemSrc/Desc", "ItemGold/BuyMoney/Label", "ItemGold/DetailPanel/GoldNum", "ItemGold/DetailPanel/GoldNumDesc", "ItemGold/Desc" })
-            root.Find(label).gameObject.AddComponent<UILabel>();
-        root.Find("ItemSrc/ItemImage").gameObject.AddComponent<UITexture>();
-        root.Find("ItemGold/ItemImage").gameObject.AddComponent<UITexture>();
-        Part(root, "UIPayMonth");
+        root.gameObject.AddComponent(typeof(Player).Assembly.GetType("UIPayMonth"));
         root.Find("m_labMonthly").parent = root.Find("m_objPayMonthMgr");
-        Part(root, "UIVIP");
+        root.gameObject.AddComponent(typeof(Player).Assembly.GetType("UIVIP"));
         root.Find("m_labVIP").parent = root.Find("m_objVIPMgr");
-        Part(root.Find("m_objStoreMgr/Balance"), "BalanceViewController");
-    }
-
-    // Adds the game's component of that name, as the prefab carries it.
-    private static Component Part(Transform t, string type)
-    {
-        return t.gameObject.AddComponent(typeof(Player).Assembly.GetType(type));
     }
 
     // Runs n frames, paced to the frame step in real time so that timers and the network agree.
