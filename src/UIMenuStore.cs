@@ -620,15 +620,14 @@ public class UIMenuStore : MenuRootController
                         }
                         else{
                             // With no purchase history today, the full VIP limit is available. A
-                            // limit of 1 shows only BuyOne, and more than 3 shows both buttons. A
-                            // limit of 2 or 3 shows the max-times box instead.
+                            // limit of 1 shows only BuyOne, and more than 1 shows both buttons.
                             m_buyMoreCount = GetBuyLimit(StaticConfigure.ins.Shops[SelectID]);
                             m_lblBuyMore = ListObject[SelectID].transform.FindChild("BuyTen").FindChild("Label").GetComponent<UILabel>();
                             if (m_buyMoreCount == 1)
                             {
                                 ListObject[SelectID].transform.FindChild("BuyOne").gameObject.SetActive(true);
                             }
-                            else if (m_buyMoreCount > 3)
+                            else if (m_buyMoreCount > 1)
                             {
                                 ListObject[SelectID].transform.FindChild("BuyOne").gameObject.SetActive(true);
                                 ListObject[SelectID].transform.FindChild("BuyTen").gameObject.SetActive(true);

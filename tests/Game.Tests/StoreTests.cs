@@ -111,14 +111,16 @@ public class StoreTests : IDisposable
     public void DailyVipLimitLeavesTheRest()
     {
         m_player["gold"] = 1000;
-        m_player["vip"] = 1;
+        m_player["vip"] = 2;
         m_player.Purchases.Add(new server::SimpleJson.JsonObject { { "id", 2 }, { "lastPurchaseTime", server::GameServer.Server.Now }, { "dailyPurchaseAmount", 2 } });
         OpenStore();
+        Player.Run("click ItemSrc(Clone)#2");
+        Assert.Contains("Label: Buy 2", Screen());
         Player.Run("click ItemSrc(Clone)#1");
-        Assert.Contains("Label: Buy 4", Screen());
+        Assert.Contains("Label: Buy 5", Screen());
         Buy(1, "BuyTen");
         Player.Run("send MenuMessageBox OnOK");
-        Assert.Equal(880, m_player["gold"]);
+        Assert.Equal(850, m_player["gold"]);
         Player.Run("click ItemSrc(Clone)#1");
         Assert.Contains("m_lbText: You have bought as many as your VIP level allows today.", Screen());
         Player.Run("send MenuMessageBox OnOK");
