@@ -57,6 +57,7 @@ namespace GameServer
             Routes["area.socbossHandler.getSocBossList"] = LobbyHandler.GetSocBossList;
             Routes["area.friendHandler.getFPEX"] = LobbyHandler.GetFPEX;
             Routes["area.playerHandler.getLoginInfo"] = LobbyHandler.GetLoginInfo;
+            Routes["area.playerHandler.gacha"] = GachaHandler.Gacha;
             Routes["auth.mobageHandler.requestTempToken"] = AuthHandler.RequestTempToken;
             Routes["auth.mobageHandler.requestTokenCredential"] = AuthHandler.RequestTokenCredential;
         }

@@ -1,0 +1,169 @@
+extern alias server;
+using System;
+using UnityEngine;
+using Xunit;
+
+// Gacha (jobs-ui J5): draws against the server stand-in, and the page and roster rules in local mode.
+public class GachaTests : IDisposable
+{
+    private server::GameServer.Server m_server;
+
+    public GachaTests()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests"));
+        Player.Boot();
+        Player.Frames(1);
+    }
+
+    public void Dispose()
+    {
+        ServerTime.SetTimeOffset((int)TimeZoneInfo.Local.BaseUtcOffset.TotalSeconds);
+        MenuManager.ins.UnloadAllMenus();
+        WWWConnect.ins.Disconnect();
+        if (m_server != null) m_server.Stop();
+    }
+
+    private static string Screen()
+    {
+        Player.Frames(2);
+        return Player.Run("screen");
+    }
+
+    // A local-mode player (nothing is sent) with these points, on the gacha's given page; menus shown before close.
+    private static PlayerInfo OpenLocal(int page, int tickets, int gold, int fp, int maids = 0, int lastMystery = 1)
+    {
+        MenuManager.ins.UnloadAllMenus();
+        Player.Frames(1);
+        WWWConnect.ins.EnterLocalMode();
+        PlayerInfo player = PlayerInfo.GetDefaultPlayerInfo();
+        player.profile.gachaticket = tickets;
+        player.profile.gold = gold;
+        player.profile.FP = fp;
+        player.profile.lastMysteryGachaTime = lastMystery;
+        player.maids = new MaidInfo[maids];
+        PlayerInfoManager.ins.LocalPlayer = player;
+        MenuGacha.ins.Show(null);
+        Player.Run("send MenuGacha SelectPage" + page);
+        Player.Frames(1);
+        return player;
+    }
+
+    private static void SetDay(DayOfWeek day)
+    {
+        ServerTime.SetTimeOffset(0);
+        DateTime now = ServerTime.Now;
+        ServerTime.SetTimeOffset((int)(now.Date.AddDays(((int)day - (int)now.DayOfWeek + 7) % 7).AddHours(12) - now).TotalSeconds);
+    }
+
+    [Fact]
+    public void SingleAndTenDrawAddMaidsAndShowThem()
+    {
+        m_server = new server::GameServer.Server();
+        m_server.Start();
+        var account = new server::GameServer.Player(10001, "alice", "pw", "Alice", 1);
+        account["guideFlag"] = 1;
+        account["gold"] = 5000;
+        m_server.Players["alice"] = account;
+        GameDefine.ins.GATE_PORT = m_server.GatePort;
+        bool done = false;
+        WWWConnect.ins.Connect("alice", "pw", x => done = true, null, null);
+        for (int i = 0; i < 300 && !done; i++) Player.Frames(1);
+        MenuGacha.ins.Show(null);
+
+        Player.Run("send MenuGacha PickButtonLeft");
+        for (int i = 0; i < 300 && !MenuGetMaid.ins.IsShown; i++) Player.Frames(1);
+        Assert.Contains("m_lbTitle: 1 new maid(s) joined", Screen());
+        Assert.Equal(1, PlayerInfoManager.ins.LocalPlayer.maids.Length);
+        Assert.Equal(0, PlayerInfoManager.ins.LocalPlayer.profile.gachaticket);
+        Assert.Equal(5000, PlayerInfoManager.ins.LocalPlayer.profile.gold);
+        Player.Run("send MenuGachaAnim OnNext");
+        Player.Frames(40);
+        Assert.Equal("", Player.Run("send MenuGetMaid OnExit"));
+
+        Player.Run("send MenuGacha PickButtonRight");
+        for (int i = 0; i < 300 && PlayerInfoManager.ins.LocalPlayer.maids.Length == 1; i++) Player.Frames(1);
+        string screen = Screen();
+        Assert.StartsWith("MenuGachaAnim\n  m_lbName: ", screen.Replace("\r", ""));
+        Assert.Contains("m_lbTitle: 11 new maid(s) joined", screen);
+        Assert.Contains("GoldPointCount: 2000", screen);
+        Assert.Equal(12, PlayerInfoManager.ins.LocalPlayer.maids.Length);
+        Assert.Equal(12, account.Maids.Count);
+    }
+
+    [Fact]
+    public void NothingIsSentInLocalMode()
+    {
+        PlayerInfo player = OpenLocal(0, 1, 1000, 0);
+        Player.Run("send MenuGacha PickButtonLeft");
+        Player.Frames(5);
+        Assert.False(MenuConnecting.ins.IsShown);
+        Assert.Equal(1, player.profile.gachaticket);
+        Assert.Empty(player.maids);
+    }
+
+    [Fact]
+    public void FullRosterRefusesDrawsAndTenDrawNeedsElevenSlots()
+    {
+        int max = PlayerInfo.GetDefaultPlayerInfo().profile.MaxMaidCount;
+        OpenLocal(0, 10, 0, 0, max);
+        Player.Run("send MenuGacha PickButtonLeft");
+        Assert.Contains(Localization.instance.Get("GACHA_BagIsFull"), Screen());
+        Player.Run("send MenuMessageBox OnOK");
+        Assert.True(MenuStore.ins.IsShown);
+
+        OpenLocal(0, 10, 0, 0, max - 10);
+        Player.Run("send MenuGacha PickButtonLeft");
+        Assert.DoesNotContain("MenuMessageBox", Screen());
+        Player.Run("send MenuGacha PickButtonRight");
+        Assert.Contains(Localization.instance.Get("GACHA_BagIsFull"), Screen());
+    }
+
+    [Fact]
+    public void PageZeroWithoutTicketsOrGoldOffersTheStore()
+    {
+        OpenLocal(0, 0, 299, 0);
+        Player.Run("send MenuGacha PickButtonLeft");
+        Assert.Contains(Localization.instance.Get("GACHA_PayTips"), Screen());
+        Player.Run("send MenuMessageBox OnOK");
+        Assert.True(MenuStore.ins.IsShown);
+
+        OpenLocal(0, 9, 2999, 0);
+        Player.Run("send MenuGacha PickButtonRight");
+        Assert.Contains(Localization.instance.Get("GACHA_PayTips"), Screen());
+    }
+
+    [Fact]
+    public void PageOneDrawsAsManyAsFriendPointsAndSlotsAllow()
+    {
+        OpenLocal(1, 0, 0, 199);
+        Player.Run("send MenuGacha PickButtonLeft");
+        Assert.Contains(Localization.instance.Get("ERR_900"), Screen());
+        Player.Run("send MenuMessageBox OnOK");
+
+        OpenLocal(1, 0, 0, 650);
+        Assert.Contains("Label: Draw 3", Screen());
+        OpenLocal(1, 0, 0, 5000, PlayerInfo.GetDefaultPlayerInfo().profile.MaxMaidCount - 4);
+        Assert.Contains("Label: Draw 4", Screen());
+
+        OpenLocal(1, 0, 0, 5000, 0, 0);
+        Assert.Contains("Label: " + Localization.instance.Get("GACHA_FreeDelegate"), Screen());
+    }
+
+    [Fact]
+    public void PageTwoOnlyOnItsDaysADayApartForGold()
+    {
+        string cant = "Label: " + Localization.instance.Get("GACHA_CantGacha");
+        SetDay(DayOfWeek.Tuesday);
+        OpenLocal(2, 0, 1000, 0, 0, 0);
+        Assert.Contains(cant, Screen());
+
+        SetDay(DayOfWeek.Monday);
+        OpenLocal(2, 0, 1000, 0, 0, ServerTime.DateTime2CPPTime(ServerTime.Now.AddHours(-23)));
+        Assert.Contains(cant, Screen());
+
+        OpenLocal(2, 0, 499, 0, 0, 0);
+        Assert.DoesNotContain(cant, Screen());
+        Player.Run("send MenuGacha PickButton");
+        Assert.Contains(Localization.instance.Get("ERR_902"), Screen());
+    }
+}
