@@ -27,7 +27,8 @@ namespace GameServer
         public int GuardMaid, GuardWins, GuardLosses;
 
         /// <summary>
-        /// A new role: level 1 with the starting points, no items or maids, guide not started.
+        /// A new role: level 1 with the starting points (tickets for a single and a ten draw), no items or maids,
+        /// guide not started.
         /// </summary>
         public Player(long id, string name, string pwd, string roleName, int avatar)
         {
@@ -38,7 +39,7 @@ namespace GameServer
             Profile = new JsonObject
             {
                 { "name", roleName }, { "lv", 1 }, { "AP", 20 }, { "BP", 5 }, { "CP", 10 }, { "FP", 0 },
-                { "exp", 0 }, { "Aexp", 0 }, { "money", 1000 }, { "gold", 100 }, { "gachaticket", 1 },
+                { "exp", 0 }, { "Aexp", 0 }, { "money", 1000 }, { "gold", 100 }, { "gachaticket", 11 },
                 { "formation", new long[12] }, { "itemformation", new int[0] }, { "alchemyformation", new long[0] },
                 { "captain", 0 }, { "missionId", 0 }, { "missionState", 0 }, { "useAPTime", now }, { "useBPTime", now },
                 { "career", avatar }, { "notify", 0 }, { "lastSCTime", 0 }, { "pkWin", 0 }, { "pkLose", 0 },
