@@ -95,25 +95,31 @@ namespace UnityEngine
             return (T)AddComponent(typeof(T));
         }
 
-        // A component added to a blank placeholder gets blank children for the objects its prefab would have wired.
+        // A component added to a blank placeholder gets blank children for the objects its prefab would have wired;
+        // a field of a [Serializable] class gets an instance, as Unity's serializer makes, wired under a child of its name.
         internal static void FillPlaceholderFields(Component c, int depth)
         {
-            if (depth > 3) return;
-            for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            FillFields(c, c.transform, depth);
+        }
+
+        private static void FillFields(object o, Transform parent, int depth)
+        {
+            if (depth > 6) return;
+            for (Type t = o.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-                    if (f.GetValue(c) != null) continue;
+                    if (f.GetValue(o) != null) continue;
                     Type ft = f.FieldType;
                     if (ft.IsArray && (typeof(Component).IsAssignableFrom(ft.GetElementType()) || ft.GetElementType() == typeof(GameObject)))
-                        f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+                        f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0));
                     else if (ft == typeof(GameObject))
-                        f.SetValue(c, c.transform.FindOrMake(f.Name).gameObject);
+                        f.SetValue(o, parent.FindOrMake(f.Name).gameObject);
                     else if (ft == typeof(Transform))
-                        f.SetValue(c, c.transform.FindOrMake(f.Name));
+                        f.SetValue(o, parent.FindOrMake(f.Name));
                     else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract)
                     {
-                        GameObject child = c.transform.FindOrMake(f.Name).gameObject;
+                        GameObject child = parent.FindOrMake(f.Name).gameObject;
                         Component existing = child.GetComponent(ft);
                         if (existing == null)
                         {
@@ -122,9 +128,22 @@ namespace UnityEngine
                             FillPlaceholderFields(existing, depth + 1);
                             PlayerLoop.Added(existing);
                         }
-                        f.SetValue(c, existing);
+                        f.SetValue(o, existing);
+                    }
+                    else if (IsSerializableClass(ft))
+                    {
+                        object value = Activator.CreateInstance(ft);
+                        f.SetValue(o, value);
+                        FillFields(value, parent.FindOrMake(f.Name), depth + 1);
                     }
                 }
+        }
+
+        // A plain [Serializable] class of the game's, which Unity stores by value inside a component.
+        internal static bool IsSerializableClass(Type t)
+        {
+            return t.IsSerializable && t.IsClass && !t.IsAbstract && !t.IsGenericType && t.Assembly != typeof(object).Assembly
+                && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null;
         }
 
         public Component GetComponent(Type type)

@@ -100,7 +100,8 @@ namespace UnityEngine
             return (T)Instantiate((Object)original);
         }
 
-        // Copies the hierarchy and each component's fields, pointing references inside the copied tree at the copies.
+        // Copies the hierarchy and each component's fields, pointing references inside the copied tree at the copies;
+        // a readonly field, which Unity doesn't store, keeps the copy's own value.
         private static GameObject Clone(GameObject original)
         {
             var map = new Dictionary<Object, Object>();
@@ -110,15 +111,23 @@ namespace UnityEngine
                 if (!(pair.Key is Component src) || src is Transform) continue;
                 for (Type t = src.GetType(); t != null && t != typeof(Component); t = t.BaseType)
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    {
-                        object v = f.GetValue(src);
-                        if (v is Object ov && map.TryGetValue(ov, out Object mapped)) v = mapped;
-                        f.SetValue(pair.Value, v);
-                    }
+                        if (!f.IsInitOnly) f.SetValue(pair.Value, CopyValue(f.GetValue(src), map));
             }
             copy.name = original.name + "(Clone)";
             PlayerLoop.AddRoot(copy);
             PlayerLoop.Awaken(copy);
+            return copy;
+        }
+
+        // A reference into the copied tree points at the copy; a [Serializable] class's object is copied by value.
+        private static object CopyValue(object v, Dictionary<Object, Object> map)
+        {
+            if (v is Object ov) return map.TryGetValue(ov, out Object mapped) ? mapped : v;
+            if (v == null || !GameObject.IsSerializableClass(v.GetType())) return v;
+            object copy = Activator.CreateInstance(v.GetType());
+            for (Type t = v.GetType(); t != null; t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsInitOnly) f.SetValue(copy, CopyValue(f.GetValue(v), map));
             return copy;
         }
 
