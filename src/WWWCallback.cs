@@ -30,6 +30,24 @@ public class WWWCallback : MonoSingleton<WWWCallback>
         Singleton<SignalSlot>.ins.Fire(E_SignalType.OnPlayerChange, data);
     }
 
+    [RequestHandler("onAchievementList")]
+    public void OnAchievementList(JsonObject data)
+    {
+        Singleton<SignalSlot>.ins.Fire(E_SignalType.OnRefreshAchievement, data);
+    }
+
+    /// <summary>
+    /// The reward of a claimed achievement, a player change like onPlayerChange's.
+    /// </summary>
+    [RequestHandler("onAchievementReward")]
+    public void OnAchievementReward(JsonObject data)
+    {
+        if (!data.IsError()) {
+            ApplyChange(data.ToString().FromJSonString<RespPlayerChange>());
+        }
+        Singleton<SignalSlot>.ins.Fire(E_SignalType.OnClaimAchievement, data);
+    }
+
     /// <summary>
     /// Writes a change push into the local player: set fields replace, adds append, dels remove.
     /// </summary>

@@ -17,6 +17,7 @@ namespace GameServer
         public readonly JsonArray Items = new JsonArray();
         public readonly JsonArray Maids = new JsonArray();
         public uint Hints;
+        public DateTime DailyClaimDay;   // the day whose daily achievement claims achievementFlag0 holds
 
         /// <summary>
         /// A new role: level 1 with the starting points, no items or maids, guide not started.

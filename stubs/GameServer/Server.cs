@@ -48,6 +48,8 @@ namespace GameServer
             Routes["connector.entryHandler.entry"] = EntryHandler.Entry;
             Routes["area.playerHandler.getPlayerInfo"] = PlayerHandler.GetPlayerInfo;
             Routes["area.playerHandler.createRole"] = PlayerHandler.CreateRole;
+            Routes["area.achieveHandler.getAchievementList"] = AchieveHandler.GetAchievementList;
+            Routes["area.achieveHandler.getAchievementReward"] = AchieveHandler.GetAchievementReward;
             Routes["auth.mobageHandler.requestTempToken"] = AuthHandler.RequestTempToken;
             Routes["auth.mobageHandler.requestTokenCredential"] = AuthHandler.RequestTokenCredential;
         }

@@ -16,6 +16,8 @@ public static class Player
     private static readonly Dictionary<string, string> s_controllers = new Dictionary<string, string>
     {
         { "Prefabs/ClickAnim", "UIAnimController" },
+        { "MenuPrefabs/MenuAchievement", "Assets.Scripts.Menu.MenuAchievement.UIAchievementController" },
+        { "MenuPrefabs/MenuDailyReward", "Assets.Scripts.Menu.MenuDailyReward.UIMenuDailyReward" },
     };
 
     private static readonly Stopwatch s_clock = Stopwatch.StartNew();
@@ -52,6 +54,10 @@ public static class Player
         if (type == null || !typeof(Component).IsAssignableFrom(type)) return;
         GameObject root = menu ? go.transform.Find("Camera/MenuRoot").gameObject : go;
         root.AddComponent(type);
+        // An achievement row's button label sits inside its button, as in the prefab, so it hides with the button.
+        if (path == "MenuPrefabs/MenuAchievement")
+            foreach (UILabel label in root.GetComponentsInChildren<UILabel>(true))
+                if (label.name == "ButtonLabel") label.transform.parent = label.transform.parent.Find("ButtonTigger");
         foreach (UITweener tween in root.GetComponentsInChildren<UITweener>(true))
             if (tween.GetComponent<UIWidget>() == null && tween.GetComponent<UIPanel>() == null) tween.gameObject.AddComponent<UISprite>();
     }

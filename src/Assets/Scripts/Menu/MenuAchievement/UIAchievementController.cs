@@ -24,7 +24,7 @@ namespace Assets.Scripts.Menu.MenuAchievement {
             // The callback reopens the achievement menu with no close handler when the bag closes,
             // so leaving the bag returns here.
             Singleton<MenuBag>.ins.Show(delegate {
-                Singleton<global::MenuAchievement>.ins.Show(null);
+                Singleton<MenuAchievement>.ins.Show(null);
             });
         }
 
@@ -35,12 +35,12 @@ namespace Assets.Scripts.Menu.MenuAchievement {
             this.AchievementControl.Disable();
             this.HighlightObject.Highlight(ButtonHighlightObject.HighlightID.BusinessGift);
             Singleton<MenuBag>.ins.ShowGift(delegate {
-                Singleton<global::MenuAchievement>.ins.Show(null);
+                Singleton<MenuAchievement>.ins.Show(null);
             });
         }
 
         public void OnClickClose() {
-            Singleton<global::MenuAchievement>.ins.Close();
+            Singleton<MenuAchievement>.ins.Close();
         }
 
         public void OnClickDailyActivity() {

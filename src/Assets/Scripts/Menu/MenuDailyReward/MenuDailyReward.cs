@@ -16,5 +16,19 @@ namespace Assets.Scripts.Menu.MenuDailyReward
             m_onClose = onClose;
             base.Show(true);
         }
+
+        /// <summary>
+        /// Closing the menu runs the close callback once.
+        /// </summary>
+        public override void Unload()
+        {
+            base.Unload();
+            if (m_onClose != null)
+            {
+                Action action = m_onClose;
+                m_onClose = null;
+                action();
+            }
+        }
     }
 }
