@@ -17,7 +17,14 @@ public static class Player
     {
         { "Prefabs/ClickAnim", "UIAnimController" },
         { "MenuPrefabs/MenuAchievement", "Assets.Scripts.Menu.MenuAchievement.UIAchievementController" },
-        { "MenuPrefabs/MenuDailyReward", "Assets.Scripts.Menu.MenuDailyReward.UIMenuDailyReward" },
+    };
+
+    // Parts a prefab carries besides its root controller, each on a child of the root: child name, component.
+    // A part goes in before the controller, so it is the root's first child (the ticker's clip panel).
+    private static readonly Dictionary<string, string[]> s_parts = new Dictionary<string, string[]>
+    {
+        { "MenuPrefabs/MenuLobby", new[] { "PlayerInfoBoard", "UIPlayerInfoBoard", "LobbyTip", "UILobbyTip" } },
+        { "MenuPrefabs/MenuBusyText", new[] { "Panel", "UIPanel" } },
     };
 
     private static readonly Stopwatch s_clock = Stopwatch.StartNew();
@@ -50,9 +57,13 @@ public static class Player
             if (!menu) return;
             controller = "UI" + path.Substring("MenuPrefabs/".Length);
         }
-        Type type = typeof(Player).Assembly.GetType(controller);
+        // A menu with no controller class of its own carries the plain MenuRootController.
+        Type type = typeof(Player).Assembly.GetType(controller) ?? (menu ? typeof(MenuRootController) : null);
         if (type == null || !typeof(Component).IsAssignableFrom(type)) return;
         GameObject root = menu ? go.transform.Find("Camera/MenuRoot").gameObject : go;
+        if (s_parts.TryGetValue(path, out string[] parts))
+            for (int i = 0; i < parts.Length; i += 2)
+                root.transform.Find(parts[i]).gameObject.AddComponent(typeof(Player).Assembly.GetType(parts[i + 1]));
         root.AddComponent(type);
         // An achievement row's button label sits inside its button, as in the prefab, so it hides with the button.
         if (path == "MenuPrefabs/MenuAchievement")
@@ -121,7 +132,7 @@ public static class Player
         return found;
     }
 
-    // The shown menus, frontmost first, each with its inputs and the text of its active labels.
+    // The shown menus, frontmost first, each with its inputs, the text of its active labels and its bars not full.
     private static string ShowScreen()
     {
         var menus = new List<MenuRootController>();
@@ -140,6 +151,8 @@ public static class Player
             }
             foreach (UILabel label in menu.GetComponentsInChildren<UILabel>())
                 if (!inputLabels.Contains(label) && label.text.Length > 0) sb.AppendLine("  " + label.name + ": " + label.text.Replace('\n', ' '));
+            foreach (UISprite bar in menu.GetComponentsInChildren<UISprite>())
+                if (bar.fillAmount < 1) sb.AppendLine("  " + bar.name + " [fill]: " + bar.fillAmount.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
         }
         return sb.ToString().TrimEnd();
     }
