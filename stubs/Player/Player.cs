@@ -25,6 +25,12 @@ public static class Player
     {
         { "MenuPrefabs/MenuLobby", new[] { "PlayerInfoBoard", "UIPlayerInfoBoard", "LobbyTip", "UILobbyTip" } },
         { "MenuPrefabs/MenuBusyText", new[] { "Panel", "UIPanel" } },
+        { "MenuPrefabs/MenuRoleCreate", new[] { "NameCreater/TextfieldView/Input", "UIInput", "NameCreater", "NameCreater" } },
+        { "MenuPrefabs/MenuStore", new[] { "ItemPanel", "UIGrid", "ItemPanel", "UIPanel", "ItemSrc", "UIStoreSelectList",
+            "ItemSrc/BuyOne/Label", "UILabel", "ItemSrc/BuyTen/Label", "UILabel", "ItemSrc/DetailPanel/GoldNum", "UILabel",
+            "ItemSrc/DetailPanel/TotalNum", "UILabel", "ItemSrc/Desc", "UILabel", "ItemSrc/ItemImage", "UITexture",
+            "ItemGold/BuyMoney/Label", "UILabel", "ItemGold/DetailPanel/GoldNum", "UILabel", "ItemGold/DetailPanel/GoldNumDesc", "UILabel",
+            "ItemGold/Desc", "UILabel", "ItemGold/ItemImage", "UITexture", "m_objStoreMgr/Balance", "BalanceViewController" } },
     };
 
     private static readonly Stopwatch s_clock = Stopwatch.StartNew();
@@ -36,6 +42,7 @@ public static class Player
         Resources.placeholderBuilder = BuildPlaceholder;
         var scene = new GameObject("GameMain");
         scene.AddComponent<GameMain>();
+        if (Singleton<GameDefine>.ins.MOBAGE) scene.AddComponent(typeof(Player).Assembly.GetType("MobageClient"));
         return scene;
     }
 
@@ -51,6 +58,11 @@ public static class Player
             go.transform.Find("Camera/Panel").gameObject.AddComponent<UIPanel>();
             return;
         }
+        if (path.StartsWith("Prefabs/ProgressAnim/"))
+        {
+            go.AddComponent<UIAnimController>().m_length = 5f;     // a story clip's length
+            return;
+        }
         bool menu = path.StartsWith("MenuPrefabs/");
         if (!s_controllers.TryGetValue(path, out string controller))
         {
@@ -64,13 +76,37 @@ public static class Player
         if (s_parts.TryGetValue(path, out string[] parts))
             for (int i = 0; i < parts.Length; i += 2)
                 root.transform.Find(parts[i]).gameObject.AddComponent(typeof(Player).Assembly.GetType(parts[i + 1]));
+        if (path == "MenuPrefabs/MenuProgressAnim")
+        {
+            // the skip button sits hidden under the animation that reveals it
+            root.transform.Find("m_anim").gameObject.AddComponent<UIAnimController>().m_length = 0.3f;
+            root.transform.Find("m_anim/m_wgtSkip").gameObject.AddComponent<UISprite>().alpha = 0f;
+        }
+        if (path == "MenuPrefabs/MenuRoleCreate") // the name field's label shows the hint until a name is typed
+            root.transform.Find("NameCreater/TextfieldView/Input").GetComponent<UIInput>().label.text = Localization.instance.Get("pam_input_name");
         root.AddComponent(type);
         // An achievement row's button label sits inside its button, as in the prefab, so it hides with the button.
         if (path == "MenuPrefabs/MenuAchievement")
             foreach (UILabel label in root.GetComponentsInChildren<UILabel>(true))
                 if (label.name == "ButtonLabel") label.transform.parent = label.transform.parent.Find("ButtonTigger");
+        if (path == "MenuPrefabs/MenuStore") BuildStore(root.transform);
         foreach (UITweener tween in root.GetComponentsInChildren<UITweener>(true))
             if (tween.GetComponent<UIWidget>() == null && tween.GetComponent<UIPanel>() == null) tween.gameObject.AddComponent<UISprite>();
+    }
+
+    // What else the store prefab wires: its rows point at the store and carry buttons, its list sits in the props
+    // and gold page, and the month card and VIP panels are on the root with their labels in their pages.
+    private static void BuildStore(Transform root)
+    {
+        root.Find("ItemPanel").parent = root.Find("m_objStoreMgr");
+        Component select = root.Find("ItemSrc").gameObject.GetComponent("UIStoreSelectList");
+        select.GetType().GetField("Tager").SetValue(select, root.gameObject);
+        foreach (string button in new[] { "ItemSrc:OnItemPress", "ItemSrc/BuyOne:BuyOne", "ItemSrc/BuyTen:BuyTen", "ItemGold:OnGoldPress", "ItemGold/BuyMoney:BuyMoney" })
+            root.Find(button.Split(':')[0]).gameObject.AddComponent<UIButtonMessage>().functionName = button.Split(':')[1];
+        root.gameObject.AddComponent(typeof(Player).Assembly.GetType("UIPayMonth"));
+        root.Find("m_labMonthly").parent = root.Find("m_objPayMonthMgr");
+        root.gameObject.AddComponent(typeof(Player).Assembly.GetType("UIVIP"));
+        root.Find("m_labVIP").parent = root.Find("m_objVIPMgr");
     }
 
     // Runs n frames, paced to the frame step in real time so that timers and the network agree.
@@ -116,18 +152,22 @@ public static class Player
     }
 
     // The active object the path's last part names, whose ancestors hold its earlier parts in order; the
-    // frontmost when several match.
+    // frontmost when several match, or with "NAME#n" the n-th match (from 0) in scene order, for a list's rows.
     private static GameObject FindNamed(string path)
     {
         string[] names = path.Split('/');
+        string[] last = names[names.Length - 1].Split('#');
+        int n = last.Length > 1 ? int.Parse(last[1]) : -1;
         GameObject found = null;
         foreach (GameObject go in PlayerLoop.AllObjects())
         {
-            if (!go.activeInHierarchy || go.name != names[names.Length - 1]) continue;
+            if (!go.activeInHierarchy || go.name != last[0]) continue;
             int i = names.Length - 2;
             for (Transform t = go.transform.parent; t != null && i >= 0; t = t.parent)
                 if (t.name == names[i]) i--;
-            if (i < 0 && (found == null || go.transform.position.z < found.transform.position.z)) found = go;
+            if (i >= 0) continue;
+            if (n >= 0 && n-- == 0) return go;
+            if (n < 0 && (found == null || go.transform.position.z < found.transform.position.z)) found = go;
         }
         return found;
     }

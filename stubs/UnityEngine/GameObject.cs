@@ -111,7 +111,10 @@ namespace UnityEngine
                     if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     if (f.GetValue(o) != null) continue;
                     Type ft = f.FieldType;
-                    if (ft.IsArray && (typeof(Component).IsAssignableFrom(ft.GetElementType()) || ft.GetElementType() == typeof(GameObject)))
+                    Component wired = typeof(Component).IsAssignableFrom(ft) ? Wired(parent, f.Name, ft) : null;
+                    if (wired != null)
+                        f.SetValue(o, wired);
+                    else if (ft.IsArray && (typeof(Component).IsAssignableFrom(ft.GetElementType()) || ft.GetElementType() == typeof(GameObject)))
                         f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0));
                     else if (ft == typeof(GameObject))
                         f.SetValue(o, parent.FindOrMake(f.Name).gameObject);
@@ -144,6 +147,17 @@ namespace UnityEngine
         {
             return t.IsSerializable && t.IsClass && !t.IsAbstract && !t.IsGenericType && t.Assembly != typeof(object).Assembly
                 && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null;
+        }
+
+        // A part the host already put in the placeholder: a descendant of that name carrying the type.
+        private static Component Wired(Transform t, string name, Type type)
+        {
+            foreach (Transform child in t.m_children)
+            {
+                Component found = child.gameObject.name == name ? child.gameObject.GetComponent(type) : null;
+                if ((found ?? (found = Wired(child, name, type))) != null) return found;
+            }
+            return null;
         }
 
         public Component GetComponent(Type type)
