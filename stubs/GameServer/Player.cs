@@ -18,6 +18,7 @@ namespace GameServer
         public readonly JsonArray Maids = new JsonArray();
         public readonly JsonArray Purchases = new JsonArray();   // the store's history {id, lastPurchaseTime, dailyPurchaseAmount}
         public uint Hints;
+        public DateTime DailyClaimDay;   // the day whose daily achievement claims achievementFlag0 holds
 
         /// <summary>
         /// Lobby state: when the own assist boss comes back (unix seconds, 0: it is out); friend

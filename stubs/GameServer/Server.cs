@@ -67,6 +67,8 @@ namespace GameServer
             Routes["area.friendHandler.getFPEX"] = LobbyHandler.GetFPEX;
             Routes["area.playerHandler.getLoginInfo"] = LobbyHandler.GetLoginInfo;
             Routes["area.playerHandler.gacha"] = GachaHandler.Gacha;
+            Routes["area.achieveHandler.getAchievementList"] = AchieveHandler.GetAchievementList;
+            Routes["area.achieveHandler.getAchievementReward"] = AchieveHandler.GetAchievementReward;
             Routes["auth.mobageHandler.requestTempToken"] = AuthHandler.RequestTempToken;
             Routes["auth.mobageHandler.requestTokenCredential"] = AuthHandler.RequestTokenCredential;
             Routes["area.playerHandler.getBuyHistory"] = StoreHandler.GetBuyHistory;

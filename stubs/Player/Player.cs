@@ -16,6 +16,7 @@ public static class Player
     private static readonly Dictionary<string, string> s_controllers = new Dictionary<string, string>
     {
         { "Prefabs/ClickAnim", "UIAnimController" },
+        { "MenuPrefabs/MenuAchievement", "Assets.Scripts.Menu.MenuAchievement.UIAchievementController" },
     };
 
     // Parts a prefab carries besides its root controller, each on a child of the root: child name, component.
@@ -84,6 +85,10 @@ public static class Player
         if (path == "MenuPrefabs/MenuRoleCreate") // the name field's label shows the hint until a name is typed
             root.transform.Find("NameCreater/TextfieldView/Input").GetComponent<UIInput>().label.text = Localization.instance.Get("pam_input_name");
         root.AddComponent(type);
+        // An achievement row's button label sits inside its button, as in the prefab, so it hides with the button.
+        if (path == "MenuPrefabs/MenuAchievement")
+            foreach (UILabel label in root.GetComponentsInChildren<UILabel>(true))
+                if (label.name == "ButtonLabel") label.transform.parent = label.transform.parent.Find("ButtonTigger");
         if (path == "MenuPrefabs/MenuStore") BuildStore(root.transform);
         foreach (UITweener tween in root.GetComponentsInChildren<UITweener>(true))
             if (tween.GetComponent<UIWidget>() == null && tween.GetComponent<UIPanel>() == null) tween.gameObject.AddComponent<UISprite>();
