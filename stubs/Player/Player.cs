@@ -12,10 +12,16 @@ public static class Player
 {
     public const float FrameStep = 1f / 30f;
 
-    // Prefabs whose component is not the menu convention's (a menu prefab carries "UI" + its name).
+    // Prefabs whose components are not the menu convention's (a menu prefab carries "UI" + its name); a comma
+    // separates several. An atlas prefab ("Atlases/...") carries its UIAtlas.
     private static readonly Dictionary<string, string> s_controllers = new Dictionary<string, string>
     {
         { "Prefabs/ClickAnim", "UIAnimController" },
+        { "MenuPrefabs/MenuMetallurge", "UIMenuMetallurge,MetallurgePanelManager" },
+        { "Prefabs/Metallurge/MainPanel", "MainPanelController" },
+        { "Prefabs/Metallurge/FormulaPanel", "FormulaController,FormulaDetailController" },
+        { "Prefabs/Metallurge/AlchemyResultPanel", "AlchemyResultPanelController" },
+        { "Prefabs/Metallurge/SkillDetailPanel", "SkillDetailPanelController" },
     };
 
     private static readonly Stopwatch s_clock = Stopwatch.StartNew();
@@ -45,13 +51,16 @@ public static class Player
         bool menu = path.StartsWith("MenuPrefabs/");
         if (!s_controllers.TryGetValue(path, out string controller))
         {
-            if (!menu) return;
-            controller = "UI" + path.Substring("MenuPrefabs/".Length);
+            if (path.StartsWith("Atlases/")) controller = "UIAtlas";
+            else if (!menu) return;
+            else controller = "UI" + path.Substring("MenuPrefabs/".Length);
         }
-        Type type = typeof(Player).Assembly.GetType(controller);
-        if (type == null || !typeof(Component).IsAssignableFrom(type)) return;
         GameObject root = menu ? go.transform.Find("Camera/MenuRoot").gameObject : go;
-        root.AddComponent(type);
+        foreach (string name in controller.Split(','))
+        {
+            Type type = typeof(Player).Assembly.GetType(name);
+            if (type != null && typeof(Component).IsAssignableFrom(type)) root.AddComponent(type);
+        }
         foreach (UITweener tween in root.GetComponentsInChildren<UITweener>(true))
             if (tween.GetComponent<UIWidget>() == null && tween.GetComponent<UIPanel>() == null) tween.gameObject.AddComponent<UISprite>();
     }

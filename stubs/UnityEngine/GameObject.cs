@@ -11,6 +11,7 @@ namespace UnityEngine
         internal bool m_activeSelf = true;
         internal bool m_placeholder;    // blank stand-in for a prefab that has no file: fills what a prefab would have wired
         internal bool m_asset;          // loaded from Resources: no frame loop until instantiated
+        internal bool m_found;          // blank child that Find made on a placeholder: carries the widget asked of it
         private Transform m_transform;
 
         public int layer;
@@ -126,7 +127,7 @@ namespace UnityEngine
         {
             foreach (Component c in m_components)
                 if (type.IsInstanceOfType(c) && !c.m_destroyed) return c;
-            return null;
+            return m_found && !type.IsAbstract && typeof(UIWidget).IsAssignableFrom(type) ? AddComponent(type) : null;
         }
 
         public Component GetComponent(string type)
