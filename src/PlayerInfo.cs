@@ -21,6 +21,10 @@ public class PlayerInfo
     public MaidInfo[] maids = new MaidInfo[0];
     [JSonMember(SuppressThrowWhenMissing = true)]
     public List<CarriageInfo> carriageList = new List<CarriageInfo>();
+    /// <summary>
+    /// The alchemy pots, as the "onPlayerChange" push of area.alchemyHandler.getAlchemyInfo gives them.
+    /// </summary>
+    public AlchemyPotInfo[] pots = new AlchemyPotInfo[0];
 
     public List<MaidInfo> maidList
     {

@@ -74,6 +74,20 @@ public class WWWCallback : MonoSingleton<WWWCallback>
         }
         items.RemoveAll(x => Array.IndexOf(change.items_del ?? new int[0], x.configid) >= 0);
         player.items = items.ToArray();
+
+        List<AlchemyPotInfo> pots = new List<AlchemyPotInfo>(player.pots);
+        foreach (RespPotChange p in change.pots ?? new RespPotChange[0]) {
+            AlchemyPotInfo pot = pots.Find(x => x.id == p.id);
+            if (pot == null) {
+                pot = new AlchemyPotInfo();
+                pots.Add(pot);
+            }
+            CopySetFields(p, pot);
+            if (p.currentFormulation != -1) {
+                pot.currentFormulation = p.currentFormulation;
+            }
+        }
+        player.pots = pots.ToArray();
     }
 
     // Copies each public field that the change set (not -1, null or empty) to the member of the same name.

@@ -6,7 +6,8 @@ namespace GameServer
 {
     /// <summary>
     /// Profile holds every [JSonMember] field of ProfileInfo (src/PlayerInfoManager.cs); Items holds
-    /// {configid, amount} (ItemInfo) and Maids the MaidInfo fields {id, configid, lv, ...}.
+    /// {configid, amount} (ItemInfo), Maids the MaidInfo fields {id, configid, lv, ...} and Pots the
+    /// alchemy pots {id, potState, currentFormulation, endTime} (RespPotChange).
     /// </summary>
     public class Player
     {
@@ -16,10 +17,12 @@ namespace GameServer
         public readonly JsonObject Profile;
         public readonly JsonArray Items = new JsonArray();
         public readonly JsonArray Maids = new JsonArray();
+        public readonly JsonArray Pots = new JsonArray();
         public uint Hints;
 
         /// <summary>
-        /// A new role: level 1 with the starting points, no items or maids, guide not started.
+        /// A new role: level 1 with the starting points, no items or maids, one idle alchemy pot,
+        /// guide not started.
         /// </summary>
         public Player(long id, string name, string pwd, string roleName, int avatar)
         {
@@ -42,6 +45,7 @@ namespace GameServer
                 { "dailySocBossTimes", 0 }, { "dailyPVPLadderTimes", 0 }, { "achievementFlag0", 0 },
                 { "achievementFlag1", 0 }, { "monthlyShineFlag", 0 },
             };
+            Pots.Add(new JsonObject { { "id", 1 }, { "potState", 0 }, { "currentFormulation", 0 }, { "endTime", 0 } });
         }
 
         /// <summary>

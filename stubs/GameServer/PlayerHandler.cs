@@ -11,6 +11,11 @@ namespace GameServer
         public const string ON_PLAYER = "onPlayer";
 
         /// <summary>
+        /// The push route of WWWCallback's handler that takes a change {_c, _t, uid, id, ...} (RespPlayerChange).
+        /// </summary>
+        public const string ON_PLAYER_CHANGE = "onPlayerChange";
+
+        /// <summary>
         /// area.playerHandler.getPlayerInfo {uid, frommobage, ostype} -> ack, and the player pushed
         /// on "onPlayer". "_c" 500 before a role exists.
         /// </summary>

@@ -48,6 +48,7 @@ namespace GameServer
             Routes["connector.entryHandler.entry"] = EntryHandler.Entry;
             Routes["area.playerHandler.getPlayerInfo"] = PlayerHandler.GetPlayerInfo;
             Routes["area.playerHandler.createRole"] = PlayerHandler.CreateRole;
+            Routes["area.alchemyHandler.getAlchemyInfo"] = AlchemyHandler.GetAlchemyInfo;
             Routes["auth.mobageHandler.requestTempToken"] = AuthHandler.RequestTempToken;
             Routes["auth.mobageHandler.requestTokenCredential"] = AuthHandler.RequestTokenCredential;
         }
