@@ -12,16 +12,25 @@ public static class Player
 {
     public const float FrameStep = 1f / 30f;
 
-    // Prefabs whose components are not the menu convention's (a menu prefab carries "UI" + its name); a comma
-    // separates several. An atlas prefab ("Atlases/...") carries its UIAtlas.
+    // Prefabs whose component is not the menu convention's (a menu prefab carries "UI" + its name); an atlas
+    // prefab ("Atlases/...") carries its UIAtlas.
     private static readonly Dictionary<string, string> s_controllers = new Dictionary<string, string>
     {
         { "Prefabs/ClickAnim", "UIAnimController" },
-        { "MenuPrefabs/MenuMetallurge", "UIMenuMetallurge,MetallurgePanelManager" },
         { "Prefabs/Metallurge/MainPanel", "MainPanelController" },
-        { "Prefabs/Metallurge/FormulaPanel", "FormulaController,FormulaDetailController" },
+        { "Prefabs/Metallurge/FormulaPanel", "FormulaController" },
         { "Prefabs/Metallurge/AlchemyResultPanel", "AlchemyResultPanelController" },
         { "Prefabs/Metallurge/SkillDetailPanel", "SkillDetailPanelController" },
+    };
+
+    // Parts a prefab carries besides its root controller, each on a child of the root: child name, component.
+    // A part goes in before the controller, so it is the root's first child (the ticker's clip panel).
+    private static readonly Dictionary<string, string[]> s_parts = new Dictionary<string, string[]>
+    {
+        { "MenuPrefabs/MenuLobby", new[] { "PlayerInfoBoard", "UIPlayerInfoBoard", "LobbyTip", "UILobbyTip" } },
+        { "MenuPrefabs/MenuBusyText", new[] { "Panel", "UIPanel" } },
+        { "MenuPrefabs/MenuMetallurge", new[] { "Panels", "MetallurgePanelManager" } },
+        { "Prefabs/Metallurge/FormulaPanel", new[] { "Detail", "FormulaDetailController" } },
     };
 
     private static readonly Stopwatch s_clock = Stopwatch.StartNew();
@@ -55,12 +64,14 @@ public static class Player
             else if (!menu) return;
             else controller = "UI" + path.Substring("MenuPrefabs/".Length);
         }
+        // A menu with no controller class of its own carries the plain MenuRootController.
+        Type type = typeof(Player).Assembly.GetType(controller) ?? (menu ? typeof(MenuRootController) : null);
+        if (type == null || !typeof(Component).IsAssignableFrom(type)) return;
         GameObject root = menu ? go.transform.Find("Camera/MenuRoot").gameObject : go;
-        foreach (string name in controller.Split(','))
-        {
-            Type type = typeof(Player).Assembly.GetType(name);
-            if (type != null && typeof(Component).IsAssignableFrom(type)) root.AddComponent(type);
-        }
+        if (s_parts.TryGetValue(path, out string[] parts))
+            for (int i = 0; i < parts.Length; i += 2)
+                root.transform.Find(parts[i]).gameObject.AddComponent(typeof(Player).Assembly.GetType(parts[i + 1]));
+        root.AddComponent(type);
         foreach (UITweener tween in root.GetComponentsInChildren<UITweener>(true))
             if (tween.GetComponent<UIWidget>() == null && tween.GetComponent<UIPanel>() == null) tween.gameObject.AddComponent<UISprite>();
     }
@@ -124,7 +135,7 @@ public static class Player
         return found;
     }
 
-    // The shown menus, frontmost first, each with its inputs and the text of its active labels.
+    // The shown menus, frontmost first, each with its inputs, the text of its active labels and its bars not full.
     private static string ShowScreen()
     {
         var menus = new List<MenuRootController>();
@@ -143,6 +154,8 @@ public static class Player
             }
             foreach (UILabel label in menu.GetComponentsInChildren<UILabel>())
                 if (!inputLabels.Contains(label) && label.text.Length > 0) sb.AppendLine("  " + label.name + ": " + label.text.Replace('\n', ' '));
+            foreach (UISprite bar in menu.GetComponentsInChildren<UISprite>())
+                if (bar.fillAmount < 1) sb.AppendLine("  " + bar.name + " [fill]: " + bar.fillAmount.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
         }
         return sb.ToString().TrimEnd();
     }
