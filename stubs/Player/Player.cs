@@ -40,6 +40,8 @@ public static class Player
     {
         PlayerLoop.Reset();
         Resources.placeholderBuilder = BuildPlaceholder;
+        // A blank label, sprite or texture child, or a list's grid, that the menus fill in.
+        GameObject.placeholderComponents = t => typeof(UIWidget).IsAssignableFrom(t) || t == typeof(UIGrid);
         var scene = new GameObject("GameMain");
         scene.AddComponent<GameMain>();
         return scene;

@@ -11,8 +11,10 @@ namespace UnityEngine
         internal bool m_activeSelf = true;
         internal bool m_placeholder;    // blank stand-in for a prefab that has no file: fills what a prefab would have wired
         internal bool m_asset;          // loaded from Resources: no frame loop until instantiated
-        internal bool m_found;          // blank child that Find made on a placeholder: carries the widget asked of it
         private Transform m_transform;
+
+        // Set by the host: the kinds of component a blank placeholder has when asked for one, as its prefab would.
+        public static Predicate<Type> placeholderComponents;
 
         public int layer;
         public string tag = "Untagged";
@@ -132,7 +134,8 @@ namespace UnityEngine
         {
             foreach (Component c in m_components)
                 if (type.IsInstanceOfType(c) && !c.m_destroyed) return c;
-            return m_found && !type.IsAbstract && typeof(UIWidget).IsAssignableFrom(type) ? AddComponent(type) : null;
+            if (m_placeholder && !type.IsAbstract && placeholderComponents != null && placeholderComponents(type)) return AddComponent(type);
+            return null;
         }
 
         public Component GetComponent(string type)

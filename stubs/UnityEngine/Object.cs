@@ -127,7 +127,6 @@ namespace UnityEngine
             var go = new GameObject(src.name, false);
             go.m_activeSelf = src.m_activeSelf;
             go.m_placeholder = src.m_placeholder;
-            go.m_found = src.m_found;
             go.layer = src.layer;
             map[src] = go;
             map[src.transform] = go.transform;

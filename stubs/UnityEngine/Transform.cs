@@ -91,7 +91,7 @@ namespace UnityEngine
                 Transform next = null;
                 foreach (Transform c in t.m_children)
                     if (c.gameObject.name == part && !c.m_destroyed) { next = c; break; }
-                if (next == null && t.gameObject.m_placeholder) (next = t.FindOrMake(part)).gameObject.m_found = true;
+                if (next == null && t.gameObject.m_placeholder) next = t.FindOrMake(part);
                 if (next == null) return null;
                 t = next;
             }

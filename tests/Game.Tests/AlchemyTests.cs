@@ -1,0 +1,99 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// Alchemy (jobs-ui J10): the formula list with its level locks, the details, and the "finish now" box.
+public class AlchemyTests
+{
+    public AlchemyTests()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests"));
+        Player.Boot();
+        Player.Frames(1);
+        PlayerInfo player = PlayerInfo.GetDefaultPlayerInfo();
+        player.pots = new[] { new AlchemyPotInfo { id = 1 } };
+        player.maids = new[] { new MaidInfo { id = 7, configid = 101 } };
+        player.profile.alchemyformation = new long[] { 7, 0, 0, 0 };
+        PlayerInfoManager.ins.LocalPlayer = player;
+    }
+
+    private static string Screen()
+    {
+        Player.Frames(2);
+        return Player.Run("screen").Replace("\r", "");
+    }
+
+    [Fact]
+    public void OpenAlchemyListsFormulasAndShowsTheirDetailAndTheSkills()
+    {
+        MenuMetallurge.ins.Show();
+        string screen = Screen();
+        Assert.Contains("mAlchemyLevel: Alchemy level : 1", screen);
+        Assert.Contains("Pot1: Idle pot", screen);
+
+        Player.Run("click mButtonFormula");
+        screen = Screen();
+        Assert.Contains("mName: Bomb(0)", screen);
+        Assert.Contains("mName: Attack potion\n", screen);
+        Player.Run("click Formula1");
+        screen = Screen();
+        Assert.Contains("mDetailName: Bomb", screen);
+        Assert.Matches("mDetailMaterials: .* 0/2\n", screen);
+
+        Player.Run("click mButtonBack");
+        Player.Run("click Pot1");
+        screen = Screen();
+        Assert.Contains("m_lbName: Steady hand", screen);
+        Assert.Contains("m_lbName: Twin flames", screen);
+        Player.Run("click mButtonCloseSkill");
+        Assert.DoesNotContain("Steady hand", Screen());
+        Player.Run("click mButtonExit");
+        Assert.False(MenuMetallurge.ins.IsShown);
+    }
+
+    [Theory]
+    [InlineData(0, true)]
+    [InlineData(299, true)]
+    [InlineData(300, false)]
+    public void FormulaAboveTheAlchemyLevelIsLocked(int aexp, bool locked)
+    {
+        PlayerInfoManager.ins.LocalPlayer.profile.Aexp = aexp;
+        MenuMetallurge.ins.Show();
+        Player.Frames(2);
+        Player.Run("click mButtonFormula");
+        Player.Frames(2);
+        SingleFormulaController row = GameObject.Find("Formula2").GetComponent<SingleFormulaController>();
+        Assert.Equal(locked, row.mLock.enabled);
+        Assert.Equal(locked ? "Attack potion" : "Attack potion(0)", row.mName.text);
+        Assert.False(GameObject.Find("Formula1").GetComponent<SingleFormulaController>().mLock.enabled);
+        MenuMetallurge.ins.Unload();
+        Player.Frames(1);
+    }
+
+    // 125 s left: 3 gold at 60 s a gold, 21 friend points at 6 s a point.
+    [Theory]
+    [InlineData(3, 0, "mButtonGold", "True")]
+    [InlineData(2, 99, "mButtonGold", "pam_finish_confirm_error_gold")]
+    [InlineData(0, 21, "mButtonPoint", "False")]
+    [InlineData(99, 20, "mButtonPoint", "pam_finish_confirm_error_point")]
+    public void FinishNowCostsTheTimeLeftAndRefusesWhenShort(int gold, int points, string button, string expected)
+    {
+        AlchemyPotInfo pot = new AlchemyPotInfo { id = 1, PotState = AlchemyPotState.Metallurge, endTime = ServerTime.DateTime2CPPTime(DateTime.Now.AddSeconds(125)) };
+        string answer = null;
+        AlchemyFinishRightNowBox.ins.Show(gold, points, pot, byGold => answer = byGold.ToString());
+        Assert.Contains("Finish now for 3 gold or 21 friend points?", Screen());
+        Player.Run("click " + button);
+        Player.Frames(1);
+        if (expected.StartsWith("pam_"))
+        {
+            Assert.Null(answer);
+            Assert.Contains("m_lbText: " + Localization.instance.Get(expected), Player.Run("screen"));
+            Player.Run("send MenuMessageBox OnOK");
+        }
+        else
+        {
+            Assert.Equal(expected, answer);
+        }
+        Assert.False(AlchemyFinishRightNowBox.ins.IsShown);
+    }
+}
