@@ -69,6 +69,7 @@ namespace GameServer
             Routes["area.playerHandler.gacha"] = GachaHandler.Gacha;
             Routes["area.achieveHandler.getAchievementList"] = AchieveHandler.GetAchievementList;
             Routes["area.achieveHandler.getAchievementReward"] = AchieveHandler.GetAchievementReward;
+            Routes["area.alchemyHandler.getAlchemyInfo"] = AlchemyHandler.GetAlchemyInfo;
             Routes["auth.mobageHandler.requestTempToken"] = AuthHandler.RequestTempToken;
             Routes["auth.mobageHandler.requestTokenCredential"] = AuthHandler.RequestTokenCredential;
             Routes["area.playerHandler.getBuyHistory"] = StoreHandler.GetBuyHistory;
