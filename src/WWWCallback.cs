@@ -49,6 +49,42 @@ public class WWWCallback : MonoSingleton<WWWCallback>
     }
 
     /// <summary>
+    /// The killer of a boss, a FriendInfo at top level.
+    /// </summary>
+    [RequestHandler("onSocBossKiller")]
+    public void OnSocBossKiller(JsonObject data)
+    {
+        Singleton<SignalSlot>.ins.Fire(E_SignalType.OnKillerInfoAB, data);
+    }
+
+    // An attack, a forced revive and a reward each carry what they changed (a RespPlayerChange at top level).
+    [RequestHandler("onSocBossAttack")]
+    public void OnSocBossAttack(JsonObject data)
+    {
+        FireChange(E_SignalType.OnAttackAB, data);
+    }
+
+    [RequestHandler("onSocBossRebirth")]
+    public void OnSocBossRebirth(JsonObject data)
+    {
+        FireChange(E_SignalType.OnForceReLiveAB, data);
+    }
+
+    [RequestHandler("onSocBossReward")]
+    public void OnSocBossReward(JsonObject data)
+    {
+        FireChange(E_SignalType.OnRewardAB, data);
+    }
+
+    private static void FireChange(E_SignalType signal, JsonObject data)
+    {
+        if (!data.IsError()) {
+            ApplyChange(data.ToString().FromJSonString<RespPlayerChange>());
+        }
+        Singleton<SignalSlot>.ins.Fire(signal, data);
+    }
+
+    /// <summary>
     /// Writes a change push into the local player: set fields replace, adds append, dels remove.
     /// </summary>
     public static void ApplyChange(RespPlayerChange change)

@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the routes the lobby and its login notices ask (broadcasts, own boss status, friend point exchange, login info).
+// Stand-in for the game's servers: the routes the lobby and its login notices ask (broadcasts, friend point exchange, login info).
 using System.Collections.Generic;
 using SimpleJson;
 
@@ -9,7 +9,6 @@ namespace GameServer
         /// <summary>
         /// Push routes of WWWCallback's handlers for these requests.
         /// </summary>
-        public const string ON_SOC_BOSS_LIST = "onSocBossList";
         public const string ON_FPEX = "onFPEX";
         public const string ON_LOGIN_INFO = "onLoginInfo";
 
@@ -38,27 +37,6 @@ namespace GameServer
             JsonArray content = new JsonArray();
             content.AddRange(running);
             return new JsonObject { { "content", content } };
-        }
-
-        /// <summary>
-        /// area.socbossHandler.getSocBossList {} -> ack, and {bossInfo: [AssistBossInfo]} pushed on
-        /// "onSocBossList": the player's own boss, out (nState 1) unless it comes back at
-        /// Player.BossRebirthTime. "_c" 500 without a role.
-        /// </summary>
-        public static JsonObject GetSocBossList(Session session, JsonObject msg)
-        {
-            Player p = session.Player;
-            if (p == null)
-                return Server.Error(500);
-            JsonObject own = new JsonObject
-            {
-                { "nPlayerID", p.Id }, { "nPlayerLv", p["lv"] }, { "nCaptainID", p["captain"] }, { "nCaptainLv", 1 },
-                { "nCaptainForm", 0 }, { "nLv", 1 }, { "nClone", 0 }, { "nState", p.BossRebirthTime > Server.Now ? 0 : 1 },
-                { "nRebirthTime", p.BossRebirthTime }, { "nEndTime", 0 }, { "nBossID", 0 }, { "nCloneID0", 0 },
-                { "sPlayerName", p.Profile["name"] },
-            };
-            session.Push(ON_SOC_BOSS_LIST, new JsonObject { { "bossInfo", new JsonArray { own } } });
-            return new JsonObject();
         }
 
         /// <summary>

@@ -19,10 +19,14 @@ namespace GameServer
         public uint Hints;
 
         /// <summary>
-        /// Lobby state: when the own assist boss comes back (unix seconds, 0: it is out); friend
-        /// points earned by assists, not yet told; the PVP guard maid and its defences not yet told.
+        /// The player's assist boss (BossHandler), made with the first boss list.
         /// </summary>
-        public int BossRebirthTime;
+        public Boss Boss;
+
+        /// <summary>
+        /// Lobby state: friend points earned by assists, not yet told; the PVP guard maid and its
+        /// defences not yet told.
+        /// </summary>
         public int FpEx;
         public int GuardMaid, GuardWins, GuardLosses;
 

@@ -54,11 +54,15 @@ namespace GameServer
             Routes["area.playerHandler.getPlayerInfo"] = PlayerHandler.GetPlayerInfo;
             Routes["area.playerHandler.createRole"] = PlayerHandler.CreateRole;
             Routes["connector.entryHandler.getBroadcast"] = LobbyHandler.GetBroadcast;
-            Routes["area.socbossHandler.getSocBossList"] = LobbyHandler.GetSocBossList;
             Routes["area.friendHandler.getFPEX"] = LobbyHandler.GetFPEX;
             Routes["area.playerHandler.getLoginInfo"] = LobbyHandler.GetLoginInfo;
             Routes["auth.mobageHandler.requestTempToken"] = AuthHandler.RequestTempToken;
             Routes["auth.mobageHandler.requestTokenCredential"] = AuthHandler.RequestTokenCredential;
+            Routes["area.socbossHandler.getSocBossList"] = BossHandler.GetSocBossList;
+            Routes["area.socbossHandler.getKiller"] = BossHandler.GetKiller;
+            Routes["area.socbossHandler.attack"] = BossHandler.Attack;
+            Routes["area.socbossHandler.forceRebirth"] = BossHandler.ForceRebirth;
+            Routes["area.socbossHandler.getAttackReward"] = BossHandler.GetAttackReward;
         }
 
         public int GatePort { get { return m_gate.Port; } }

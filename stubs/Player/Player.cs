@@ -26,6 +26,17 @@ public static class Player
         { "MenuPrefabs/MenuBusyText", new[] { "Panel", "UIPanel" } },
     };
 
+    // How a menu prefab nests its parts: "panel: part part ..." moves each part under the panel, so that hiding
+    // the panel hides them; a panel written "-panel" starts hidden, as the prefab has it.
+    private static readonly Dictionary<string, string[]> s_panels = new Dictionary<string, string[]>
+    {
+        { "MenuPrefabs/MenuAssistBoss", new[] { "m_objListABMgr: m_listDragePanel m_listABItem",
+            "-m_objDetailABMgr: m_texDetailBg m_detailBossElement m_detailBossInfo m_detailKillReward m_tipsAttackMgr m_tipsChargeMgr",
+            "-m_tipsAttackMgr: m_attackOk m_attackBuy", "-m_tipsChargeMgr: m_chargePoint m_chargeItem m_chargeOkPoint m_chargeBuyPoint m_chargeOkItem m_chargeBuyItem",
+            "-m_objRewardABMgr: m_texRewardBg m_rewardBossElement m_rewardBossInfo m_rewardKillReward",
+            "-m_objLogABMgr: m_logDragePanel m_logABItem", "-m_objInfoMgr: m_infoContent" } },
+    };
+
     private static readonly Stopwatch s_clock = Stopwatch.StartNew();
     private static double s_nextFrame;
 
@@ -33,6 +44,8 @@ public static class Player
     {
         PlayerLoop.Reset();
         Resources.placeholderBuilder = BuildPlaceholder;
+        // A blank label, sprite or texture child, or a list's grid, that the menus fill in.
+        GameObject.placeholderComponents = t => typeof(UIWidget).IsAssignableFrom(t) || t == typeof(UIGrid);
         var scene = new GameObject("GameMain");
         scene.AddComponent<GameMain>();
         return scene;
@@ -64,6 +77,13 @@ public static class Player
             for (int i = 0; i < parts.Length; i += 2)
                 root.transform.Find(parts[i]).gameObject.AddComponent(typeof(Player).Assembly.GetType(parts[i + 1]));
         root.AddComponent(type);
+        foreach (string panel in s_panels.TryGetValue(path, out string[] panels) ? panels : new string[0])
+        {
+            string[] names = panel.Split(new[] { ':', ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            Transform box = root.transform.Find(names[0].TrimStart('-'));
+            for (int i = 1; i < names.Length; i++) root.transform.Find(names[i]).parent = box;
+            box.gameObject.SetActive(!panel.StartsWith("-"));
+        }
         foreach (UITweener tween in root.GetComponentsInChildren<UITweener>(true))
             if (tween.GetComponent<UIWidget>() == null && tween.GetComponent<UIPanel>() == null) tween.gameObject.AddComponent<UISprite>();
     }
@@ -102,7 +122,7 @@ public static class Player
                 GameObject hit = UICamera.HitObject(go);
                 if (parts[0] == "click") UICamera.Tap(hit);
                 if (hit != go) return words[0] + " is covered by " + hit.name;
-                if (parts[0] == "send") go.SendMessage(words[1], words.Length > 2 ? words[2] : (object)go);
+                if (parts[0] == "send") go.SendMessage(words[1], words.Length > 2 ? (object)FindNamed(words[2]) ?? words[2] : go);
                 if (parts[0] == "type") go.GetComponent<UIInput>().Submit(words.Length > 1 ? words[1] : "");
                 return "";
             default:

@@ -13,6 +13,9 @@ namespace UnityEngine
         internal bool m_asset;          // loaded from Resources: no frame loop until instantiated
         private Transform m_transform;
 
+        // Set by the host: the kinds of component a blank placeholder has when asked for one, as its prefab would.
+        public static Predicate<Type> placeholderComponents;
+
         public int layer;
         public string tag = "Untagged";
 
@@ -131,6 +134,7 @@ namespace UnityEngine
         {
             foreach (Component c in m_components)
                 if (type.IsInstanceOfType(c) && !c.m_destroyed) return c;
+            if (m_placeholder && !type.IsAbstract && placeholderComponents != null && placeholderComponents(type)) return AddComponent(type);
             return null;
         }
 
