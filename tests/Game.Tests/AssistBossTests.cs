@@ -1,0 +1,131 @@
+extern alias server;
+using System;
+using UnityEngine;
+using Xunit;
+
+// Assist bosses (jobs-ui J8): the list and an attack against the server stand-in, and the checks on SP, the
+// forced revive's cost and the reward claimed once.
+public class AssistBossTests : IDisposable
+{
+    private readonly server::GameServer.Server m_server = new server::GameServer.Server();
+    private readonly server::GameServer.Player m_me = new server::GameServer.Player(10002, "alice", "pw", "Alice", 1);
+    private UIMenuAssistBoss m_menu;
+
+    public AssistBossTests()
+    {
+        m_server.Start();
+        // Bob's boss comes first from the server; Alice, with a captain maid, logs in.
+        m_server.Players.Add("bob", new server::GameServer.Player(10001, "bob", "pw", "Bob", 1));
+        m_server.Players.Add("alice", m_me);
+        m_me["guideFlag"] = 1;
+        m_me.Maids.Add(new server::SimpleJson.JsonObject { { "id", 1 }, { "configid", 102 }, { "lv", 3 } });
+        m_me["captain"] = 1;
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests"));
+        Player.Boot();
+        Player.Frames(1);
+        Singleton<GameDefine>.ins.GATE_PORT = m_server.GatePort;
+    }
+
+    public void Dispose()
+    {
+        m_server.Stop();
+    }
+
+    private static void Wait(Func<bool> done)
+    {
+        for (int i = 0; i < 300 && !done(); i++) Player.Frames(1);
+        Assert.True(done());
+    }
+
+    // Logs Alice in with the SP given and opens the boss list.
+    private void Open(int sp)
+    {
+        m_me["SP"] = sp;
+        bool done = false;
+        MonoSingleton<WWWConnect>.ins.Connect("alice", "pw", d => done = true, null, null);
+        Wait(() => done);
+        done = false;
+        MonoSingleton<WWWConnect>.ins.Request("area.playerHandler.getPlayerInfo", new SimpleJson.JsonObject(), E_SignalType.OnPlayer, d => done = true);
+        Wait(() => done);
+        Singleton<MenuAssistBoss>.ins.Show(null);
+        Wait(() => Singleton<MenuAssistBoss>.ins.IsShown);
+        m_menu = (UIMenuAssistBoss)Singleton<MenuAssistBoss>.ins.Controller;
+    }
+
+    private string Run(params string[] commands)
+    {
+        foreach (string c in commands) Player.Run(c);
+        Player.Frames(45);
+        return Player.Run("screen").Replace("\r", "");
+    }
+
+    [Fact]
+    public void ListShowsOwnBossFirstAndAnAttackSpendsSp()
+    {
+        Open(5);
+        Assert.Equal("-1", m_menu.m_listDragePanel.transform.GetChild(0).name);
+        Assert.Contains("lbl_nameLv: Alice Lv.1\n", Player.Run("screen"));
+        Assert.Contains("lbl_name: Bob", Run("send MenuAssistBoss OnClickItem 10001"));
+
+        string screen = Run("send MenuAssistBoss BtnAttack");
+        Assert.Equal(4, m_me["SP"]);
+        Assert.Equal(5000 - 1100, m_server.Players["bob"].Boss.Hp);
+        Assert.Contains("m_tipsPoint: 4/3", screen);
+        Assert.DoesNotContain("lbl_name: Bob", screen);
+    }
+
+    [Fact]
+    public void AttackWithNoSpOffersTheItemOrTheStore()
+    {
+        Open(0);
+        Run("send MenuAssistBoss OnClickItem 10001", "send MenuAssistBoss BtnAttack");
+        Assert.True(m_menu.m_tipsAttackMgr.activeInHierarchy);
+        Assert.True(m_menu.m_attackBuy.activeSelf);
+        Assert.False(m_menu.m_attackOk.activeSelf);
+        Assert.Equal(0, m_server.Players["bob"].Boss.State);
+
+        Singleton<PlayerInfoManager>.ins.LocalPlayer.items = new[] { new ItemInfo { configid = 1001, amount = 1 } };
+        Run("send MenuAssistBoss BtnAttack");
+        Assert.True(m_menu.m_attackOk.activeSelf);
+        Assert.False(m_menu.m_attackBuy.activeSelf);
+    }
+
+    [Fact]
+    public void ChargingByPointsNeedsMoreThanTwoSp()
+    {
+        Open(2);
+        Run("send MenuAssistBoss OnClickItem 10001", "send MenuAssistBoss BtnCharge");
+        Assert.True(m_menu.m_chargeBuyPoint.activeSelf);
+        Assert.False(m_menu.m_chargeOkPoint.activeSelf);
+
+        Singleton<PlayerInfoManager>.ins.LocalPlayer.profile.SP = 3;
+        m_me["SP"] = 3;
+        Run("send MenuAssistBoss BtnCharge");
+        Assert.True(m_menu.m_chargeOkPoint.activeSelf);
+        Run("send MenuAssistBoss BtnOkPoint");
+        Assert.Equal(0, m_me["SP"]);
+        Assert.Equal(5000 - 3300, m_server.Players["bob"].Boss.Hp);
+    }
+
+    [Fact]
+    public void ForcedReviveShowsItsCostAndARewardIsClaimedOnce()
+    {
+        Open(5);
+        m_me.Boss.Hp = 1;
+        Run("send MenuAssistBoss OnClickItem -1", "send MenuAssistBoss BtnAttack");
+        Assert.Equal(2, m_me.Boss.State);
+
+        Assert.Contains("lbl_killName: Alice", Run("send MenuAssistBoss OnClickItem -1"));
+        Assert.Contains("m_lbText: You claimed the reward.", Run("send MenuAssistBoss BtnGetOneReward"));
+        Assert.Equal("[{\"configid\":1001,\"amount\":2}]", m_me.Items.ToString());
+
+        int cost = (m_me.Boss.RebirthTime - server::GameServer.Server.Now) / 60 * 2;
+        string screen = Run("send MenuMessageBox OnOK", "send MenuAssistBoss BtnRewardBack", "send MenuAssistBoss BtnRecallTimes");
+        Assert.Contains("m_lbText: Bring your boss back now for " + cost + " gold?", screen);
+        Assert.Contains("lbl_bossNameLv: Frost Wyvern Lv.2", Run("send MenuMessageBox OnOK"));
+        Assert.Equal(100 - cost, m_me["gold"]);
+
+        Assert.Contains("m_lbText: That reward was already claimed.", Run("send MenuAssistBoss BtnGetOneReward"));
+        Assert.Equal("[{\"configid\":1001,\"amount\":2}]", m_me.Items.ToString());
+    }
+}
