@@ -16,7 +16,9 @@ namespace GameServer
         public readonly JsonObject Profile;
         public readonly JsonArray Items = new JsonArray();
         public readonly JsonArray Maids = new JsonArray();
+        public readonly JsonArray Purchases = new JsonArray();   // the store's history {id, lastPurchaseTime, dailyPurchaseAmount}
         public uint Hints;
+        public DateTime DailyClaimDay;   // the day whose daily achievement claims achievementFlag0 holds
 
         /// <summary>
         /// The player's assist boss (BossHandler), made with the first boss list.
@@ -31,7 +33,8 @@ namespace GameServer
         public int GuardMaid, GuardWins, GuardLosses;
 
         /// <summary>
-        /// A new role: level 1 with the starting points, no items or maids, guide not started.
+        /// A new role: level 1 with the starting points (tickets for a single and a ten draw), no items or maids,
+        /// guide not started.
         /// </summary>
         public Player(long id, string name, string pwd, string roleName, int avatar)
         {
@@ -42,7 +45,7 @@ namespace GameServer
             Profile = new JsonObject
             {
                 { "name", roleName }, { "lv", 1 }, { "AP", 20 }, { "BP", 5 }, { "CP", 10 }, { "FP", 0 },
-                { "exp", 0 }, { "Aexp", 0 }, { "money", 1000 }, { "gold", 100 }, { "gachaticket", 1 },
+                { "exp", 0 }, { "Aexp", 0 }, { "money", 1000 }, { "gold", 100 }, { "gachaticket", 11 },
                 { "formation", new long[12] }, { "itemformation", new int[0] }, { "alchemyformation", new long[0] },
                 { "captain", 0 }, { "missionId", 0 }, { "missionState", 0 }, { "useAPTime", now }, { "useBPTime", now },
                 { "career", avatar }, { "notify", 0 }, { "lastSCTime", 0 }, { "pkWin", 0 }, { "pkLose", 0 },

@@ -37,6 +37,15 @@ namespace GameServer
         /// </summary>
         public readonly List<JsonObject> Broadcasts = new List<JsonObject> { LobbyHandler.Broadcast("Welcome! The server is open.", Now, 7 * 86400) };
 
+        /// <summary>
+        /// Asks the billing service whether a transaction was paid. Its stand-in (stubs/Mobage) runs
+        /// in the game's process, out of reach, so every bill counts unpaid unless a test running the
+        /// game in its own process sets this to MobageBankDebit.IsPaid. Billed: the transactions
+        /// already credited.
+        /// </summary>
+        public Func<string, bool> BillingPaid = id => false;
+        public readonly HashSet<string> Billed = new HashSet<string>();
+
         private readonly PomeloServer m_gate;
         private readonly PomeloServer m_connector;
         private readonly PomeloServer m_auth;
@@ -56,6 +65,9 @@ namespace GameServer
             Routes["connector.entryHandler.getBroadcast"] = LobbyHandler.GetBroadcast;
             Routes["area.friendHandler.getFPEX"] = LobbyHandler.GetFPEX;
             Routes["area.playerHandler.getLoginInfo"] = LobbyHandler.GetLoginInfo;
+            Routes["area.playerHandler.gacha"] = GachaHandler.Gacha;
+            Routes["area.achieveHandler.getAchievementList"] = AchieveHandler.GetAchievementList;
+            Routes["area.achieveHandler.getAchievementReward"] = AchieveHandler.GetAchievementReward;
             Routes["auth.mobageHandler.requestTempToken"] = AuthHandler.RequestTempToken;
             Routes["auth.mobageHandler.requestTokenCredential"] = AuthHandler.RequestTokenCredential;
             Routes["area.socbossHandler.getSocBossList"] = BossHandler.GetSocBossList;
@@ -63,6 +75,9 @@ namespace GameServer
             Routes["area.socbossHandler.attack"] = BossHandler.Attack;
             Routes["area.socbossHandler.forceRebirth"] = BossHandler.ForceRebirth;
             Routes["area.socbossHandler.getAttackReward"] = BossHandler.GetAttackReward;
+            Routes["area.playerHandler.getBuyHistory"] = StoreHandler.GetBuyHistory;
+            Routes["area.playerHandler.buy"] = StoreHandler.Buy;
+            Routes["area.mobageHandler.confirmBilling"] = StoreHandler.ConfirmBilling;
         }
 
         public int GatePort { get { return m_gate.Port; } }
@@ -94,6 +109,20 @@ namespace GameServer
             m_connector.Stop();
             m_auth.Stop();
             m_content.Stop();
+        }
+
+        /// <summary>
+        /// A known player: its role (named as the account) exists and its guide is done.
+        /// </summary>
+        public Player AddPlayer(string name, string pwd)
+        {
+            lock (Players)
+            {
+                Player player = new Player(10001 + Players.Count, name, pwd, name, 1);
+                player["guideFlag"] = 1;
+                Players[name] = player;
+                return player;
+            }
         }
 
         internal JsonObject Handle(Session session, string route, JsonObject msg)
