@@ -63,7 +63,6 @@ namespace GameServer
             Routes["area.playerHandler.getPlayerInfo"] = PlayerHandler.GetPlayerInfo;
             Routes["area.playerHandler.createRole"] = PlayerHandler.CreateRole;
             Routes["connector.entryHandler.getBroadcast"] = LobbyHandler.GetBroadcast;
-            Routes["area.socbossHandler.getSocBossList"] = LobbyHandler.GetSocBossList;
             Routes["area.friendHandler.getFPEX"] = LobbyHandler.GetFPEX;
             Routes["area.playerHandler.getLoginInfo"] = LobbyHandler.GetLoginInfo;
             Routes["area.playerHandler.gacha"] = GachaHandler.Gacha;
@@ -72,6 +71,11 @@ namespace GameServer
             Routes["area.alchemyHandler.getAlchemyInfo"] = AlchemyHandler.GetAlchemyInfo;
             Routes["auth.mobageHandler.requestTempToken"] = AuthHandler.RequestTempToken;
             Routes["auth.mobageHandler.requestTokenCredential"] = AuthHandler.RequestTokenCredential;
+            Routes["area.socbossHandler.getSocBossList"] = BossHandler.GetSocBossList;
+            Routes["area.socbossHandler.getKiller"] = BossHandler.GetKiller;
+            Routes["area.socbossHandler.attack"] = BossHandler.Attack;
+            Routes["area.socbossHandler.forceRebirth"] = BossHandler.ForceRebirth;
+            Routes["area.socbossHandler.getAttackReward"] = BossHandler.GetAttackReward;
             Routes["area.playerHandler.getBuyHistory"] = StoreHandler.GetBuyHistory;
             Routes["area.playerHandler.buy"] = StoreHandler.Buy;
             Routes["area.mobageHandler.confirmBilling"] = StoreHandler.ConfirmBilling;

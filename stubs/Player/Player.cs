@@ -40,6 +40,17 @@ public static class Player
             "ItemGold/Desc", "UILabel", "ItemGold/ItemImage", "UITexture", "m_objStoreMgr/Balance", "BalanceViewController" } },
     };
 
+    // How a menu prefab nests its parts: "panel: part part ..." moves each part under the panel, so that hiding
+    // the panel hides them; a panel written "-panel" starts hidden, as the prefab has it.
+    private static readonly Dictionary<string, string[]> s_panels = new Dictionary<string, string[]>
+    {
+        { "MenuPrefabs/MenuAssistBoss", new[] { "m_objListABMgr: m_listDragePanel m_listABItem",
+            "-m_objDetailABMgr: m_texDetailBg m_detailBossElement m_detailBossInfo m_detailKillReward m_tipsAttackMgr m_tipsChargeMgr",
+            "-m_tipsAttackMgr: m_attackOk m_attackBuy", "-m_tipsChargeMgr: m_chargePoint m_chargeItem m_chargeOkPoint m_chargeBuyPoint m_chargeOkItem m_chargeBuyItem",
+            "-m_objRewardABMgr: m_texRewardBg m_rewardBossElement m_rewardBossInfo m_rewardKillReward",
+            "-m_objLogABMgr: m_logDragePanel m_logABItem", "-m_objInfoMgr: m_infoContent" } },
+    };
+
     private static readonly Stopwatch s_clock = Stopwatch.StartNew();
     private static double s_nextFrame;
 
@@ -95,6 +106,13 @@ public static class Player
         if (path == "MenuPrefabs/MenuRoleCreate") // the name field's label shows the hint until a name is typed
             root.transform.Find("NameCreater/TextfieldView/Input").GetComponent<UIInput>().label.text = Localization.instance.Get("pam_input_name");
         root.AddComponent(type);
+        foreach (string panel in s_panels.TryGetValue(path, out string[] panels) ? panels : new string[0])
+        {
+            string[] names = panel.Split(new[] { ':', ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            Transform box = root.transform.Find(names[0].TrimStart('-'));
+            for (int i = 1; i < names.Length; i++) root.transform.Find(names[i]).parent = box;
+            box.gameObject.SetActive(!panel.StartsWith("-"));
+        }
         // An achievement row's button label sits inside its button, as in the prefab, so it hides with the button.
         if (path == "MenuPrefabs/MenuAchievement")
             foreach (UILabel label in root.GetComponentsInChildren<UILabel>(true))
@@ -153,7 +171,7 @@ public static class Player
                 GameObject hit = UICamera.HitObject(go);
                 if (parts[0] == "click") UICamera.Tap(hit);
                 if (hit != go) return words[0] + " is covered by " + hit.name;
-                if (parts[0] == "send") go.SendMessage(words[1], words.Length > 2 ? words[2] : (object)go);
+                if (parts[0] == "send") go.SendMessage(words[1], words.Length > 2 ? (object)FindNamed(words[2]) ?? words[2] : go);
                 if (parts[0] == "type") go.GetComponent<UIInput>().Submit(words.Length > 1 ? words[1] : "");
                 return "";
             default:
