@@ -1,8 +1,18 @@
 //*************************************************************************
 /// <summary>
-/// Game state GS_Tutorial.
+/// Game state GS_Tutorial: a new player goes through the beginner guide (naming a role first),
+/// which ends in the lobby; a player whose role exists goes on to the lobby.
 /// </summary>
 //*************************************************************************
 public class GS_Tutorial : GameState
 {
+    public override void OnEnter()
+    {
+        if (MonoSingleton<WWWConnect>.ins.Stage == E_PlayerStage.CreatePlayer) {
+            BeginnerGuideManager.Instance().NextState();
+        }
+        else {
+            MonoSingleton<GameStateManager>.ins.ChangeToState(typeof(GS_Lobby));
+        }
+    }
 }

@@ -1,3 +1,5 @@
+using System;
+
 //*********************************************************************
 /// <summary>
 ///  Menu class of a mission's result
@@ -5,4 +7,12 @@
 //*********************************************************************
 public class MenuMissionResult : MenuBase<MenuMissionResult>
 {
+    public UIMenuMissionResult m_menuCtrl;     // controller of this menu
+
+    public void Show(CKReward[] rewards, Action onClose)
+    {
+        base.Show(true);
+        m_menuCtrl = Controller as UIMenuMissionResult;
+        m_menuCtrl.Initialize(rewards, onClose);
+    }
 }

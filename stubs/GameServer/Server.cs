@@ -53,6 +53,7 @@ namespace GameServer
             Routes["connector.entryHandler.entry"] = EntryHandler.Entry;
             Routes["area.playerHandler.getPlayerInfo"] = PlayerHandler.GetPlayerInfo;
             Routes["area.playerHandler.createRole"] = PlayerHandler.CreateRole;
+            Routes["area.playerHandler.setGuideFlag"] = GuideHandler.SetGuideFlag;
             Routes["connector.entryHandler.getBroadcast"] = LobbyHandler.GetBroadcast;
             Routes["area.socbossHandler.getSocBossList"] = LobbyHandler.GetSocBossList;
             Routes["area.friendHandler.getFPEX"] = LobbyHandler.GetFPEX;

@@ -16,6 +16,9 @@ public static class Player
     private static readonly Dictionary<string, string> s_controllers = new Dictionary<string, string>
     {
         { "Prefabs/ClickAnim", "UIAnimController" },
+        { "Prefabs/TutorialEditor", "TutorialLib" },
+        { "Prefabs/GuideNPC", "GuideNPCController" },
+        { "Prefabs/UISkillImage", "UISkillImage" },
     };
 
     // Parts a prefab carries besides its root controller, each on a child of the root: child name, component.
@@ -24,6 +27,10 @@ public static class Player
     {
         { "MenuPrefabs/MenuLobby", new[] { "PlayerInfoBoard", "UIPlayerInfoBoard", "LobbyTip", "UILobbyTip" } },
         { "MenuPrefabs/MenuBusyText", new[] { "Panel", "UIPanel" } },
+        { "MenuPrefabs/MenuPlot", new[] { "Background", "UITexture", "Background", "BackgroundTransform" } },
+        { "Prefabs/GuideNPC", new[] { "m_lbContent", "ContentAppear" } },
+        { "MenuPrefabs/MenuBattle", new[] { "m_myUnitsGrid/Unit0", "UIBattleUnit", "m_myUnitsGrid/Unit1", "UIBattleUnit",
+            "m_myUnitsGrid/Unit2", "UIBattleUnit", "m_myUnitsGrid/Unit3", "UIBattleUnit", "m_myUnitsGrid/Unit4", "UIBattleUnit" } },
     };
 
     private static readonly Stopwatch s_clock = Stopwatch.StartNew();
@@ -64,6 +71,18 @@ public static class Player
             for (int i = 0; i < parts.Length; i += 2)
                 root.transform.Find(parts[i]).gameObject.AddComponent(typeof(Player).Assembly.GetType(parts[i + 1]));
         root.AddComponent(type);
+        // The battle prepare menu's five seats, each a UIMajouContainer holding its maid's draggable picture.
+        if (type.Name == "UIMenuBattlePrepare")
+            type.GetField("m_myTextures").SetValue(root.GetComponent(type), Array.ConvertAll(new[] { 0, 1, 2, 3, 4 }, i =>
+            {
+                Transform seat = root.transform.Find("Seat" + i);
+                seat.gameObject.AddComponent<UIMajouContainer>();
+                seat.Find("Maid").gameObject.AddComponent<UIDragableMajou>();
+                return seat.Find("Maid").gameObject.AddComponent<UITexture>();
+            }));
+        // The tutorial editor prefab holds the tours' command layouts, kept as the JSON text asset "TutorialEditor".
+        if (root.GetComponent<TutorialLib>() is TutorialLib lib)
+            lib.m_tutorialList = (List<TutorialCommand>)CodeTitans.JSon.JSonSerializer.Read(((TextAsset)Resources.Load("TutorialEditor")).text, typeof(List<TutorialCommand>), true);
         foreach (UITweener tween in root.GetComponentsInChildren<UITweener>(true))
             if (tween.GetComponent<UIWidget>() == null && tween.GetComponent<UIPanel>() == null) tween.gameObject.AddComponent<UISprite>();
     }

@@ -7,11 +7,21 @@ using CodeTitans.JSon;
 /// Remakes Resources/Configure.bytes (LZF-compressed protobuf of StaticConfigure) and
 /// Resources/ConfigureVersion.txt from the readable Resources/ConfigureSource.json.
 /// Usage: dotnet run --project tools/ConfigureMaker [source.json] [Configure.bytes]
+/// With "battle source.json log.bytes" it writes a battle log instead (plain protobuf of BattleLog).
 /// </summary>
 public static class ConfigureMaker
 {
 	public static void Main(string[] args)
 	{
+		if (args.Length > 0 && args[0] == "battle")
+		{
+			BattleLog log = (BattleLog)JSonSerializer.Read(File.ReadAllText(args[1]), typeof(BattleLog), true);
+			MemoryStream logStream = new MemoryStream();
+			Serializer.Serialize(logStream, log);
+			File.WriteAllBytes(args[2], logStream.ToArray());
+			Console.WriteLine("Wrote " + args[2] + " (" + logStream.Length + " bytes), " + log.m_roundList.Count + " rounds");
+			return;
+		}
 		string source = args.Length > 0 ? args[0] : Path.Combine("Resources", "ConfigureSource.json");
 		string output = args.Length > 1 ? args[1] : Path.Combine("Resources", "Configure.bytes");
 
