@@ -48,6 +48,60 @@ public class WWWCallback : MonoSingleton<WWWCallback>
         Singleton<SignalSlot>.ins.Fire(E_SignalType.OnGetLoginInfo, data);
     }
 
+    [RequestHandler("onAchievementList")]
+    public void OnAchievementList(JsonObject data)
+    {
+        Singleton<SignalSlot>.ins.Fire(E_SignalType.OnRefreshAchievement, data);
+    }
+
+    /// <summary>
+    /// The reward of a claimed achievement, a player change like onPlayerChange's.
+    /// </summary>
+    [RequestHandler("onAchievementReward")]
+    public void OnAchievementReward(JsonObject data)
+    {
+        if (!data.IsError()) {
+            ApplyChange(data.ToString().FromJSonString<RespPlayerChange>());
+        }
+        Singleton<SignalSlot>.ins.Fire(E_SignalType.OnClaimAchievement, data);
+    }
+
+    /// <summary>
+    /// The killer of a boss, a FriendInfo at top level.
+    /// </summary>
+    [RequestHandler("onSocBossKiller")]
+    public void OnSocBossKiller(JsonObject data)
+    {
+        Singleton<SignalSlot>.ins.Fire(E_SignalType.OnKillerInfoAB, data);
+    }
+
+    // An attack, a forced revive and a reward each carry what they changed (a RespPlayerChange at top level).
+    [RequestHandler("onSocBossAttack")]
+    public void OnSocBossAttack(JsonObject data)
+    {
+        FireChange(E_SignalType.OnAttackAB, data);
+    }
+
+    [RequestHandler("onSocBossRebirth")]
+    public void OnSocBossRebirth(JsonObject data)
+    {
+        FireChange(E_SignalType.OnForceReLiveAB, data);
+    }
+
+    [RequestHandler("onSocBossReward")]
+    public void OnSocBossReward(JsonObject data)
+    {
+        FireChange(E_SignalType.OnRewardAB, data);
+    }
+
+    private static void FireChange(E_SignalType signal, JsonObject data)
+    {
+        if (!data.IsError()) {
+            ApplyChange(data.ToString().FromJSonString<RespPlayerChange>());
+        }
+        Singleton<SignalSlot>.ins.Fire(signal, data);
+    }
+
     /// <summary>
     /// Writes a change push into the local player: set fields replace, adds append, dels remove.
     /// </summary>
@@ -92,6 +146,20 @@ public class WWWCallback : MonoSingleton<WWWCallback>
         }
         items.RemoveAll(x => Array.IndexOf(change.items_del ?? new int[0], x.configid) >= 0);
         player.items = items.ToArray();
+
+        List<AlchemyPotInfo> pots = new List<AlchemyPotInfo>(player.pots);
+        foreach (RespPotChange p in change.pots ?? new RespPotChange[0]) {
+            AlchemyPotInfo pot = pots.Find(x => x.id == p.id);
+            if (pot == null) {
+                pot = new AlchemyPotInfo();
+                pots.Add(pot);
+            }
+            CopySetFields(p, pot);
+            if (p.currentFormulation != -1) {
+                pot.currentFormulation = p.currentFormulation;
+            }
+        }
+        player.pots = pots.ToArray();
     }
 
     // Copies each public field that the change set (not -1, null or empty) to the member of the same name.

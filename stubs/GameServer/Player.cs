@@ -6,7 +6,8 @@ namespace GameServer
 {
     /// <summary>
     /// Profile holds every [JSonMember] field of ProfileInfo (src/PlayerInfoManager.cs); Items holds
-    /// {configid, amount} (ItemInfo) and Maids the MaidInfo fields {id, configid, lv, ...}.
+    /// {configid, amount} (ItemInfo), Maids the MaidInfo fields {id, configid, lv, ...} and Pots the
+    /// alchemy pots {id, potState, currentFormulation, endTime} (RespPotChange).
     /// </summary>
     public class Player
     {
@@ -16,18 +17,27 @@ namespace GameServer
         public readonly JsonObject Profile;
         public readonly JsonArray Items = new JsonArray();
         public readonly JsonArray Maids = new JsonArray();
+        public readonly JsonArray Purchases = new JsonArray();   // the store's history {id, lastPurchaseTime, dailyPurchaseAmount}
+        public readonly JsonArray Pots = new JsonArray();
         public uint Hints;
+        public DateTime DailyClaimDay;   // the day whose daily achievement claims achievementFlag0 holds
 
         /// <summary>
-        /// Lobby state: when the own assist boss comes back (unix seconds, 0: it is out); friend
-        /// points earned by assists, not yet told; the PVP guard maid and its defences not yet told.
+        /// The player's assist boss (BossHandler), made with the first boss list.
         /// </summary>
-        public int BossRebirthTime;
+        public Boss Boss;
+
+        /// <summary>
+        /// Lobby state: friend points earned by assists, not yet told; the PVP guard maid and its
+        /// defences not yet told.
+        /// </summary>
         public int FpEx;
         public int GuardMaid, GuardWins, GuardLosses;
 
         /// <summary>
-        /// A new role: level 1 with the starting points, no items or maids, guide not started.
+        /// A new role: level 1 with the starting points (tickets for a single and a ten draw), no items or maids,
+        /// one idle alchemy pot,
+        /// guide not started.
         /// </summary>
         public Player(long id, string name, string pwd, string roleName, int avatar)
         {
@@ -38,7 +48,7 @@ namespace GameServer
             Profile = new JsonObject
             {
                 { "name", roleName }, { "lv", 1 }, { "AP", 20 }, { "BP", 5 }, { "CP", 10 }, { "FP", 0 },
-                { "exp", 0 }, { "Aexp", 0 }, { "money", 1000 }, { "gold", 100 }, { "gachaticket", 1 },
+                { "exp", 0 }, { "Aexp", 0 }, { "money", 1000 }, { "gold", 100 }, { "gachaticket", 11 },
                 { "formation", new long[12] }, { "itemformation", new int[0] }, { "alchemyformation", new long[0] },
                 { "captain", 0 }, { "missionId", 0 }, { "missionState", 0 }, { "useAPTime", now }, { "useBPTime", now },
                 { "career", avatar }, { "notify", 0 }, { "lastSCTime", 0 }, { "pkWin", 0 }, { "pkLose", 0 },
@@ -50,6 +60,7 @@ namespace GameServer
                 { "dailySocBossTimes", 0 }, { "dailyPVPLadderTimes", 0 }, { "achievementFlag0", 0 },
                 { "achievementFlag1", 0 }, { "monthlyShineFlag", 0 },
             };
+            Pots.Add(new JsonObject { { "id", 1 }, { "potState", 0 }, { "currentFormulation", 0 }, { "endTime", 0 } });
         }
 
         /// <summary>

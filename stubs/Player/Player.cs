@@ -12,13 +12,19 @@ public static class Player
 {
     public const float FrameStep = 1f / 30f;
 
-    // Prefabs whose component is not the menu convention's (a menu prefab carries "UI" + its name).
+    // Prefabs whose component is not the menu convention's (a menu prefab carries "UI" + its name); an atlas
+    // prefab ("Atlases/...") carries its UIAtlas.
     private static readonly Dictionary<string, string> s_controllers = new Dictionary<string, string>
     {
         { "Prefabs/ClickAnim", "UIAnimController" },
         { "Prefabs/TutorialEditor", "TutorialLib" },
         { "Prefabs/GuideNPC", "GuideNPCController" },
         { "Prefabs/UISkillImage", "UISkillImage" },
+        { "MenuPrefabs/MenuAchievement", "Assets.Scripts.Menu.MenuAchievement.UIAchievementController" },
+        { "Prefabs/Metallurge/MainPanel", "MainPanelController" },
+        { "Prefabs/Metallurge/FormulaPanel", "FormulaController" },
+        { "Prefabs/Metallurge/AlchemyResultPanel", "AlchemyResultPanelController" },
+        { "Prefabs/Metallurge/SkillDetailPanel", "SkillDetailPanelController" },
     };
 
     // Parts a prefab carries besides its root controller, each on a child of the root: child name, component.
@@ -31,6 +37,25 @@ public static class Player
         { "Prefabs/GuideNPC", new[] { "m_lbContent", "ContentAppear" } },
         { "MenuPrefabs/MenuBattle", new[] { "m_myUnitsGrid/Unit0", "UIBattleUnit", "m_myUnitsGrid/Unit1", "UIBattleUnit",
             "m_myUnitsGrid/Unit2", "UIBattleUnit", "m_myUnitsGrid/Unit3", "UIBattleUnit", "m_myUnitsGrid/Unit4", "UIBattleUnit" } },
+        { "MenuPrefabs/MenuMetallurge", new[] { "Panels", "MetallurgePanelManager" } },
+        { "Prefabs/Metallurge/FormulaPanel", new[] { "Detail", "FormulaDetailController" } },
+        { "MenuPrefabs/MenuRoleCreate", new[] { "NameCreater/TextfieldView/Input", "UIInput", "NameCreater", "NameCreater" } },
+        { "MenuPrefabs/MenuStore", new[] { "ItemPanel", "UIGrid", "ItemPanel", "UIPanel", "ItemSrc", "UIStoreSelectList",
+            "ItemSrc/BuyOne/Label", "UILabel", "ItemSrc/BuyTen/Label", "UILabel", "ItemSrc/DetailPanel/GoldNum", "UILabel",
+            "ItemSrc/DetailPanel/TotalNum", "UILabel", "ItemSrc/Desc", "UILabel", "ItemSrc/ItemImage", "UITexture",
+            "ItemGold/BuyMoney/Label", "UILabel", "ItemGold/DetailPanel/GoldNum", "UILabel", "ItemGold/DetailPanel/GoldNumDesc", "UILabel",
+            "ItemGold/Desc", "UILabel", "ItemGold/ItemImage", "UITexture", "m_objStoreMgr/Balance", "BalanceViewController" } },
+    };
+
+    // How a menu prefab nests its parts: "panel: part part ..." moves each part under the panel, so that hiding
+    // the panel hides them; a panel written "-panel" starts hidden, as the prefab has it.
+    private static readonly Dictionary<string, string[]> s_panels = new Dictionary<string, string[]>
+    {
+        { "MenuPrefabs/MenuAssistBoss", new[] { "m_objListABMgr: m_listDragePanel m_listABItem",
+            "-m_objDetailABMgr: m_texDetailBg m_detailBossElement m_detailBossInfo m_detailKillReward m_tipsAttackMgr m_tipsChargeMgr",
+            "-m_tipsAttackMgr: m_attackOk m_attackBuy", "-m_tipsChargeMgr: m_chargePoint m_chargeItem m_chargeOkPoint m_chargeBuyPoint m_chargeOkItem m_chargeBuyItem",
+            "-m_objRewardABMgr: m_texRewardBg m_rewardBossElement m_rewardBossInfo m_rewardKillReward",
+            "-m_objLogABMgr: m_logDragePanel m_logABItem", "-m_objInfoMgr: m_infoContent" } },
     };
 
     private static readonly Stopwatch s_clock = Stopwatch.StartNew();
@@ -40,8 +65,11 @@ public static class Player
     {
         PlayerLoop.Reset();
         Resources.placeholderBuilder = BuildPlaceholder;
+        // A blank label, sprite or texture child, or a list's grid, that the menus fill in.
+        GameObject.placeholderComponents = t => typeof(UIWidget).IsAssignableFrom(t) || t == typeof(UIGrid);
         var scene = new GameObject("GameMain");
         scene.AddComponent<GameMain>();
+        if (Singleton<GameDefine>.ins.MOBAGE) scene.AddComponent(typeof(Player).Assembly.GetType("MobageClient"));
         return scene;
     }
 
@@ -57,11 +85,17 @@ public static class Player
             go.transform.Find("Camera/Panel").gameObject.AddComponent<UIPanel>();
             return;
         }
+        if (path.StartsWith("Prefabs/ProgressAnim/"))
+        {
+            go.AddComponent<UIAnimController>().m_length = 5f;     // a story clip's length
+            return;
+        }
         bool menu = path.StartsWith("MenuPrefabs/");
         if (!s_controllers.TryGetValue(path, out string controller))
         {
-            if (!menu) return;
-            controller = "UI" + path.Substring("MenuPrefabs/".Length);
+            if (path.StartsWith("Atlases/")) controller = "UIAtlas";
+            else if (!menu) return;
+            else controller = "UI" + path.Substring("MenuPrefabs/".Length);
         }
         // A menu with no controller class of its own carries the plain MenuRootController.
         Type type = typeof(Player).Assembly.GetType(controller) ?? (menu ? typeof(MenuRootController) : null);
@@ -70,6 +104,14 @@ public static class Player
         if (s_parts.TryGetValue(path, out string[] parts))
             for (int i = 0; i < parts.Length; i += 2)
                 root.transform.Find(parts[i]).gameObject.AddComponent(typeof(Player).Assembly.GetType(parts[i + 1]));
+        if (path == "MenuPrefabs/MenuProgressAnim")
+        {
+            // the skip button sits hidden under the animation that reveals it
+            root.transform.Find("m_anim").gameObject.AddComponent<UIAnimController>().m_length = 0.3f;
+            root.transform.Find("m_anim/m_wgtSkip").gameObject.AddComponent<UISprite>().alpha = 0f;
+        }
+        if (path == "MenuPrefabs/MenuRoleCreate") // the name field's label shows the hint until a name is typed
+            root.transform.Find("NameCreater/TextfieldView/Input").GetComponent<UIInput>().label.text = Localization.instance.Get("pam_input_name");
         root.AddComponent(type);
         // The battle prepare menu's five seats, each a UIMajouContainer holding its maid's draggable picture.
         if (type.Name == "UIMenuBattlePrepare")
@@ -83,8 +125,35 @@ public static class Player
         // The tutorial editor prefab holds the tours' command layouts, kept as the JSON text asset "TutorialEditor".
         if (root.GetComponent<TutorialLib>() is TutorialLib lib)
             lib.m_tutorialList = (List<TutorialCommand>)CodeTitans.JSon.JSonSerializer.Read(((TextAsset)Resources.Load("TutorialEditor")).text, typeof(List<TutorialCommand>), true);
+        foreach (string panel in s_panels.TryGetValue(path, out string[] panels) ? panels : new string[0])
+        {
+            string[] names = panel.Split(new[] { ':', ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            Transform box = root.transform.Find(names[0].TrimStart('-'));
+            for (int i = 1; i < names.Length; i++) root.transform.Find(names[i]).parent = box;
+            box.gameObject.SetActive(!panel.StartsWith("-"));
+        }
+        // An achievement row's button label sits inside its button, as in the prefab, so it hides with the button.
+        if (path == "MenuPrefabs/MenuAchievement")
+            foreach (UILabel label in root.GetComponentsInChildren<UILabel>(true))
+                if (label.name == "ButtonLabel") label.transform.parent = label.transform.parent.Find("ButtonTigger");
+        if (path == "MenuPrefabs/MenuStore") BuildStore(root.transform);
         foreach (UITweener tween in root.GetComponentsInChildren<UITweener>(true))
             if (tween.GetComponent<UIWidget>() == null && tween.GetComponent<UIPanel>() == null) tween.gameObject.AddComponent<UISprite>();
+    }
+
+    // What else the store prefab wires: its rows point at the store and carry buttons, its list sits in the props
+    // and gold page, and the month card and VIP panels are on the root with their labels in their pages.
+    private static void BuildStore(Transform root)
+    {
+        root.Find("ItemPanel").parent = root.Find("m_objStoreMgr");
+        Component select = root.Find("ItemSrc").gameObject.GetComponent("UIStoreSelectList");
+        select.GetType().GetField("Tager").SetValue(select, root.gameObject);
+        foreach (string button in new[] { "ItemSrc:OnItemPress", "ItemSrc/BuyOne:BuyOne", "ItemSrc/BuyTen:BuyTen", "ItemGold:OnGoldPress", "ItemGold/BuyMoney:BuyMoney" })
+            root.Find(button.Split(':')[0]).gameObject.AddComponent<UIButtonMessage>().functionName = button.Split(':')[1];
+        root.gameObject.AddComponent(typeof(Player).Assembly.GetType("UIPayMonth"));
+        root.Find("m_labMonthly").parent = root.Find("m_objPayMonthMgr");
+        root.gameObject.AddComponent(typeof(Player).Assembly.GetType("UIVIP"));
+        root.Find("m_labVIP").parent = root.Find("m_objVIPMgr");
     }
 
     // Runs n frames, paced to the frame step in real time so that timers and the network agree.
@@ -121,7 +190,7 @@ public static class Player
                 GameObject hit = UICamera.HitObject(go);
                 if (parts[0] == "click") UICamera.Tap(hit);
                 if (hit != go) return words[0] + " is covered by " + hit.name;
-                if (parts[0] == "send") go.SendMessage(words[1], words.Length > 2 ? words[2] : (object)go);
+                if (parts[0] == "send") go.SendMessage(words[1], words.Length > 2 ? (object)FindNamed(words[2]) ?? words[2] : go);
                 if (parts[0] == "type") go.GetComponent<UIInput>().Submit(words.Length > 1 ? words[1] : "");
                 return "";
             default:
@@ -130,18 +199,22 @@ public static class Player
     }
 
     // The active object the path's last part names, whose ancestors hold its earlier parts in order; the
-    // frontmost when several match.
+    // frontmost when several match, or with "NAME#n" the n-th match (from 0) in scene order, for a list's rows.
     private static GameObject FindNamed(string path)
     {
         string[] names = path.Split('/');
+        string[] last = names[names.Length - 1].Split('#');
+        int n = last.Length > 1 ? int.Parse(last[1]) : -1;
         GameObject found = null;
         foreach (GameObject go in PlayerLoop.AllObjects())
         {
-            if (!go.activeInHierarchy || go.name != names[names.Length - 1]) continue;
+            if (!go.activeInHierarchy || go.name != last[0]) continue;
             int i = names.Length - 2;
             for (Transform t = go.transform.parent; t != null && i >= 0; t = t.parent)
                 if (t.name == names[i]) i--;
-            if (i < 0 && (found == null || go.transform.position.z < found.transform.position.z)) found = go;
+            if (i >= 0) continue;
+            if (n >= 0 && n-- == 0) return go;
+            if (n < 0 && (found == null || go.transform.position.z < found.transform.position.z)) found = go;
         }
         return found;
     }
