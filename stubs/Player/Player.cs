@@ -12,11 +12,16 @@ public static class Player
 {
     public const float FrameStep = 1f / 30f;
 
-    // Prefabs whose component is not the menu convention's (a menu prefab carries "UI" + its name).
+    // Prefabs whose component is not the menu convention's (a menu prefab carries "UI" + its name); an atlas
+    // prefab ("Atlases/...") carries its UIAtlas.
     private static readonly Dictionary<string, string> s_controllers = new Dictionary<string, string>
     {
         { "Prefabs/ClickAnim", "UIAnimController" },
         { "MenuPrefabs/MenuAchievement", "Assets.Scripts.Menu.MenuAchievement.UIAchievementController" },
+        { "Prefabs/Metallurge/MainPanel", "MainPanelController" },
+        { "Prefabs/Metallurge/FormulaPanel", "FormulaController" },
+        { "Prefabs/Metallurge/AlchemyResultPanel", "AlchemyResultPanelController" },
+        { "Prefabs/Metallurge/SkillDetailPanel", "SkillDetailPanelController" },
     };
 
     // Parts a prefab carries besides its root controller, each on a child of the root: child name, component.
@@ -25,6 +30,8 @@ public static class Player
     {
         { "MenuPrefabs/MenuLobby", new[] { "PlayerInfoBoard", "UIPlayerInfoBoard", "LobbyTip", "UILobbyTip" } },
         { "MenuPrefabs/MenuBusyText", new[] { "Panel", "UIPanel" } },
+        { "MenuPrefabs/MenuMetallurge", new[] { "Panels", "MetallurgePanelManager" } },
+        { "Prefabs/Metallurge/FormulaPanel", new[] { "Detail", "FormulaDetailController" } },
         { "MenuPrefabs/MenuRoleCreate", new[] { "NameCreater/TextfieldView/Input", "UIInput", "NameCreater", "NameCreater" } },
         { "MenuPrefabs/MenuStore", new[] { "ItemPanel", "UIGrid", "ItemPanel", "UIPanel", "ItemSrc", "UIStoreSelectList",
             "ItemSrc/BuyOne/Label", "UILabel", "ItemSrc/BuyTen/Label", "UILabel", "ItemSrc/DetailPanel/GoldNum", "UILabel",
@@ -79,8 +86,9 @@ public static class Player
         bool menu = path.StartsWith("MenuPrefabs/");
         if (!s_controllers.TryGetValue(path, out string controller))
         {
-            if (!menu) return;
-            controller = "UI" + path.Substring("MenuPrefabs/".Length);
+            if (path.StartsWith("Atlases/")) controller = "UIAtlas";
+            else if (!menu) return;
+            else controller = "UI" + path.Substring("MenuPrefabs/".Length);
         }
         // A menu with no controller class of its own carries the plain MenuRootController.
         Type type = typeof(Player).Assembly.GetType(controller) ?? (menu ? typeof(MenuRootController) : null);
