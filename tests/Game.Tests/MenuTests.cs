@@ -10,6 +10,7 @@ public class MenuTests
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests"));
         Player.Boot();
         Player.Frames(1);
+        MenuLogin.ins.Unload(); // the start state shows the login menu; these tests begin with none
     }
 
     private static float Z(IMenuInterface menu)
