@@ -31,4 +31,16 @@ public static class BattleProxy
 
         onFinish(log);
     }
+
+    /// <summary>
+    /// The tutorial's scripted battle, played from its own log: the prepare menu shows the
+    /// player's team, and the battle starts from it.
+    /// </summary>
+    public static void StartTutorialBattle(BattleLog log, bool isServerBattle, Action onFinish)
+    {
+        log.m_isServerBattle = isServerBattle;
+        BattleManager.ins.m_log = log;
+        BattleManager.ins.m_onFinish = onFinish;
+        Singleton<MenuBattlePrepare>.ins.Show(log);
+    }
 }
