@@ -1,13 +1,10 @@
-extern alias server;
 using System;
 using UnityEngine;
 using Xunit;
 
-// Gacha (jobs-ui J5): draws against the server stand-in, and the page and roster rules in local mode.
+// Gacha (jobs-ui J5): draws from the start command, logged in; the page and roster rules in local mode.
 public class GachaTests : IDisposable
 {
-    private server::GameServer.Server m_server;
-
     public GachaTests()
     {
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests"));
@@ -19,8 +16,6 @@ public class GachaTests : IDisposable
     {
         ServerTime.SetTimeOffset((int)TimeZoneInfo.Local.BaseUtcOffset.TotalSeconds);
         MenuManager.ins.UnloadAllMenus();
-        WWWConnect.ins.Disconnect();
-        if (m_server != null) m_server.Stop();
     }
 
     private static string Screen()
@@ -55,39 +50,33 @@ public class GachaTests : IDisposable
         ServerTime.SetTimeOffset((int)(now.Date.AddDays(((int)day - (int)now.DayOfWeek + 7) % 7).AddHours(12) - now).TotalSeconds);
     }
 
-    [Fact]
-    public void SingleAndTenDrawAddMaidsAndShowThem()
+    // The screen once it shows text, looked at every 15 frames for a while.
+    private static string ScreenWith(GameRun run, string text)
     {
-        m_server = new server::GameServer.Server();
-        m_server.Start();
-        var account = new server::GameServer.Player(10001, "alice", "pw", "Alice", 1);
-        account["guideFlag"] = 1;
-        account["gold"] = 5000;
-        m_server.Players["alice"] = account;
-        GameDefine.ins.GATE_PORT = m_server.GatePort;
-        bool done = false;
-        WWWConnect.ins.Connect("alice", "pw", x => done = true, null, null);
-        for (int i = 0; i < 300 && !done; i++) Player.Frames(1);
-        MenuGacha.ins.Show(null);
+        string screen = "";
+        for (int i = 0; i < 20 && !screen.Contains(text); i++) screen = run.Screen(15);
+        return screen;
+    }
 
-        Player.Run("send MenuGacha PickButtonLeft");
-        for (int i = 0; i < 300 && !MenuGetMaid.ins.IsShown; i++) Player.Frames(1);
-        Assert.Contains("m_lbTitle: 1 new maid(s) joined", Screen());
-        Assert.Equal(1, PlayerInfoManager.ins.LocalPlayer.maids.Length);
-        Assert.Equal(0, PlayerInfoManager.ins.LocalPlayer.profile.gachaticket);
-        Assert.Equal(5000, PlayerInfoManager.ins.LocalPlayer.profile.gold);
-        Player.Run("send MenuGachaAnim OnNext");
-        Player.Frames(40);
-        Assert.Equal("", Player.Run("send MenuGetMaid OnExit"));
+    [Fact]
+    public void SingleAndTenDrawAddMaidsThenTheDrawIsRefused()
+    {
+        using (var run = new GameRun().Start("MOBAGE=0"))
+        {
+            run.LogIn("alice");
+            ScreenWith(run, "MenuAnnounce");
+            run.Send("send MenuAnnounce OnButtonClickClose").Send("send MenuLobby OnGacha").Send("send MenuGacha PickButtonLeft");
+            Assert.Contains("m_lbTitle: 1 new maid(s) joined", ScreenWith(run, "MenuGetMaid"));
+            run.Send("send MenuGachaAnim OnNext").Send("frames 40").Send("send MenuGetMaid OnExit").Send("send MenuGacha PickButtonRight");
+            string screen = ScreenWith(run, "11 new maid(s)");
+            Assert.Contains("m_lbTitle: 11 new maid(s) joined", screen);
+            Assert.Contains("TicketPointCount: 0", screen);
+            Assert.Equal(12, run.Server.Players["alice"].Maids.Count);
 
-        Player.Run("send MenuGacha PickButtonRight");
-        for (int i = 0; i < 300 && PlayerInfoManager.ins.LocalPlayer.maids.Length == 1; i++) Player.Frames(1);
-        string screen = Screen();
-        Assert.StartsWith("MenuGachaAnim\n  m_lbName: ", screen.Replace("\r", ""));
-        Assert.Contains("m_lbTitle: 11 new maid(s) joined", screen);
-        Assert.Contains("GoldPointCount: 2000", screen);
-        Assert.Equal(12, PlayerInfoManager.ins.LocalPlayer.maids.Length);
-        Assert.Equal(12, account.Maids.Count);
+            for (int i = 0; i < 11; i++) run.Send("send MenuGachaAnim OnNext");
+            run.Send("frames 40").Send("send MenuGetMaid OnExit").Send("send MenuGacha PickButtonLeft");
+            Assert.Contains("MenuMessageBox\n  m_lbText: " + Localization.instance.Get("GACHA_PayTips"), run.Screen().Replace("\r", ""));
+        }
     }
 
     [Fact]
