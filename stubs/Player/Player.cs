@@ -64,6 +64,12 @@ public static class Player
     public static GameObject Boot()
     {
         PlayerLoop.Reset();
+        // A new game has no plain singletons yet: the ones a previous boot in this process made are dropped.
+        foreach (Type t in typeof(Player).Assembly.GetTypes())
+            for (Type b = t.BaseType; b != null && !t.ContainsGenericParameters; b = b.BaseType)
+                if (b.IsGenericType && b.GetGenericTypeDefinition() == typeof(Singleton<>))
+                    foreach (var f in b.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
+                        f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
         Resources.placeholderBuilder = BuildPlaceholder;
         // A blank label, sprite or texture child, or a list's grid, that the menus fill in.
         GameObject.placeholderComponents = t => typeof(UIWidget).IsAssignableFrom(t) || t == typeof(UIGrid);
