@@ -32,7 +32,7 @@ public class LoginTests
             alice.FpEx = 3;
             alice["monthly"] = server::GameServer.Server.Now + 2 * 86400;
             run.Start().LogIn("alice");
-            Shows(run, "> screen\nMenuAnnounce");
+            Shows(run, "\nMenuAnnounce\n");
             run.Send("send MenuAnnounce OnButtonClickClose");
             Shows(run, "m_lbText: You can exchange 3 friend points.");
             run.Send("send MenuMessageBox OnOK");
@@ -163,7 +163,7 @@ public class ConnectionTests : IDisposable
         JsonObject reply = Request("area.playerHandler.createRole", new JsonObject { { "playername", "again" } });
         Assert.Equal(409, reply.GetErrorCode());
         Assert.Equal(E_ConnectionState.Offline, MonoSingleton<WWWConnect>.ins.State);
-        Assert.Contains("m_lbText: The connection has ended.", Player.Run("screen"));
+        Assert.Contains("m_lbText: " + Localization.instance.TryGet("ERR_409", "ERR_Session"), Player.Run("screen"));
         GameState before = MonoSingleton<GameStateManager>.ins.CurState;
         Player.Run("send MenuMessageBox OnOK");
         Assert.NotSame(before, MonoSingleton<GameStateManager>.ins.CurState);
