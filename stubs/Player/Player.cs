@@ -40,11 +40,7 @@ public static class Player
         { "MenuPrefabs/MenuMetallurge", new[] { "Panels", "MetallurgePanelManager" } },
         { "Prefabs/Metallurge/FormulaPanel", new[] { "Detail", "FormulaDetailController" } },
         { "MenuPrefabs/MenuRoleCreate", new[] { "NameCreater/TextfieldView/Input", "UIInput", "NameCreater", "NameCreater" } },
-        { "MenuPrefabs/MenuStore", new[] { "ItemPanel", "UIGrid", "ItemPanel", "UIPanel", "ItemSrc", "UIStoreSelectList",
-            "ItemSrc/BuyOne/Label", "UILabel", "ItemSrc/BuyTen/Label", "UILabel", "ItemSrc/DetailPanel/GoldNum", "UILabel",
-            "ItemSrc/DetailPanel/TotalNum", "UILabel", "ItemSrc/Desc", "UILabel", "ItemSrc/ItemImage", "UITexture",
-            "ItemGold/BuyMoney/Label", "UILabel", "ItemGold/DetailPanel/GoldNum", "UILabel", "ItemGold/DetailPanel/GoldNumDesc", "UILabel",
-            "ItemGold/Desc", "UILabel", "ItemGold/ItemImage", "UITexture", "m_objStoreMgr/Balance", "BalanceViewController" } },
+        { "MenuPrefabs/MenuStore", new[] { "ItemSrc", "UIStoreSelectList", "m_objStoreMgr/Balance", "BalanceViewController" } },
     };
 
     // How a menu prefab nests its parts: "panel: part part ..." moves each part under the panel, so that hiding
@@ -56,6 +52,7 @@ public static class Player
             "-m_tipsAttackMgr: m_attackOk m_attackBuy", "-m_tipsChargeMgr: m_chargePoint m_chargeItem m_chargeOkPoint m_chargeBuyPoint m_chargeOkItem m_chargeBuyItem",
             "-m_objRewardABMgr: m_texRewardBg m_rewardBossElement m_rewardBossInfo m_rewardKillReward",
             "-m_objLogABMgr: m_logDragePanel m_logABItem", "-m_objInfoMgr: m_infoContent" } },
+        { "MenuPrefabs/MenuStore", new[] { "m_objStoreMgr: ItemPanel", "m_objPayMonthMgr: m_labMonthly", "m_objVIPMgr: m_labVIP" } },
     };
 
     private static readonly Stopwatch s_clock = Stopwatch.StartNew();
@@ -122,6 +119,7 @@ public static class Player
                 seat.Find("Maid").gameObject.AddComponent<UIDragableMajou>();
                 return seat.Find("Maid").gameObject.AddComponent<UITexture>();
             }));
+        if (path == "MenuPrefabs/MenuStore") BuildStore(root.transform);
         // The tutorial editor prefab holds the tours' command layouts, kept as the JSON text asset "TutorialEditor".
         if (root.GetComponent<TutorialLib>() is TutorialLib lib)
             lib.m_tutorialList = (List<TutorialCommand>)CodeTitans.JSon.JSonSerializer.Read(((TextAsset)Resources.Load("TutorialEditor")).text, typeof(List<TutorialCommand>), true);
@@ -136,24 +134,20 @@ public static class Player
         if (path == "MenuPrefabs/MenuAchievement")
             foreach (UILabel label in root.GetComponentsInChildren<UILabel>(true))
                 if (label.name == "ButtonLabel") label.transform.parent = label.transform.parent.Find("ButtonTigger");
-        if (path == "MenuPrefabs/MenuStore") BuildStore(root.transform);
         foreach (UITweener tween in root.GetComponentsInChildren<UITweener>(true))
             if (tween.GetComponent<UIWidget>() == null && tween.GetComponent<UIPanel>() == null) tween.gameObject.AddComponent<UISprite>();
     }
 
-    // What else the store prefab wires: its rows point at the store and carry buttons, its list sits in the props
-    // and gold page, and the month card and VIP panels are on the root with their labels in their pages.
+    // What else the store prefab wires: its rows point at the store and carry their buttons, and the month card
+    // and VIP panels sit on the root.
     private static void BuildStore(Transform root)
     {
-        root.Find("ItemPanel").parent = root.Find("m_objStoreMgr");
         Component select = root.Find("ItemSrc").gameObject.GetComponent("UIStoreSelectList");
         select.GetType().GetField("Tager").SetValue(select, root.gameObject);
         foreach (string button in new[] { "ItemSrc:OnItemPress", "ItemSrc/BuyOne:BuyOne", "ItemSrc/BuyTen:BuyTen", "ItemGold:OnGoldPress", "ItemGold/BuyMoney:BuyMoney" })
             root.Find(button.Split(':')[0]).gameObject.AddComponent<UIButtonMessage>().functionName = button.Split(':')[1];
         root.gameObject.AddComponent(typeof(Player).Assembly.GetType("UIPayMonth"));
-        root.Find("m_labMonthly").parent = root.Find("m_objPayMonthMgr");
         root.gameObject.AddComponent(typeof(Player).Assembly.GetType("UIVIP"));
-        root.Find("m_labVIP").parent = root.Find("m_objVIPMgr");
     }
 
     // Runs n frames, paced to the frame step in real time so that timers and the network agree.

@@ -4,12 +4,72 @@ using SimpleJson;
 using UnityEngine;
 using Xunit;
 
-// The store (jobs-ui J6-J7): buying items with gold and gold with real money, and the checks on both,
-// in-process against the server stand-in, pressed with the typed commands.
+// The store (jobs-ui J6-J7), run as the README does: opened from the lobby, one and ten bought with gold, the month
+// card and VIP tabs; with MOBAGE on, the gold tab's packs and a purchase the billing service refuses as unpaid.
+public class StoreJobTests
+{
+    private static string Shows(GameRun run, string text)
+    {
+        run.Send("frames 10");
+        run.Send("screen");
+        return run.WaitFor(text);
+    }
+
+    private static void OpenStore(GameRun run)
+    {
+        run.Send("frames 100");
+        run.Send("send MenuAnnounce OnButtonClickClose");
+        run.Send("send MenuLobby OnOpenStore");
+        Shows(run, "GoldCount:");
+    }
+
+    [Fact]
+    public void BuysOneAndTenWithGoldFromTheLobby()
+    {
+        using (var run = new GameRun())
+        {
+            server::GameServer.Player alice = run.Server.AddPlayer("alice", "pw");
+            alice["gold"] = 600;
+            OpenStore(run.Start().LogIn("alice"));
+            foreach (string buy in new[] { "BuyOne", "BuyTen" })
+            {
+                run.Send("click ItemSrc(Clone)#0").Send("send MenuStore " + buy).Send("send MenuMessageBox OnOK");
+                Shows(run, "m_lbText: Purchase complete.");
+                run.Send("send MenuMessageBox OnOK");
+            }
+            run.Send("click ItemSrc(Clone)#1");
+            Assert.Contains("TotalNum: Owned: 11", Shows(run, "GoldCount: 50"));
+            Assert.Equal(50, alice["gold"]);
+            run.Send("send MenuStore BtnPayMonth");
+            Shows(run, "m_labMonthly: You have no month card.");
+            run.Send("send MenuStore BtnVIP");
+            Shows(run, "m_labVIP: VIP 0: 0/60 gold recharged");
+        }
+    }
+
+    [Fact]
+    public void WithMobageAGoldPackIsRefusedUnpaid()
+    {
+        using (var run = new GameRun())
+        {
+            run.Server.AddPlayer("10001", "1234");
+            run.Start("MOBAGE=1", "MOBAGE_USER=10001").Send("frames 10").Send("send MenuLogin OnBGClicked").Send("frames 120");
+            run.Send("send MenuLogin OnLogin").WaitFor("Enter game state GS_Lobby");
+            OpenStore(run);
+            run.Send("send MenuStore OnBuyGold");
+            Assert.Contains("Desc: 1000 Gold", Shows(run, "Desc: 100 Gold"));
+            run.Send("click 1").Send("click 1/BuyMoney").Send("send MenuMessageBox OnOK");
+            Assert.Contains("GoldCount: 100", Shows(run, "m_lbText: The payment was not made."));
+            Assert.Empty(run.Server.Billed);
+        }
+    }
+}
+
+// The store's rules, in-process against the server stand-in, pressed with the typed commands.
 public class StoreTests : IDisposable
 {
     private readonly server::GameServer.Server m_server = new server::GameServer.Server();
-    private readonly server::GameServer.Player m_player = new server::GameServer.Player(10001, "alice", "pw", "Alice", 1);
+    private readonly server::GameServer.Player m_player;
 
     public StoreTests()
     {
@@ -19,8 +79,7 @@ public class StoreTests : IDisposable
         Player.Boot();
         Player.Frames(1);
         GameDefine.ins.GATE_PORT = m_server.GatePort;
-        m_player["guideFlag"] = 1;
-        m_server.Players["alice"] = m_player;
+        m_player = m_server.AddPlayer("alice", "pw");
     }
 
     public void Dispose()
@@ -67,23 +126,6 @@ public class StoreTests : IDisposable
         Player.Run("send MenuMessageBox OnOK");
         Player.Frames(20);
         return Screen();
-    }
-
-    [Fact]
-    public void BuysOneAndTenWithGold()
-    {
-        m_player["gold"] = 600;
-        OpenStore();
-        Assert.Contains("Purchase complete.", Buy(0, "BuyOne"));
-        Player.Run("send MenuMessageBox OnOK");
-        Assert.EndsWith("GoldCount: 50", Buy(0, "BuyTen"));
-        Player.Run("send MenuMessageBox OnOK");
-        Assert.Equal(50, m_player["gold"]);
-        Assert.Equal(11, PlayerInfoManager.ins.LocalPlayer.items.Find(x => x.configid == 1001).amount);
-        Player.Run("send MenuStore BtnPayMonth");
-        Assert.Contains("m_labMonthly: You have no month card.", Screen());
-        Player.Run("send MenuStore OnBuyProps");
-        Assert.Contains("TotalNum: Owned: 11", Screen());
     }
 
     [Fact]
@@ -177,31 +219,22 @@ public class StoreTests : IDisposable
     }
 
     [Fact]
-    public void RealMoneyOnlyWithMobageAndOnlyWhenPaid()
+    public void RealMoneyOnlyWithMobageAndItsErrorsAnswered()
     {
         OpenStore();
         Player.Run("send MenuStore OnBuyGold");
-        Assert.Contains("Desc: 1000 Gold", Screen());
-        Assert.DoesNotContain("GoldPack_1101", Screen());
         Player.Run("click 1");
         Player.Run("click 1/BuyMoney");
         Player.Run("send MenuMessageBox OnOK");
         Assert.Contains("m_lbText: mobage close", Screen());
         Player.Run("send MenuMessageBox OnOK");
-
         MobageOn();
-        Player.Run("click 1/BuyMoney");
-        Player.Run("send MenuMessageBox OnOK");
-        Player.Frames(20);
-        Assert.Contains("m_lbText: The payment was not made.", Screen());
-        Assert.Equal(100, m_player["gold"]);
-        Assert.Equal(100, PlayerInfoManager.ins.LocalPlayer.profile.gold);
-        Player.Run("send MenuMessageBox OnOK");
         MobageClient.Instance.BankDbtDlgOnError(new MobageError(500, "outlet"));
         Assert.Contains("m_lbText: The payment could not be processed.", Screen());
         Player.Run("send MenuMessageBox OnOK");
         MobageClient.Instance.BankDbtDlgOnError(new MobageError(403, "token"));
         Assert.Contains("m_lbText: Your sign-in has expired.", Screen());
+        Assert.Equal(100, m_player["gold"]);
     }
 
     [Fact]
