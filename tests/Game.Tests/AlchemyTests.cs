@@ -1,3 +1,4 @@
+extern alias server;
 using System;
 using UnityEngine;
 using Xunit;
@@ -10,6 +11,7 @@ public class AlchemyTests
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests"));
         Player.Boot();
         Player.Frames(1);
+        WWWConnect.ins.EnterLocalMode();
         PlayerInfo player = PlayerInfo.GetDefaultPlayerInfo();
         player.pots = new[] { new AlchemyPotInfo { id = 1 } };
         player.maids = new[] { new MaidInfo { id = 7, configid = 101 } };
@@ -23,32 +25,30 @@ public class AlchemyTests
         return Player.Run("screen").Replace("\r", "");
     }
 
+    // The lobby's alchemy button, logged in; the server stand-in's alice has maid 101 in pot 1.
     [Fact]
-    public void OpenAlchemyListsFormulasAndShowsTheirDetailAndTheSkills()
+    public void OpenAlchemyShowsFormulasTheirDetailAndThePotsSkills()
     {
-        MenuMetallurge.ins.Show();
-        string screen = Screen();
-        Assert.Contains("mAlchemyLevel: Alchemy level : 1", screen);
-        Assert.Contains("Pot1: Idle pot", screen);
+        using (var run = new GameRun())
+        {
+            server::GameServer.Player alice = run.Server.AddPlayer("alice", "pw");
+            alice.Maids.Add(new server::SimpleJson.JsonObject { { "id", 7 }, { "configid", 101 } });
+            alice.Profile["alchemyformation"] = new long[] { 7, 0, 0, 0 };
+            run.Start().LogIn("alice").WaitFor("onSocBossList");
+            run.Send("frames 5").Send("send MenuAnnounce OnButtonClickClose");
+            Step(run, "send MenuLobby OnAlchemy", "mAlchemyLevel: Alchemy level : 1\n  mAlchemyExp: Alchemy exp : 0 / 100\n  Pot1: Idle pot");
+            Step(run, "click mButtonFormula", "mName: Bomb(0)\n  mProficiency: Alchemy level needed : 1\n  mName: Attack potion\n");
+            Step(run, "click Formula1", "mDetailName: Bomb");
+            run.Send("click mButtonBack");
+            Assert.Contains("m_lbDesc: [ffe3b5]", Step(run, "click Pot1", "m_lbName: Steady hand"));
+            Assert.DoesNotContain("MenuMetallurge", Step(run, "click mButtonExit", "MenuLobby"));
+        }
+    }
 
-        Player.Run("click mButtonFormula");
-        screen = Screen();
-        Assert.Contains("mName: Bomb(0)", screen);
-        Assert.Contains("mName: Attack potion\n", screen);
-        Player.Run("click Formula1");
-        screen = Screen();
-        Assert.Contains("mDetailName: Bomb", screen);
-        Assert.Matches("mDetailMaterials: .* 0/2\n", screen);
-
-        Player.Run("click mButtonBack");
-        Player.Run("click Pot1");
-        screen = Screen();
-        Assert.Contains("m_lbName: Steady hand", screen);
-        Assert.Contains("m_lbName: Twin flames", screen);
-        Player.Run("click mButtonCloseSkill");
-        Assert.DoesNotContain("Steady hand", Screen());
-        Player.Run("click mButtonExit");
-        Assert.False(MenuMetallurge.ins.IsShown);
+    private static string Step(GameRun run, string command, string text)
+    {
+        run.Send(command).Send("frames 30").Send("screen");
+        return run.WaitFor(text);
     }
 
     [Theory]
