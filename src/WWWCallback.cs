@@ -48,6 +48,60 @@ public class WWWCallback : MonoSingleton<WWWCallback>
         Singleton<SignalSlot>.ins.Fire(E_SignalType.OnGetLoginInfo, data);
     }
 
+    [RequestHandler("onAchievementList")]
+    public void OnAchievementList(JsonObject data)
+    {
+        Singleton<SignalSlot>.ins.Fire(E_SignalType.OnRefreshAchievement, data);
+    }
+
+    /// <summary>
+    /// The reward of a claimed achievement, a player change like onPlayerChange's.
+    /// </summary>
+    [RequestHandler("onAchievementReward")]
+    public void OnAchievementReward(JsonObject data)
+    {
+        if (!data.IsError()) {
+            ApplyChange(data.ToString().FromJSonString<RespPlayerChange>());
+        }
+        Singleton<SignalSlot>.ins.Fire(E_SignalType.OnClaimAchievement, data);
+    }
+
+    /// <summary>
+    /// The killer of a boss, a FriendInfo at top level.
+    /// </summary>
+    [RequestHandler("onSocBossKiller")]
+    public void OnSocBossKiller(JsonObject data)
+    {
+        Singleton<SignalSlot>.ins.Fire(E_SignalType.OnKillerInfoAB, data);
+    }
+
+    // An attack, a forced revive and a reward each carry what they changed (a RespPlayerChange at top level).
+    [RequestHandler("onSocBossAttack")]
+    public void OnSocBossAttack(JsonObject data)
+    {
+        FireChange(E_SignalType.OnAttackAB, data);
+    }
+
+    [RequestHandler("onSocBossRebirth")]
+    public void OnSocBossRebirth(JsonObject data)
+    {
+        FireChange(E_SignalType.OnForceReLiveAB, data);
+    }
+
+    [RequestHandler("onSocBossReward")]
+    public void OnSocBossReward(JsonObject data)
+    {
+        FireChange(E_SignalType.OnRewardAB, data);
+    }
+
+    private static void FireChange(E_SignalType signal, JsonObject data)
+    {
+        if (!data.IsError()) {
+            ApplyChange(data.ToString().FromJSonString<RespPlayerChange>());
+        }
+        Singleton<SignalSlot>.ins.Fire(signal, data);
+    }
+
     /// <summary>
     /// Writes a change push into the local player: set fields replace, adds append, dels remove.
     /// </summary>

@@ -20,17 +20,23 @@ namespace GameServer
         public readonly JsonArray Purchases = new JsonArray();   // the store's history {id, lastPurchaseTime, dailyPurchaseAmount}
         public readonly JsonArray Pots = new JsonArray();
         public uint Hints;
+        public DateTime DailyClaimDay;   // the day whose daily achievement claims achievementFlag0 holds
 
         /// <summary>
-        /// Lobby state: when the own assist boss comes back (unix seconds, 0: it is out); friend
-        /// points earned by assists, not yet told; the PVP guard maid and its defences not yet told.
+        /// The player's assist boss (BossHandler), made with the first boss list.
         /// </summary>
-        public int BossRebirthTime;
+        public Boss Boss;
+
+        /// <summary>
+        /// Lobby state: friend points earned by assists, not yet told; the PVP guard maid and its
+        /// defences not yet told.
+        /// </summary>
         public int FpEx;
         public int GuardMaid, GuardWins, GuardLosses;
 
         /// <summary>
-        /// A new role: level 1 with the starting points, no items or maids, one idle alchemy pot,
+        /// A new role: level 1 with the starting points (tickets for a single and a ten draw), no items or maids,
+        /// one idle alchemy pot,
         /// guide not started.
         /// </summary>
         public Player(long id, string name, string pwd, string roleName, int avatar)
@@ -42,7 +48,7 @@ namespace GameServer
             Profile = new JsonObject
             {
                 { "name", roleName }, { "lv", 1 }, { "AP", 20 }, { "BP", 5 }, { "CP", 10 }, { "FP", 0 },
-                { "exp", 0 }, { "Aexp", 0 }, { "money", 1000 }, { "gold", 100 }, { "gachaticket", 1 },
+                { "exp", 0 }, { "Aexp", 0 }, { "money", 1000 }, { "gold", 100 }, { "gachaticket", 11 },
                 { "formation", new long[12] }, { "itemformation", new int[0] }, { "alchemyformation", new long[0] },
                 { "captain", 0 }, { "missionId", 0 }, { "missionState", 0 }, { "useAPTime", now }, { "useBPTime", now },
                 { "career", avatar }, { "notify", 0 }, { "lastSCTime", 0 }, { "pkWin", 0 }, { "pkLose", 0 },

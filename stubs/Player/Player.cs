@@ -17,6 +17,10 @@ public static class Player
     private static readonly Dictionary<string, string> s_controllers = new Dictionary<string, string>
     {
         { "Prefabs/ClickAnim", "UIAnimController" },
+        { "Prefabs/TutorialEditor", "TutorialLib" },
+        { "Prefabs/GuideNPC", "GuideNPCController" },
+        { "Prefabs/UISkillImage", "UISkillImage" },
+        { "MenuPrefabs/MenuAchievement", "Assets.Scripts.Menu.MenuAchievement.UIAchievementController" },
         { "Prefabs/Metallurge/MainPanel", "MainPanelController" },
         { "Prefabs/Metallurge/FormulaPanel", "FormulaController" },
         { "Prefabs/Metallurge/AlchemyResultPanel", "AlchemyResultPanelController" },
@@ -29,6 +33,10 @@ public static class Player
     {
         { "MenuPrefabs/MenuLobby", new[] { "PlayerInfoBoard", "UIPlayerInfoBoard", "LobbyTip", "UILobbyTip" } },
         { "MenuPrefabs/MenuBusyText", new[] { "Panel", "UIPanel" } },
+        { "MenuPrefabs/MenuPlot", new[] { "Background", "UITexture", "Background", "BackgroundTransform" } },
+        { "Prefabs/GuideNPC", new[] { "m_lbContent", "ContentAppear" } },
+        { "MenuPrefabs/MenuBattle", new[] { "m_myUnitsGrid/Unit0", "UIBattleUnit", "m_myUnitsGrid/Unit1", "UIBattleUnit",
+            "m_myUnitsGrid/Unit2", "UIBattleUnit", "m_myUnitsGrid/Unit3", "UIBattleUnit", "m_myUnitsGrid/Unit4", "UIBattleUnit" } },
         { "MenuPrefabs/MenuMetallurge", new[] { "Panels", "MetallurgePanelManager" } },
         { "Prefabs/Metallurge/FormulaPanel", new[] { "Detail", "FormulaDetailController" } },
         { "MenuPrefabs/MenuRoleCreate", new[] { "NameCreater/TextfieldView/Input", "UIInput", "NameCreater", "NameCreater" } },
@@ -39,12 +47,29 @@ public static class Player
             "ItemGold/Desc", "UILabel", "ItemGold/ItemImage", "UITexture", "m_objStoreMgr/Balance", "BalanceViewController" } },
     };
 
+    // How a menu prefab nests its parts: "panel: part part ..." moves each part under the panel, so that hiding
+    // the panel hides them; a panel written "-panel" starts hidden, as the prefab has it.
+    private static readonly Dictionary<string, string[]> s_panels = new Dictionary<string, string[]>
+    {
+        { "MenuPrefabs/MenuAssistBoss", new[] { "m_objListABMgr: m_listDragePanel m_listABItem",
+            "-m_objDetailABMgr: m_texDetailBg m_detailBossElement m_detailBossInfo m_detailKillReward m_tipsAttackMgr m_tipsChargeMgr",
+            "-m_tipsAttackMgr: m_attackOk m_attackBuy", "-m_tipsChargeMgr: m_chargePoint m_chargeItem m_chargeOkPoint m_chargeBuyPoint m_chargeOkItem m_chargeBuyItem",
+            "-m_objRewardABMgr: m_texRewardBg m_rewardBossElement m_rewardBossInfo m_rewardKillReward",
+            "-m_objLogABMgr: m_logDragePanel m_logABItem", "-m_objInfoMgr: m_infoContent" } },
+    };
+
     private static readonly Stopwatch s_clock = Stopwatch.StartNew();
     private static double s_nextFrame;
 
     public static GameObject Boot()
     {
         PlayerLoop.Reset();
+        // A new game has no plain singletons yet: the ones a previous boot in this process made are dropped.
+        foreach (Type t in typeof(Player).Assembly.GetTypes())
+            for (Type b = t.BaseType; b != null && !t.ContainsGenericParameters; b = b.BaseType)
+                if (b.IsGenericType && b.GetGenericTypeDefinition() == typeof(Singleton<>))
+                    foreach (var f in b.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
+                        f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
         Resources.placeholderBuilder = BuildPlaceholder;
         // A blank label, sprite or texture child, or a list's grid, that the menus fill in.
         GameObject.placeholderComponents = t => typeof(UIWidget).IsAssignableFrom(t) || t == typeof(UIGrid);
@@ -94,6 +119,29 @@ public static class Player
         if (path == "MenuPrefabs/MenuRoleCreate") // the name field's label shows the hint until a name is typed
             root.transform.Find("NameCreater/TextfieldView/Input").GetComponent<UIInput>().label.text = Localization.instance.Get("pam_input_name");
         root.AddComponent(type);
+        // The battle prepare menu's five seats, each a UIMajouContainer holding its maid's draggable picture.
+        if (type.Name == "UIMenuBattlePrepare")
+            type.GetField("m_myTextures").SetValue(root.GetComponent(type), Array.ConvertAll(new[] { 0, 1, 2, 3, 4 }, i =>
+            {
+                Transform seat = root.transform.Find("Seat" + i);
+                seat.gameObject.AddComponent<UIMajouContainer>();
+                seat.Find("Maid").gameObject.AddComponent<UIDragableMajou>();
+                return seat.Find("Maid").gameObject.AddComponent<UITexture>();
+            }));
+        // The tutorial editor prefab holds the tours' command layouts, kept as the JSON text asset "TutorialEditor".
+        if (root.GetComponent<TutorialLib>() is TutorialLib lib)
+            lib.m_tutorialList = (List<TutorialCommand>)CodeTitans.JSon.JSonSerializer.Read(((TextAsset)Resources.Load("TutorialEditor")).text, typeof(List<TutorialCommand>), true);
+        foreach (string panel in s_panels.TryGetValue(path, out string[] panels) ? panels : new string[0])
+        {
+            string[] names = panel.Split(new[] { ':', ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            Transform box = root.transform.Find(names[0].TrimStart('-'));
+            for (int i = 1; i < names.Length; i++) root.transform.Find(names[i]).parent = box;
+            box.gameObject.SetActive(!panel.StartsWith("-"));
+        }
+        // An achievement row's button label sits inside its button, as in the prefab, so it hides with the button.
+        if (path == "MenuPrefabs/MenuAchievement")
+            foreach (UILabel label in root.GetComponentsInChildren<UILabel>(true))
+                if (label.name == "ButtonLabel") label.transform.parent = label.transform.parent.Find("ButtonTigger");
         if (path == "MenuPrefabs/MenuStore") BuildStore(root.transform);
         foreach (UITweener tween in root.GetComponentsInChildren<UITweener>(true))
             if (tween.GetComponent<UIWidget>() == null && tween.GetComponent<UIPanel>() == null) tween.gameObject.AddComponent<UISprite>();
@@ -148,7 +196,7 @@ public static class Player
                 GameObject hit = UICamera.HitObject(go);
                 if (parts[0] == "click") UICamera.Tap(hit);
                 if (hit != go) return words[0] + " is covered by " + hit.name;
-                if (parts[0] == "send") go.SendMessage(words[1], words.Length > 2 ? words[2] : (object)go);
+                if (parts[0] == "send") go.SendMessage(words[1], words.Length > 2 ? (object)FindNamed(words[2]) ?? words[2] : go);
                 if (parts[0] == "type") go.GetComponent<UIInput>().Submit(words.Length > 1 ? words[1] : "");
                 return "";
             default:
