@@ -8,7 +8,7 @@ namespace GameServer
     /// Settings come as NAME=value arguments or environment variables: GATE_PORT (13010),
     /// CONNECTOR_PORT (13011), AUTH_PORT (13012), CONTENT_PORT (18080), SERVER_VERSION (1.4.0),
     /// CONTENT_DIR and RESOURCES_DIR (the repository's stubs/GameServer/content and Resources), PLAYERS (known
-    /// players to start with: name:password,...).
+    /// players to start with: name:password[:level],..., level 1 when not given).
     /// </summary>
     public static class Program
     {
@@ -19,7 +19,10 @@ namespace GameServer
             server.ContentDir = Setting(args, "CONTENT_DIR") ?? server.ContentDir;
             server.ResourcesDir = Setting(args, "RESOURCES_DIR") ?? server.ResourcesDir;
             foreach (string player in (Setting(args, "PLAYERS") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries))
-                server.AddPlayer(player.Split(':')[0], player.Substring(player.IndexOf(':') + 1));
+            {
+                string[] p = player.Split(':');
+                server.AddPlayer(p[0], p[1])["lv"] = p.Length > 2 ? int.Parse(p[2]) : 1;
+            }
             server.Start(Port(args, "GATE_PORT", 13010), Port(args, "CONNECTOR_PORT", 13011),
                 Port(args, "AUTH_PORT", 13012), Port(args, "CONTENT_PORT", 18080));
             Console.WriteLine("GameServer {0}: gate {1}, connector {2}, auth {3}, content http://127.0.0.1:{4}/",

@@ -100,6 +100,26 @@ public sealed class GameRun : IDisposable
         return this;
     }
 
+    // A new player's opening boss battle (the beginner guide after the role is named), played with the README's
+    // commands: each step's text, then its touch; it waits for the battle's last step (analytics step 20).
+    public GameRun PlayOpeningBattle()
+    {
+        string[][] steps = {
+            new[] { "blocks our way", "click MenuCommonTutorial" },
+            new[] { "Drag this maid", "click MenuCommonTutorial/m_clickArea", "click MenuCommonTutorial/m_dropArea" },
+            new[] { "first blows", "click MenuCommonTutorial" },
+            new[] { "Tap Battle", "click MenuCommonTutorial/m_clickArea" },
+            new[] { "too strong", "click MenuCommonTutorial" },
+            new[] { "awaken!", "click MenuCommonTutorial" } };
+        foreach (string[] step in steps)
+        {
+            for (int i = 0; i < 200 && !Screen().Contains(step[0]); i++) { }
+            for (int i = 1; i < step.Length; i++) Send(step[i]);
+        }
+        WaitFor("\"tutorial@0\",\"step\":20,", 60);
+        return this;
+    }
+
     public void Dispose()
     {
         try

@@ -51,7 +51,7 @@ public class LoginTests
             run.Send("send NameCreater OnButtonClickSure");
             Shows(run, "m_lbText: Create your character with this name?");
             run.Send("send MenuCommonTip OnOK");
-            run.WaitFor("Enter game state GS_Lobby");
+            run.PlayOpeningBattle().WaitFor("Enter game state GS_Lobby");
             Shows(run, "m_lbPlayerName: Bobby");
             Assert.Equal("Bobby", run.Server.Players["bob"].Profile["name"]);
         }
