@@ -8,7 +8,8 @@ namespace GameServer
     /// Settings come as NAME=value arguments or environment variables: GATE_PORT (13010),
     /// CONNECTOR_PORT (13011), AUTH_PORT (13012), CONTENT_PORT (18080), SERVER_VERSION (1.4.0),
     /// CONTENT_DIR and RESOURCES_DIR (the repository's stubs/GameServer/content and Resources), PLAYERS (known
-    /// players to start with: name:password,...), GOLD (the gold they start with, else a new role's).
+    /// players to start with: name:password[:level],..., level 1 when not given), GOLD (the gold they start
+    /// with, else a new role's).
     /// </summary>
     public static class Program
     {
@@ -20,7 +21,9 @@ namespace GameServer
             server.ResourcesDir = Setting(args, "RESOURCES_DIR") ?? server.ResourcesDir;
             foreach (string player in (Setting(args, "PLAYERS") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries))
             {
-                Player known = server.AddPlayer(player.Split(':')[0], player.Substring(player.IndexOf(':') + 1));
+                string[] p = player.Split(':');
+                Player known = server.AddPlayer(p[0], p[1]);
+                known["lv"] = p.Length > 2 ? int.Parse(p[2]) : 1;
                 if (Setting(args, "GOLD") != null)
                     known["gold"] = int.Parse(Setting(args, "GOLD"));
             }
