@@ -52,7 +52,7 @@ namespace GameServer
         {
             if (session.Player == null)
                 return Fail(session, ON_LIST, 500);
-            JsonObject tables = Tables(session);
+            JsonObject tables = Tables(session.Game);
             JsonArray list = new JsonArray();
             foreach (Player p in session.Game.Players.Values)
             {
@@ -78,10 +78,10 @@ namespace GameServer
         {
             Player owner = Find(session, Server.Int(msg, "nID"));
             long killerId;
-            if (session.Player == null || owner == null || !Of(owner, Tables(session)).Killers.TryGetValue(Server.Int(msg, "nLv"), out killerId))
+            if (session.Player == null || owner == null || !Of(owner, Tables(session.Game)).Killers.TryGetValue(Server.Int(msg, "nLv"), out killerId))
                 return Fail(session, ON_KILLER, ERR_GONE);
             Player killer = Find(session, killerId);
-            JsonObject captain = Captain(killer, Tables(session));
+            JsonObject captain = Captain(killer, Tables(session.Game));
             session.Push(ON_KILLER, new JsonObject
             {
                 { "nDBID", killer.Id }, { "nLv", killer["lv"] }, { "nPKWin", killer["pkWin"] }, { "nPKLose", killer["pkLose"] },
@@ -102,7 +102,7 @@ namespace GameServer
         {
             Player player = session.Player;
             Player owner = Find(session, Server.Int(msg, "nBossFrom"));
-            JsonObject tables = Tables(session);
+            JsonObject tables = Tables(session.Game);
             Boss boss = owner == null ? null : Of(owner, tables);
             if (player == null || boss == null || boss.State > 1 || boss.Lv != Server.Int(msg, "nBossLv"))
                 return Fail(session, ON_ATTACK, ERR_GONE);
@@ -148,7 +148,7 @@ namespace GameServer
         public static JsonObject ForceRebirth(Session session, JsonObject msg)
         {
             Player player = session.Player;
-            JsonObject tables = Tables(session);
+            JsonObject tables = Tables(session.Game);
             Boss boss = player == null ? null : Of(player, tables);
             if (boss == null || Server.Int(msg, "nID") != player.Id || boss.Lv != Server.Int(msg, "nLv") || boss.State < 2)
                 return Fail(session, ON_REBIRTH, ERR_GONE);
@@ -185,7 +185,7 @@ namespace GameServer
         {
             Player player = session.Player;
             Player owner = Find(session, Server.Int(msg, "nID"));
-            JsonObject tables = Tables(session);
+            JsonObject tables = Tables(session.Game);
             int lv = Server.Int(msg, "nLv");
             Boss boss = owner == null ? null : Of(owner, tables);
             long killer;
@@ -338,9 +338,9 @@ namespace GameServer
         /// <summary>
         /// The design tables, from the readable source Configure.bytes is made from.
         /// </summary>
-        private static JsonObject Tables(Session session)
+        internal static JsonObject Tables(Server game)
         {
-            return (JsonObject)SimpleJson.SimpleJson.DeserializeObject(File.ReadAllText(Path.Combine(session.Game.ResourcesDir, "ConfigureSource.json")));
+            return (JsonObject)SimpleJson.SimpleJson.DeserializeObject(File.ReadAllText(Path.Combine(game.ResourcesDir, "ConfigureSource.json")));
         }
     }
 }

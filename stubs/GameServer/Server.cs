@@ -113,7 +113,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A known player: its role (named as the account) exists and its guide is done.
+        /// A known player: its role (named as the account) exists and its guide is done, which leaves
+        /// it a maid as captain (the maid table's first).
         /// </summary>
         public Player AddPlayer(string name, string pwd)
         {
@@ -121,6 +122,9 @@ namespace GameServer
             {
                 Player player = new Player(10001 + Players.Count, name, pwd, name, 1);
                 player["guideFlag"] = 1;
+                JsonObject maid = (JsonObject)((JsonArray)BossHandler.Tables(this)["maids"])[0];
+                player.Maids.Add(new JsonObject { { "id", 1 }, { "configid", maid["id"] }, { "lv", 1 } });
+                player["captain"] = 1;
                 Players[name] = player;
                 return player;
             }

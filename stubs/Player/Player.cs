@@ -40,13 +40,13 @@ public static class Player
             "ItemGold/Desc", "UILabel", "ItemGold/ItemImage", "UITexture", "m_objStoreMgr/Balance", "BalanceViewController" } },
     };
 
-    // How a menu prefab nests its parts: "panel: part part ..." moves each part under the panel, so that hiding
-    // the panel hides them; a panel written "-panel" starts hidden, as the prefab has it.
+    // How a menu prefab nests its parts: "panel: part part ..." moves each part (still a child of the root) under
+    // the panel, so that hiding the panel hides them; a panel written "-panel" starts hidden, as the prefab has it.
     private static readonly Dictionary<string, string[]> s_panels = new Dictionary<string, string[]>
     {
         { "MenuPrefabs/MenuAssistBoss", new[] { "m_objListABMgr: m_listDragePanel m_listABItem",
-            "-m_objDetailABMgr: m_texDetailBg m_detailBossElement m_detailBossInfo m_detailKillReward m_tipsAttackMgr m_tipsChargeMgr",
             "-m_tipsAttackMgr: m_attackOk m_attackBuy", "-m_tipsChargeMgr: m_chargePoint m_chargeItem m_chargeOkPoint m_chargeBuyPoint m_chargeOkItem m_chargeBuyItem",
+            "-m_objDetailABMgr: m_texDetailBg m_detailBossElement m_detailBossInfo m_detailKillReward m_tipsAttackMgr m_tipsChargeMgr",
             "-m_objRewardABMgr: m_texRewardBg m_rewardBossElement m_rewardBossInfo m_rewardKillReward",
             "-m_objLogABMgr: m_logDragePanel m_logABItem", "-m_objInfoMgr: m_infoContent" } },
     };

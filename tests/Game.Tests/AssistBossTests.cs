@@ -7,28 +7,13 @@ using Xunit;
 // forced revive's cost and the reward claimed once.
 public class AssistBossTests : IDisposable
 {
-    private readonly server::GameServer.Server m_server = new server::GameServer.Server();
+    private server::GameServer.Server m_server;
     private readonly server::GameServer.Player m_me = new server::GameServer.Player(10002, "alice", "pw", "Alice", 1);
     private UIMenuAssistBoss m_menu;
 
-    public AssistBossTests()
-    {
-        m_server.Start();
-        // Bob's boss comes first from the server; Alice, with a captain maid, logs in.
-        m_server.Players.Add("bob", new server::GameServer.Player(10001, "bob", "pw", "Bob", 1));
-        m_server.Players.Add("alice", m_me);
-        m_me["guideFlag"] = 1;
-        m_me.Maids.Add(new server::SimpleJson.JsonObject { { "id", 1 }, { "configid", 102 }, { "lv", 3 } });
-        m_me["captain"] = 1;
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests"));
-        Player.Boot();
-        Player.Frames(1);
-        Singleton<GameDefine>.ins.GATE_PORT = m_server.GatePort;
-    }
-
     public void Dispose()
     {
-        m_server.Stop();
+        m_server?.Stop();
     }
 
     private static void Wait(Func<bool> done)
@@ -37,10 +22,22 @@ public class AssistBossTests : IDisposable
         Assert.True(done());
     }
 
-    // Logs Alice in with the SP given and opens the boss list.
+    // Logs Alice (with a captain maid) in, in this process, with the SP given and opens the boss list; Bob's
+    // boss comes first from the server.
     private void Open(int sp)
     {
+        m_server = new server::GameServer.Server();
+        m_server.Start();
+        m_server.Players.Add("bob", new server::GameServer.Player(10001, "bob", "pw", "Bob", 1));
+        m_server.Players.Add("alice", m_me);
+        m_me["guideFlag"] = 1;
+        m_me.Maids.Add(new server::SimpleJson.JsonObject { { "id", 1 }, { "configid", 102 }, { "lv", 3 } });
+        m_me["captain"] = 1;
         m_me["SP"] = sp;
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests"));
+        Player.Boot();
+        Player.Frames(1);
+        Singleton<GameDefine>.ins.GATE_PORT = m_server.GatePort;
         bool done = false;
         MonoSingleton<WWWConnect>.ins.Connect("alice", "pw", d => done = true, null, null);
         Wait(() => done);
@@ -62,16 +59,23 @@ public class AssistBossTests : IDisposable
     [Fact]
     public void ListShowsOwnBossFirstAndAnAttackSpendsSp()
     {
-        Open(5);
-        Assert.Equal("-1", m_menu.m_listDragePanel.transform.GetChild(0).name);
-        Assert.Contains("lbl_nameLv: Alice Lv.1\n", Player.Run("screen"));
-        Assert.Contains("lbl_name: Bob", Run("send MenuAssistBoss OnClickItem 10001"));
+        using (GameRun run = new GameRun().Start("MOBAGE=0"))
+        {
+            run.Server.AddPlayer("bob", "pw");
+            run.LogIn("alice");
+            run.Send("frames 30").Send("send MenuAnnounce OnButtonClickClose").Send("send MenuLobby OnAssistBoss");
+            string screen = run.Screen(30);
+            Assert.True(screen.IndexOf("lbl_nameLv: alice Lv.1") < screen.IndexOf("lbl_nameLv: bob Lv.1"), screen);
+            run.Send("send MenuAssistBoss OnClickItem 10001");
+            Assert.Contains("lbl_name: bob", run.Screen());
 
-        string screen = Run("send MenuAssistBoss BtnAttack");
-        Assert.Equal(4, m_me["SP"]);
-        Assert.Equal(5000 - 1100, m_server.Players["bob"].Boss.Hp);
-        Assert.Contains("m_tipsPoint: 4/3", screen);
-        Assert.DoesNotContain("lbl_name: Bob", screen);
+            run.Send("send MenuAssistBoss BtnAttack");
+            screen = run.Screen(45);
+            Assert.Contains("m_tipsPoint: 4/3", screen);
+            Assert.DoesNotContain("lbl_name: bob", screen);
+            Assert.Equal(4, run.Server.Players["alice"]["SP"]);
+            Assert.Equal(5000 - 1100, run.Server.Players["bob"].Boss.Hp);
+        }
     }
 
     [Fact]
