@@ -17,6 +17,9 @@ public static class Player
     private static readonly Dictionary<string, string> s_controllers = new Dictionary<string, string>
     {
         { "Prefabs/ClickAnim", "UIAnimController" },
+        { "Prefabs/TutorialEditor", "TutorialLib" },
+        { "Prefabs/GuideNPC", "GuideNPCController" },
+        { "Prefabs/UISkillImage", "UISkillImage" },
         { "MenuPrefabs/MenuAchievement", "Assets.Scripts.Menu.MenuAchievement.UIAchievementController" },
         { "Prefabs/Metallurge/MainPanel", "MainPanelController" },
         { "Prefabs/Metallurge/FormulaPanel", "FormulaController" },
@@ -30,6 +33,10 @@ public static class Player
     {
         { "MenuPrefabs/MenuLobby", new[] { "PlayerInfoBoard", "UIPlayerInfoBoard", "LobbyTip", "UILobbyTip" } },
         { "MenuPrefabs/MenuBusyText", new[] { "Panel", "UIPanel" } },
+        { "MenuPrefabs/MenuPlot", new[] { "Background", "UITexture", "Background", "BackgroundTransform" } },
+        { "Prefabs/GuideNPC", new[] { "m_lbContent", "ContentAppear" } },
+        { "MenuPrefabs/MenuBattle", new[] { "m_myUnitsGrid/Unit0", "UIBattleUnit", "m_myUnitsGrid/Unit1", "UIBattleUnit",
+            "m_myUnitsGrid/Unit2", "UIBattleUnit", "m_myUnitsGrid/Unit3", "UIBattleUnit", "m_myUnitsGrid/Unit4", "UIBattleUnit" } },
         { "MenuPrefabs/MenuMetallurge", new[] { "Panels", "MetallurgePanelManager" } },
         { "Prefabs/Metallurge/FormulaPanel", new[] { "Detail", "FormulaDetailController" } },
         { "MenuPrefabs/MenuRoleCreate", new[] { "NameCreater/TextfieldView/Input", "UIInput", "NameCreater", "NameCreater" } },
@@ -106,6 +113,18 @@ public static class Player
         if (path == "MenuPrefabs/MenuRoleCreate") // the name field's label shows the hint until a name is typed
             root.transform.Find("NameCreater/TextfieldView/Input").GetComponent<UIInput>().label.text = Localization.instance.Get("pam_input_name");
         root.AddComponent(type);
+        // The battle prepare menu's five seats, each a UIMajouContainer holding its maid's draggable picture.
+        if (type.Name == "UIMenuBattlePrepare")
+            type.GetField("m_myTextures").SetValue(root.GetComponent(type), Array.ConvertAll(new[] { 0, 1, 2, 3, 4 }, i =>
+            {
+                Transform seat = root.transform.Find("Seat" + i);
+                seat.gameObject.AddComponent<UIMajouContainer>();
+                seat.Find("Maid").gameObject.AddComponent<UIDragableMajou>();
+                return seat.Find("Maid").gameObject.AddComponent<UITexture>();
+            }));
+        // The tutorial editor prefab holds the tours' command layouts, kept as the JSON text asset "TutorialEditor".
+        if (root.GetComponent<TutorialLib>() is TutorialLib lib)
+            lib.m_tutorialList = (List<TutorialCommand>)CodeTitans.JSon.JSonSerializer.Read(((TextAsset)Resources.Load("TutorialEditor")).text, typeof(List<TutorialCommand>), true);
         foreach (string panel in s_panels.TryGetValue(path, out string[] panels) ? panels : new string[0])
         {
             string[] names = panel.Split(new[] { ':', ' ' }, StringSplitOptions.RemoveEmptyEntries);
