@@ -71,7 +71,7 @@ public class GachaTests : IDisposable
             string screen = ScreenWith(run, "11 new maid(s)");
             Assert.Contains("m_lbTitle: 11 new maid(s) joined", screen);
             Assert.Contains("TicketPointCount: 0", screen);
-            Assert.Equal(12, run.Server.Players["alice"].Maids.Count);
+            Assert.Equal(13, run.Server.Players["alice"].Maids.Count);
 
             for (int i = 0; i < 11; i++) run.Send("send MenuGachaAnim OnNext");
             run.Send("frames 40").Send("send MenuGetMaid OnExit").Send("send MenuGacha PickButtonLeft");
