@@ -1,0 +1,131 @@
+extern alias server;
+using System;
+using Assets.Scripts.Menu.MenuAchievement;
+using UnityEngine;
+using Xunit;
+
+// Achievements and daily rewards (jobs-ui J9): the menu and its routes against the server stand-in.
+public class AchievementTests : IDisposable
+{
+    private const string Slot = "Assets.Scripts.Menu.MenuAchievement.SubPanel.UIAchievementSlot";
+    private readonly server::GameServer.Server m_server = new server::GameServer.Server();
+    private readonly server::GameServer.Player m_player;
+
+    public AchievementTests()
+    {
+        m_server.Start();
+        m_player = m_server.AddPlayer("ach", "pw");
+        Player.Boot();
+        MenuConnecting.ins.Unload();
+        Singleton<GameDefine>.ins.GATE_PORT = m_server.GatePort;
+        Singleton<GameDefine>.ins.BUNDLE_SERVER_PATH_ROOT_LIST = new[] { "http://127.0.0.1:" + m_server.ContentPort + "/" };
+        bool done = false;
+        MonoSingleton<WWWConnect>.ins.Connect(m_player.Name, m_player.Pwd, x => done = true, null, null);
+        Until(() => done);
+    }
+
+    public void Dispose()
+    {
+        MenuConnecting.ins.Unload();
+        m_server.Stop();
+    }
+
+    private static ProfileInfo Profile
+    {
+        get { return Singleton<PlayerInfoManager>.ins.LocalPlayer.profile; }
+    }
+
+    private static void Until(Func<bool> condition)
+    {
+        for (int i = 0; i < 300 && !condition(); i++) Player.Frames(1);
+        Assert.True(condition());
+    }
+
+    // Opens the menu on the daily tab, or the achievement tab, and gives the screen once its rows are in.
+    private static string Open(bool achievementTab = false)
+    {
+        Singleton<MenuAchievement>.ins.Show(null);
+        Until(() => !MenuConnecting.ins.IsShown);
+        if (achievementTab) Player.Run("send MenuAchievement OnClickAchievement");
+        Until(() => !MenuConnecting.ins.IsShown);
+        return Player.Run("screen");
+    }
+
+    // Claims the row in the slot through its button (or, when hidden, the request the button sends).
+    private static string Claim(int slot, bool viaButton = true)
+    {
+        Player.Run(viaButton ? "click " + Slot + slot + "/ButtonTigger" : "send " + Slot + slot + " OnClaimAchievement");
+        Until(() => MenuMessageBox.ins.IsShown && !MenuConnecting.ins.IsShown);
+        string screen = Player.Run("screen");
+        Player.Run("send MenuMessageBox OnOK");
+        return screen;
+    }
+
+    [Fact]
+    public void DailyRowsListedWithRewardsAndClaimPaysAndMarksClaimed()
+    {
+        m_player["monthly"] = server::GameServer.Server.Now + 86400;
+        string screen = Open();
+        Assert.Contains("MainTitle: Daily Rewards", screen);
+        Assert.Contains("LabelTitle: Dinner Bonus", screen);
+        Assert.Contains("LabelTitle: Month Card Bonus", screen);
+        Assert.Contains("LabelRewardDescrtion: 50 Gold, 10 AP", screen);
+        int gold = Profile.gold, ap = Profile.AP;
+
+        Assert.Contains("m_lbText: Reward claimed.", Claim(1));
+        Assert.Equal(gold + 50, Profile.gold);
+        Assert.Equal(ap + 10, Profile.AP);
+        Assert.Equal(gold + 50, m_player["gold"]);
+        Until(() => !MenuConnecting.ins.IsShown);
+        screen = Player.Run("screen");
+        Assert.Contains("ItemTriggerSubTitle: Claimed", screen);
+        Assert.DoesNotContain("ButtonLabel", screen);
+    }
+
+    [Fact]
+    public void ClaimedRowIsRefusedAgain()
+    {
+        m_player["monthly"] = server::GameServer.Server.Now + 86400;
+        Open();
+        Claim(1);
+        Until(() => !MenuConnecting.ins.IsShown);
+        int gold = Profile.gold;
+        Assert.Contains("no object", Player.Run("click " + Slot + "1/ButtonTigger"));
+        Assert.Contains("m_lbText: This reward has already been claimed.", Claim(1, false));
+        Assert.Equal(gold, Profile.gold);
+        Assert.Equal(gold, m_player["gold"]);
+    }
+
+    // Only shown rows are listed, one level row at a time: the next once it is claimed, then the "all done" row.
+    [Fact]
+    public void AchievementRowsFollowFlags()
+    {
+        m_player["lv"] = 20;
+        m_player.Maids.Add(new SimpleJson.JsonObject { { "id", 1 }, { "configid", 1 }, { "lv", 1 } });
+        string screen = Open(true);
+        Assert.Contains("LabelTitle: Level 10", screen);
+        Assert.DoesNotContain("Level 20", screen);
+        Assert.Contains("ItemTriggerSubTitle: 0 / 10", screen);
+        Assert.DoesNotContain("Achievement_ID007", screen);
+
+        Claim(0);
+        Until(() => !MenuConnecting.ins.IsShown);
+        screen = Player.Run("screen");
+        Assert.Contains("LabelTitle: Level 20", screen);
+        Assert.DoesNotContain("Level 10", screen);
+
+        Claim(0);
+        Until(() => !MenuConnecting.ins.IsShown);
+        Assert.Contains("LabelDescription: Every level reward is claimed.", Player.Run("screen"));
+    }
+
+    [Fact]
+    public void MonthlyRowSendsNonSubscriberToStoreGoldTab()
+    {
+        string screen = Open();
+        Assert.Contains("ButtonLabel: Buy", screen);
+        Player.Run("click " + Slot + "1/ButtonTigger");
+        Assert.True(MenuStore.ins.IsShown);
+        Assert.Equal(2, MenuStore.ins.m_menuCtrl.SelectedPanel);
+    }
+}
