@@ -8,7 +8,8 @@ namespace GameServer
     /// Settings come as NAME=value arguments or environment variables: GATE_PORT (13010),
     /// CONNECTOR_PORT (13011), AUTH_PORT (13012), CONTENT_PORT (18080), SERVER_VERSION (1.4.0),
     /// CONTENT_DIR and RESOURCES_DIR (the repository's stubs/GameServer/content and Resources), PLAYERS (known
-    /// players to start with: name:password[:level],..., level 1 when not given).
+    /// players to start with: name:password[:level],..., level 1 when not given), GOLD (the gold they start
+    /// with, else a new role's).
     /// </summary>
     public static class Program
     {
@@ -21,7 +22,10 @@ namespace GameServer
             foreach (string player in (Setting(args, "PLAYERS") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries))
             {
                 string[] p = player.Split(':');
-                server.AddPlayer(p[0], p[1])["lv"] = p.Length > 2 ? int.Parse(p[2]) : 1;
+                Player known = server.AddPlayer(p[0], p[1]);
+                known["lv"] = p.Length > 2 ? int.Parse(p[2]) : 1;
+                if (Setting(args, "GOLD") != null)
+                    known["gold"] = int.Parse(Setting(args, "GOLD"));
             }
             server.Start(Port(args, "GATE_PORT", 13010), Port(args, "CONNECTOR_PORT", 13011),
                 Port(args, "AUTH_PORT", 13012), Port(args, "CONTENT_PORT", 18080));
