@@ -107,6 +107,13 @@ public static class Player
         if (s_parts.TryGetValue(path, out string[] parts))
             for (int i = 0; i < parts.Length; i += 2)
                 root.transform.Find(parts[i]).gameObject.AddComponent(typeof(Player).Assembly.GetType(parts[i + 1]));
+        if (path == "MenuPrefabs/MenuWorldMap")
+        {
+            // the first main-line stage's item
+            UIMenySelectList stage = root.transform.Find("Stage").gameObject.AddComponent<UIMenySelectList>();
+            stage.IndexID = 1;
+            stage.LevelArrayIndexID = 0;
+        }
         if (path == "MenuPrefabs/MenuProgressAnim")
         {
             // the skip button sits hidden under the animation that reveals it
