@@ -24,10 +24,7 @@ public class WWWCallback : MonoSingleton<WWWCallback>
     [RequestHandler("onPlayerChange")]
     public void OnPlayerChange(JsonObject data)
     {
-        if (!data.IsError()) {
-            ApplyChange(data.ToString().FromJSonString<RespPlayerChange>());
-        }
-        Singleton<SignalSlot>.ins.Fire(E_SignalType.OnPlayerChange, data);
+        FireChange(E_SignalType.OnPlayerChange, data);
     }
 
     [RequestHandler("onSocBossList")]
@@ -60,10 +57,7 @@ public class WWWCallback : MonoSingleton<WWWCallback>
     [RequestHandler("onAchievementReward")]
     public void OnAchievementReward(JsonObject data)
     {
-        if (!data.IsError()) {
-            ApplyChange(data.ToString().FromJSonString<RespPlayerChange>());
-        }
-        Singleton<SignalSlot>.ins.Fire(E_SignalType.OnClaimAchievement, data);
+        FireChange(E_SignalType.OnClaimAchievement, data);
     }
 
     /// <summary>

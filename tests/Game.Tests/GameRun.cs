@@ -83,7 +83,11 @@ public sealed class GameRun : IDisposable
     {
         Send("frames " + frames);
         Send("screen");
-        return WaitFor("> screen");
+        // a command after it marks the end of what the screen printed
+        m_game.StandardInput.WriteLine("frames 0");
+        m_game.StandardInput.Flush();
+        string since = WaitFor("> frames 0");
+        return since.Substring(0, since.LastIndexOf("> frames 0"));
     }
 
     // Logs the player in as the README's login job does (name and password typed on the login menu) and waits
