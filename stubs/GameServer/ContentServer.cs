@@ -79,7 +79,17 @@ namespace GameServer
                 {
                     return;
                 }
-                ThreadPool.QueueUserWorkItem(_ => Serve(context));
+                ThreadPool.QueueUserWorkItem(_ =>
+                {
+                    try
+                    {
+                        Serve(context);
+                    }
+                    catch (Exception)
+                    {
+                        // the client hung up or the server stopped: the request is dropped
+                    }
+                });
             }
         }
 

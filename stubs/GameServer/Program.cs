@@ -9,7 +9,7 @@ namespace GameServer
     /// CONNECTOR_PORT (13011), AUTH_PORT (13012), CONTENT_PORT (18080), SERVER_VERSION (1.4.0),
     /// CONTENT_DIR and RESOURCES_DIR (the repository's stubs/GameServer/content and Resources), PLAYERS (known
     /// players to start with: name:password[:level],..., level 1 when not given), GOLD (the gold they start
-    /// with, else a new role's).
+    /// with, else a new role's), MONTH_CARD (those of them holding the month card: name,...).
     /// </summary>
     public static class Program
     {
@@ -27,6 +27,8 @@ namespace GameServer
                 if (Setting(args, "GOLD") != null)
                     known["gold"] = int.Parse(Setting(args, "GOLD"));
             }
+            foreach (string name in (Setting(args, "MONTH_CARD") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries))
+                server.Players[name]["monthly"] = Server.Now + 30 * 86400;
             server.Start(Port(args, "GATE_PORT", 13010), Port(args, "CONNECTOR_PORT", 13011),
                 Port(args, "AUTH_PORT", 13012), Port(args, "CONTENT_PORT", 18080));
             Console.WriteLine("GameServer {0}: gate {1}, connector {2}, auth {3}, content http://127.0.0.1:{4}/",

@@ -4,7 +4,40 @@ using Assets.Scripts.Menu.MenuAchievement;
 using UnityEngine;
 using Xunit;
 
-// Achievements and daily rewards (jobs-ui J9): the menu and its routes against the server stand-in.
+// Achievements and daily rewards (jobs-ui J9) as the README runs them: from the lobby's login-reward button,
+// the daily tab lists its rows with their rewards, a claim pays and marks the row claimed, then the achievement tab.
+public class AchievementRunTests
+{
+    private const string Slot = "Assets.Scripts.Menu.MenuAchievement.SubPanel.UIAchievementSlot";
+
+    // Runs the command, then shows the screen and waits until it holds each text.
+    private static void Shows(GameRun run, string command, params string[] texts)
+    {
+        run.Send(command).Send("frames 60").Send("screen");
+        foreach (string text in texts) run.WaitFor(text);
+    }
+
+    [Fact]
+    public void TabsListRowsAndClaimPaysAndMarksClaimed()
+    {
+        using (var run = new GameRun().Start("MOBAGE=0"))
+        {
+            server::GameServer.Player alice = run.Server.AddPlayer("alice", "pw");
+            alice["monthly"] = server::GameServer.Server.Now + 30 * 86400;
+            run.LogIn("alice").Send("frames 90").Send("send MenuAnnounce OnButtonClickClose");
+            Shows(run, "send MenuLobby OnLoginReward", "MainTitle: Daily Rewards", "LabelTitle: Month Card Bonus",
+                "LabelRewardDescrtion: 50 Gold, 10 AP", "ButtonLabel: Claim");
+            Shows(run, "click " + Slot + "1/ButtonTigger", "m_lbText: Reward claimed.", "LabelTitle: Month Card Bonus",
+                "ItemTriggerSubTitle: Claimed", "m_lbGold: 150", "m_lbAPCurrent: 30");
+            lock (run.Server.Players) Assert.Equal(150, alice["gold"]);
+            run.Send("send MenuMessageBox OnOK");
+            Shows(run, "send MenuAchievement OnClickAchievement", "MainTitle: Achievements", "LabelTitle: Level 10",
+                "LabelRewardDescrtion: 2 items, 20 Gold, 100 Friend Points", "ItemTriggerSubTitle: Not reached");
+        }
+    }
+}
+
+// The rules, in-process against the server stand-in: claimed rows, the flags, the monthly row.
 public class AchievementTests : IDisposable
 {
     private const string Slot = "Assets.Scripts.Menu.MenuAchievement.SubPanel.UIAchievementSlot";
@@ -59,27 +92,6 @@ public class AchievementTests : IDisposable
         string screen = Player.Run("screen");
         Player.Run("send MenuMessageBox OnOK");
         return screen;
-    }
-
-    [Fact]
-    public void DailyRowsListedWithRewardsAndClaimPaysAndMarksClaimed()
-    {
-        m_player["monthly"] = server::GameServer.Server.Now + 86400;
-        string screen = Open();
-        Assert.Contains("MainTitle: Daily Rewards", screen);
-        Assert.Contains("LabelTitle: Dinner Bonus", screen);
-        Assert.Contains("LabelTitle: Month Card Bonus", screen);
-        Assert.Contains("LabelRewardDescrtion: 50 Gold, 10 AP", screen);
-        int gold = Profile.gold, ap = Profile.AP;
-
-        Assert.Contains("m_lbText: Reward claimed.", Claim(1));
-        Assert.Equal(gold + 50, Profile.gold);
-        Assert.Equal(ap + 10, Profile.AP);
-        Assert.Equal(gold + 50, m_player["gold"]);
-        Until(() => !MenuConnecting.ins.IsShown);
-        screen = Player.Run("screen");
-        Assert.Contains("ItemTriggerSubTitle: Claimed", screen);
-        Assert.DoesNotContain("ButtonLabel", screen);
     }
 
     [Fact]
