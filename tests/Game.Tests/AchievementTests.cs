@@ -1,7 +1,6 @@
 extern alias server;
 using System;
 using Assets.Scripts.Menu.MenuAchievement;
-using UnityEngine;
 using Xunit;
 
 // Achievements and daily rewards (jobs-ui J9) as the README runs them: from the lobby's login-reward button,
