@@ -7,25 +7,9 @@ using System;
 //*********************************************************************
 public class MenuAPBP : MenuBase<MenuAPBP>
 {
-    private Action m_onClose;
-
     public void Show(E_MenuAPBP type, Action onClose)
     {
         base.Show(true);
-        m_onClose = onClose;
-    }
-
-    /// <summary>
-    /// Runs the close callback once.
-    /// </summary>
-    public override void Unload()
-    {
-        base.Unload();
-        if (m_onClose != null)
-        {
-            Action action = m_onClose;
-            m_onClose = null;
-            action();
-        }
+        m_onUnload = onClose;
     }
 }

@@ -7,12 +7,10 @@ using System;
 //*********************************************************************
 public class MenuBag : MenuBase<MenuBag>
 {
-    private Action m_onClose;
-
     public void Show(Action onClose)
     {
         base.Show(true);
-        m_onClose = onClose;
+        m_onUnload = onClose;
     }
 
     /// <summary>
@@ -21,19 +19,5 @@ public class MenuBag : MenuBase<MenuBag>
     public void ShowGift(Action onClose)
     {
         Show(onClose);
-    }
-
-    /// <summary>
-    /// Runs the close callback once.
-    /// </summary>
-    public override void Unload()
-    {
-        base.Unload();
-        if (m_onClose != null)
-        {
-            Action action = m_onClose;
-            m_onClose = null;
-            action();
-        }
     }
 }

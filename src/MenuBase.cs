@@ -11,7 +11,8 @@ public class MenuBase<T> : Singleton<T>, IMenuInterface where T : new()
 {
     private MenuRootController m_controller = null;
     private E_ModalLayer m_layer = E_ModalLayer.Normal;
-    private Transform m_blockTrans = null;                                   // collider that blocks this menu's input
+    private Transform m_blockTrans = null;
+    protected System.Action m_onUnload = null;                              // run once when the menu unloads                                   // collider that blocks this menu's input
 
     public string MenuName
     {
@@ -59,11 +60,19 @@ public class MenuBase<T> : Singleton<T>, IMenuInterface where T : new()
         }
     }
 
+    /// <summary>
+    /// Unloads the menu, then runs m_onUnload once (the close callback a menu's Show may keep there).
+    /// </summary>
     public virtual void Unload()
     {
         if( m_controller != null ) {
             MonoSingleton<MenuManager>.ins.UnloadMenu(m_controller.transform);
             m_controller = null;
+        }
+        System.Action onUnload = m_onUnload;
+        m_onUnload = null;
+        if( onUnload != null ) {
+            onUnload();
         }
     }
 

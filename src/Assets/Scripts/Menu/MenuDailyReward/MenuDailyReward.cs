@@ -9,26 +9,10 @@ namespace Assets.Scripts.Menu.MenuDailyReward
     //*********************************************************************
     public class MenuDailyReward : MenuBase<MenuDailyReward>
     {
-        private Action m_onClose;
-
         public void Show(Action onClose)
         {
-            m_onClose = onClose;
+            m_onUnload = onClose;
             base.Show(true);
-        }
-
-        /// <summary>
-        /// Closing the menu runs the close callback once.
-        /// </summary>
-        public override void Unload()
-        {
-            base.Unload();
-            if (m_onClose != null)
-            {
-                Action action = m_onClose;
-                m_onClose = null;
-                action();
-            }
         }
     }
 }
