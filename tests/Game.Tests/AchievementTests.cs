@@ -12,8 +12,8 @@ public class AchievementRunTests
     // Runs the command, then shows the screen and waits until it holds each text.
     private static void Shows(GameRun run, string command, params string[] texts)
     {
-        run.Send(command).Send("frames 60").Send("screen");
-        foreach (string text in texts) run.WaitFor(text);
+        run.Send(command);
+        foreach (string text in texts) run.Shows(text);
     }
 
     [Fact]
@@ -23,7 +23,8 @@ public class AchievementRunTests
         {
             server::GameServer.Player alice = run.Server.AddPlayer("alice", "pw");
             alice["monthly"] = server::GameServer.Server.Now + 30 * 86400;
-            run.LogIn("alice").Send("frames 90").Send("send MenuAnnounce OnButtonClickClose");
+            run.LogIn("alice").Shows("MenuAnnounce");
+            run.Send("send MenuAnnounce OnButtonClickClose");
             Shows(run, "send MenuLobby OnLoginReward", "MainTitle: Daily Rewards", "LabelTitle: Month Card Bonus",
                 "LabelRewardDescrtion: 50 Gold, 10 AP", "ButtonLabel: Claim");
             Shows(run, "click " + Slot + "1/ButtonTigger", "m_lbText: Reward claimed.", "LabelTitle: Month Card Bonus",

@@ -35,7 +35,8 @@ public class AlchemyTests
             alice.Maids.Add(new server::SimpleJson.JsonObject { { "id", 7 }, { "configid", 101 } });
             alice.Profile["alchemyformation"] = new long[] { 7, 0, 0, 0 };
             run.Start().LogIn("alice").WaitFor("onSocBossList");
-            run.Send("frames 5").Send("send MenuAnnounce OnButtonClickClose");
+            run.Shows("MenuAnnounce");
+            run.Send("send MenuAnnounce OnButtonClickClose");
             Step(run, "send MenuLobby OnAlchemy", "mAlchemyLevel: Alchemy level : 1\n  mAlchemyExp: Alchemy exp : 0 / 100\n  Pot1: Idle pot");
             Step(run, "click mButtonFormula", "mName: Bomb(0)\n  mProficiency: Alchemy level needed : 1\n  mName: Attack potion\n");
             Step(run, "click Formula1", "mDetailName: Bomb");
@@ -47,8 +48,8 @@ public class AlchemyTests
 
     private static string Step(GameRun run, string command, string text)
     {
-        run.Send(command).Send("frames 30").Send("screen");
-        return run.WaitFor(text);
+        run.Send(command);
+        return run.Shows(text);
     }
 
     [Theory]

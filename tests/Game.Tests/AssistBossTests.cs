@@ -63,15 +63,15 @@ public class AssistBossTests : IDisposable
         {
             run.Server.AddPlayer("bob", "pw");
             run.LogIn("alice");
-            run.Send("frames 30").Send("send MenuAnnounce OnButtonClickClose").Send("send MenuLobby OnAssistBoss");
-            string screen = run.Screen(30);
+            run.Shows("MenuAnnounce");
+            run.Send("send MenuAnnounce OnButtonClickClose").Send("send MenuLobby OnAssistBoss");
+            string screen = run.Shows("lbl_nameLv: bob Lv.1");
             Assert.True(screen.IndexOf("lbl_nameLv: alice Lv.1") < screen.IndexOf("lbl_nameLv: bob Lv.1"), screen);
             run.Send("send MenuAssistBoss OnClickItem 10001");
-            Assert.Contains("lbl_name: bob", run.Screen());
+            run.Shows("lbl_name: bob");
 
             run.Send("send MenuAssistBoss BtnAttack");
-            screen = run.Screen(45);
-            Assert.Contains("m_tipsPoint: 4/3", screen);
+            screen = run.Shows("m_tipsPoint: 4/3");
             Assert.DoesNotContain("lbl_name: bob", screen);
             Assert.Equal(4, run.Server.Players["alice"]["SP"]);
             Assert.Equal(5000 - 1100, run.Server.Players["bob"].Boss.Hp);

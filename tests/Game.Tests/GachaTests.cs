@@ -50,32 +50,24 @@ public class GachaTests : IDisposable
         ServerTime.SetTimeOffset((int)(now.Date.AddDays(((int)day - (int)now.DayOfWeek + 7) % 7).AddHours(12) - now).TotalSeconds);
     }
 
-    // The screen once it shows text, looked at every 15 frames for a while.
-    private static string ScreenWith(GameRun run, string text)
-    {
-        string screen = "";
-        for (int i = 0; i < 20 && !screen.Contains(text); i++) screen = run.Screen(15);
-        return screen;
-    }
-
     [Fact]
     public void SingleAndTenDrawAddMaidsThenTheDrawIsRefused()
     {
         using (var run = new GameRun().Start("MOBAGE=0"))
         {
             run.LogIn("alice");
-            ScreenWith(run, "MenuAnnounce");
+            run.Shows("MenuAnnounce");
             run.Send("send MenuAnnounce OnButtonClickClose").Send("send MenuLobby OnGacha").Send("send MenuGacha PickButtonLeft");
-            Assert.Contains("m_lbTitle: 1 new maid(s) joined", ScreenWith(run, "MenuGetMaid"));
+            Assert.Contains("m_lbTitle: 1 new maid(s) joined", run.Shows("MenuGetMaid"));
             run.Send("send MenuGachaAnim OnNext").Send("frames 40").Send("send MenuGetMaid OnExit").Send("send MenuGacha PickButtonRight");
-            string screen = ScreenWith(run, "11 new maid(s)");
+            string screen = run.Shows("11 new maid(s)");
             Assert.Contains("m_lbTitle: 11 new maid(s) joined", screen);
             Assert.Contains("TicketPointCount: 0", screen);
             Assert.Equal(13, run.Server.Players["alice"].Maids.Count);
 
             for (int i = 0; i < 11; i++) run.Send("send MenuGachaAnim OnNext");
             run.Send("frames 40").Send("send MenuGetMaid OnExit").Send("send MenuGacha PickButtonLeft");
-            Assert.Contains("MenuMessageBox\n  m_lbText: " + Localization.instance.Get("GACHA_PayTips"), run.Screen().Replace("\r", ""));
+            run.Shows("MenuMessageBox\n  m_lbText: " + Localization.instance.Get("GACHA_PayTips"));
         }
     }
 

@@ -90,6 +90,16 @@ public sealed class GameRun : IDisposable
         return since.Substring(0, since.LastIndexOf("> frames 0"));
     }
 
+    // The screen once it holds the text, looked at again every few frames, as a slow machine may need more of them.
+    public string Shows(string text, int seconds = 60)
+    {
+        var clock = Stopwatch.StartNew();
+        string screen;
+        while (!(screen = Screen()).Contains(text))
+            if (clock.Elapsed.TotalSeconds > seconds) throw new Exception("'" + text + "' not on the screen:\n" + screen);
+        return screen;
+    }
+
     // Logs the player in as the README's login job does (name and password typed on the login menu) and waits
     // for the lobby state. The server stand-in gets the player first if it doesn't know it: role name = name,
     // guide done.
@@ -117,7 +127,7 @@ public sealed class GameRun : IDisposable
             new[] { "awaken!", "click MenuCommonTutorial" } };
         foreach (string[] step in steps)
         {
-            for (int i = 0; i < 200 && !Screen().Contains(step[0]); i++) { }
+            Shows(step[0]);
             for (int i = 1; i < step.Length; i++) Send(step[i]);
         }
         WaitFor("\"tutorial@0\",\"step\":20,", 60);

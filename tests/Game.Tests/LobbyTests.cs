@@ -5,14 +5,6 @@ using Xunit;
 // The lobby (jobs-ui J3-J4): status board, login notices and announcement, ticker, hub buttons, and its gates.
 public class LobbyTests
 {
-    // Waits until the screen shows the text, and gives the screen.
-    private static string Shows(GameRun run, string text)
-    {
-        run.Send("frames 5");
-        run.Send("screen");
-        return run.WaitFor(text);
-    }
-
     [Fact]
     public void LobbyOpensWithBoardNoticesTickerAndHubMenus()
     {
@@ -23,12 +15,12 @@ public class LobbyTests
             ann.FpEx = 3;
             run.Start().LogIn("ann");
             run.WaitFor("Web view shows http://127.0.0.1:18080/announce");
-            string screen = Shows(run, "m_lab: Welcome! The server is open.");
+            string screen = run.Shows("m_lab: Welcome! The server is open.");
             Assert.Contains("MenuAnnounce", screen);
             Assert.Contains("m_lbPlayerName: ann\n  m_lbPlayerLevel: 1\n  m_lbMoney: 1000\n  m_lbGold: 100\n  m_lbAPCurrent: 20\n  m_lbAPMax: 30\n  m_lbBPCurrent: 5\n  m_lbBPMax: 10", screen);
             Assert.Contains("m_spPlayerExp [fill]: 0.5", screen);
             run.Send("send MenuAnnounce OnButtonClickClose");
-            Shows(run, "m_lbText: You can exchange 3 friend points.");
+            run.Shows("m_lbText: You can exchange 3 friend points.");
             run.Send("send MenuMessageBox OnOK");
             foreach (string hub in new[] { "OnGacha MenuGacha", "OnOpenStore MenuStore", "OnOpenCDKey MenuCDKey", "OnAP MenuAPBP",
                 "OnPublicInfo MenuAnnounce", "OnOrder MenuOrder", "OnSign MenuDailyReward", "OnLoginReward MenuAchievement",
@@ -39,7 +31,7 @@ public class LobbyTests
             {
                 string[] handlerAndMenu = hub.Split(' ');
                 run.Send("send MenuLobby " + handlerAndMenu[0]);
-                Shows(run, "\n" + handlerAndMenu[1] + "\n");
+                run.Shows("\n" + handlerAndMenu[1] + "\n");
                 run.Send("send " + handlerAndMenu[1] + " Unload");
             }
         }

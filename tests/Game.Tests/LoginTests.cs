@@ -15,14 +15,6 @@ public class LoginTests
             run.Send(c);
     }
 
-    // Waits until the screen shows the text.
-    private static void Shows(GameRun run, string text)
-    {
-        run.Send("frames 5");
-        run.Send("screen");
-        run.WaitFor(text);
-    }
-
     [Fact]
     public void KnownPlayerReachesLobbyWithNoticesQueued()
     {
@@ -32,11 +24,11 @@ public class LoginTests
             alice.FpEx = 3;
             alice["monthly"] = server::GameServer.Server.Now + 2 * 86400;
             run.Start().LogIn("alice");
-            Shows(run, "\nMenuAnnounce\n");
+            run.Shows("\nMenuAnnounce\n");
             run.Send("send MenuAnnounce OnButtonClickClose");
-            Shows(run, "m_lbText: You can exchange 3 friend points.");
+            run.Shows("m_lbText: You can exchange 3 friend points.");
             run.Send("send MenuMessageBox OnOK");
-            Shows(run, "m_lbText: Your monthly card ends in");
+            run.Shows("m_lbText: Your monthly card ends in");
         }
     }
 
@@ -46,13 +38,13 @@ public class LoginTests
         using (var run = new GameRun().Start())
         {
             TypeLogin(run, "bob");
-            run.WaitFor("Enter game state GS_Tutorial");
+            run.Shows("MenuRoleCreate");
             run.Send("type NameCreater/TextfieldView/Input  Bobby ");
             run.Send("send NameCreater OnButtonClickSure");
-            Shows(run, "m_lbText: Create your character with this name?");
+            run.Shows("m_lbText: Create your character with this name?");
             run.Send("send MenuCommonTip OnOK");
             run.PlayOpeningBattle().WaitFor("Enter game state GS_Lobby");
-            Shows(run, "m_lbPlayerName: Bobby");
+            run.Shows("m_lbPlayerName: Bobby");
             Assert.Equal("Bobby", run.Server.Players["bob"].Profile["name"]);
         }
     }
@@ -64,7 +56,7 @@ public class LoginTests
         {
             TypeLogin(run, "alice");
             run.WaitFor("E_GetBundleResult.Error");
-            Shows(run, "m_lbText: Could not connect to the server.");
+            run.Shows("m_lbText: Could not connect to the server.");
         }
     }
 
@@ -77,7 +69,7 @@ public class LoginTests
             run.Server.AddPlayer("alice", "pw");
             TypeLogin(run.Start(), "alice");
             run.WaitFor("\"version\":\"1.5.0\"");
-            Shows(run, "m_lbText: This version of the game is out of date.");
+            run.Shows("m_lbText: This version of the game is out of date.");
         }
     }
 
@@ -86,7 +78,7 @@ public class LoginTests
     {
         using (var run = new GameRun(false).Start("LOCAL_MODE=1"))
         {
-            Shows(run, "m_lbPlayerName: Local");
+            run.Shows("m_lbPlayerName: Local");
         }
     }
 
@@ -101,10 +93,10 @@ public class LoginTests
             run.Send("send MenuLogin OnBGClicked");
             run.WaitFor("after FromJsonString");
             Assert.Single(run.Server.AccessTokens);
-            Shows(run, "m_lbServerName: Local");
+            run.Shows("m_lbServerName: Local");
             run.Send("send MenuLogin OnLogin");
             run.WaitFor("Enter game state GS_Lobby");
-            Shows(run, "m_lbPlayerName: 10001");
+            run.Shows("m_lbPlayerName: 10001");
             Assert.Contains("\"frommobage\":1", run.Output);
         }
     }

@@ -8,19 +8,12 @@ using Xunit;
 // card and VIP tabs; with MOBAGE on, the gold tab's packs and a purchase the billing service refuses as unpaid.
 public class StoreJobTests
 {
-    private static string Shows(GameRun run, string text)
-    {
-        run.Send("frames 10");
-        run.Send("screen");
-        return run.WaitFor(text);
-    }
-
     private static void OpenStore(GameRun run)
     {
-        run.Send("frames 100");
+        run.Shows("MenuAnnounce");
         run.Send("send MenuAnnounce OnButtonClickClose");
         run.Send("send MenuLobby OnOpenStore");
-        Shows(run, "GoldCount:");
+        run.Shows("GoldCount:");
     }
 
     [Fact]
@@ -34,16 +27,16 @@ public class StoreJobTests
             foreach (string buy in new[] { "BuyOne", "BuyTen" })
             {
                 run.Send("click ItemSrc(Clone)#0").Send("send MenuStore " + buy).Send("send MenuMessageBox OnOK");
-                Shows(run, "m_lbText: Purchase complete.");
+                run.Shows("m_lbText: Purchase complete.");
                 run.Send("send MenuMessageBox OnOK");
             }
             run.Send("click ItemSrc(Clone)#1");
-            Assert.Contains("TotalNum: Owned: 11", Shows(run, "GoldCount: 50"));
+            Assert.Contains("TotalNum: Owned: 11", run.Shows("GoldCount: 50"));
             Assert.Equal(50, alice["gold"]);
             run.Send("send MenuStore BtnPayMonth");
-            Shows(run, "m_labMonthly: You have no month card.");
+            run.Shows("m_labMonthly: You have no month card.");
             run.Send("send MenuStore BtnVIP");
-            Shows(run, "m_labVIP: VIP 0: 0/60 gold recharged");
+            run.Shows("m_labVIP: VIP 0: 0/60 gold recharged");
         }
     }
 
@@ -53,13 +46,13 @@ public class StoreJobTests
         using (var run = new GameRun())
         {
             run.Server.AddPlayer("10001", "1234");
-            run.Start("MOBAGE=1", "MOBAGE_USER=10001").Send("frames 10").Send("send MenuLogin OnBGClicked").Send("frames 120");
+            run.Start("MOBAGE=1", "MOBAGE_USER=10001").Send("frames 10").Send("send MenuLogin OnBGClicked").Shows("m_lbServerName: Local");
             run.Send("send MenuLogin OnLogin").WaitFor("Enter game state GS_Lobby");
             OpenStore(run);
             run.Send("send MenuStore OnBuyGold");
-            Assert.Contains("Desc: 1000 Gold", Shows(run, "Desc: 100 Gold"));
+            Assert.Contains("Desc: 1000 Gold", run.Shows("Desc: 100 Gold"));
             run.Send("click 1").Send("click 1/BuyMoney").Send("send MenuMessageBox OnOK");
-            Assert.Contains("GoldCount: 100", Shows(run, "m_lbText: The payment was not made."));
+            Assert.Contains("GoldCount: 100", run.Shows("m_lbText: The payment was not made."));
             Assert.Empty(run.Server.Billed);
         }
     }
