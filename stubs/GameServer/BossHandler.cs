@@ -1,7 +1,6 @@
 // Stand-in for the game's servers: the area server's assist-boss routes (the boss list, attacks, killers, forced revives, rewards).
 using System;
 using System.Collections.Generic;
-using System.IO;
 using SimpleJson;
 
 namespace GameServer
@@ -52,7 +51,7 @@ namespace GameServer
         {
             if (session.Player == null)
                 return Fail(session, ON_LIST, 500);
-            JsonObject tables = Tables(session.Game);
+            JsonObject tables = session.Game.Tables();
             JsonArray list = new JsonArray();
             foreach (Player p in session.Game.Players.Values)
             {
@@ -78,10 +77,10 @@ namespace GameServer
         {
             Player owner = Find(session, Server.Int(msg, "nID"));
             long killerId;
-            if (session.Player == null || owner == null || !Of(owner, Tables(session.Game)).Killers.TryGetValue(Server.Int(msg, "nLv"), out killerId))
+            if (session.Player == null || owner == null || !Of(owner, session.Game.Tables()).Killers.TryGetValue(Server.Int(msg, "nLv"), out killerId))
                 return Fail(session, ON_KILLER, ERR_GONE);
             Player killer = Find(session, killerId);
-            JsonObject captain = Captain(killer, Tables(session.Game));
+            JsonObject captain = Captain(killer, session.Game.Tables());
             session.Push(ON_KILLER, new JsonObject
             {
                 { "nDBID", killer.Id }, { "nLv", killer["lv"] }, { "nPKWin", killer["pkWin"] }, { "nPKLose", killer["pkLose"] },
@@ -102,7 +101,7 @@ namespace GameServer
         {
             Player player = session.Player;
             Player owner = Find(session, Server.Int(msg, "nBossFrom"));
-            JsonObject tables = Tables(session.Game);
+            JsonObject tables = session.Game.Tables();
             Boss boss = owner == null ? null : Of(owner, tables);
             if (player == null || boss == null || boss.State > 1 || boss.Lv != Server.Int(msg, "nBossLv"))
                 return Fail(session, ON_ATTACK, ERR_GONE);
@@ -148,7 +147,7 @@ namespace GameServer
         public static JsonObject ForceRebirth(Session session, JsonObject msg)
         {
             Player player = session.Player;
-            JsonObject tables = Tables(session.Game);
+            JsonObject tables = session.Game.Tables();
             Boss boss = player == null ? null : Of(player, tables);
             if (boss == null || Server.Int(msg, "nID") != player.Id || boss.Lv != Server.Int(msg, "nLv") || boss.State < 2)
                 return Fail(session, ON_REBIRTH, ERR_GONE);
@@ -185,7 +184,7 @@ namespace GameServer
         {
             Player player = session.Player;
             Player owner = Find(session, Server.Int(msg, "nID"));
-            JsonObject tables = Tables(session.Game);
+            JsonObject tables = session.Game.Tables();
             int lv = Server.Int(msg, "nLv");
             Boss boss = owner == null ? null : Of(owner, tables);
             long killer;
@@ -197,7 +196,7 @@ namespace GameServer
             if (owner == player && boss.State == 2)
                 boss.State = 3;
 
-            JsonObject row = Row(tables, "assistBossRewardConfigure", "id", lv);
+            JsonObject row = Server.Row(tables, "assistBossRewardConfigure", "id", lv);
             string kind = killer == player.Id ? "k" : "p";
             int rewardType = row == null ? 0 : Server.Int(row, kind + "RewardType");
             int id = row == null ? 0 : Server.Int(row, kind + "RewardId");
@@ -289,7 +288,7 @@ namespace GameServer
         {
             foreach (JsonObject item in p.Items)
             {
-                JsonObject row = Row(tables, "items", "ItemId", Server.Int(item, "configid"));
+                JsonObject row = Server.Row(tables, "items", "ItemId", Server.Int(item, "configid"));
                 if (row != null && Server.Int(row, "ItemType") == itemType && Server.Int(item, "amount") > 0)
                     return item;
             }
@@ -325,22 +324,6 @@ namespace GameServer
             if (!sets.TryGetValue(lv, out set))
                 sets[lv] = set = new HashSet<long>();
             return set;
-        }
-
-        private static JsonObject Row(JsonObject tables, string table, string key, int value)
-        {
-            foreach (JsonObject row in (JsonArray)tables[table])
-                if (Server.Int(row, key) == value)
-                    return row;
-            return null;
-        }
-
-        /// <summary>
-        /// The design tables, from the readable source Configure.bytes is made from.
-        /// </summary>
-        internal static JsonObject Tables(Server game)
-        {
-            return (JsonObject)SimpleJson.SimpleJson.DeserializeObject(File.ReadAllText(Path.Combine(game.ResourcesDir, "ConfigureSource.json")));
         }
     }
 }

@@ -123,7 +123,7 @@ namespace GameServer
             {
                 Player player = new Player(10001 + Players.Count, name, pwd, name, 1);
                 player["guideFlag"] = 1;
-                JsonObject maid = (JsonObject)((JsonArray)BossHandler.Tables(this)["maids"])[0];
+                JsonObject maid = (JsonObject)((JsonArray)Tables()["maids"])[0];
                 player.Maids.Add(new JsonObject { { "id", 1 }, { "configid", maid["id"] }, { "lv", 1 } });
                 player["captain"] = 1;
                 Players[name] = player;
@@ -170,6 +170,27 @@ namespace GameServer
         {
             object value;
             return msg.TryGetValue(key, out value) && value != null ? Convert.ToInt32(value) : 0;
+        }
+
+        /// <summary>
+        /// The design tables, from the readable source Configure.bytes is made from.
+        /// </summary>
+        internal JsonObject Tables()
+        {
+            return (JsonObject)SimpleJson.SimpleJson.DeserializeObject(File.ReadAllText(Path.Combine(ResourcesDir, "ConfigureSource.json")));
+        }
+
+        internal static JsonObject Row(JsonObject tables, string table, string key, int value)
+        {
+            return Row((JsonArray)tables[table], key, value);
+        }
+
+        internal static JsonObject Row(JsonArray rows, string key, int value)
+        {
+            foreach (object row in rows)
+                if (row is JsonObject r && Int(r, key) == value)
+                    return r;
+            return null;
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 // Stand-in for the game's servers: the store's routes (purchase history, buying items with gold, confirming a Mobage bill).
 using System;
-using System.IO;
 using SimpleJson;
 
 namespace GameServer
@@ -37,14 +36,14 @@ namespace GameServer
             Player player = session.Player;
             if (player == null)
                 return Refuse(session, 500);
-            JsonObject tables = Tables(session.Game);
-            JsonObject shop = Row(tables, "Shops", "id", Server.Int(msg, "goodsid"));
+            JsonObject tables = session.Game.Tables();
+            JsonObject shop = Server.Row(tables, "Shops", "id", Server.Int(msg, "goodsid"));
             int amount = Server.Int(msg, "amount");
             if (shop == null || amount < 1)
                 return Refuse(session, 400);
             int itemId = Server.Int(shop, "ItemId");
-            JsonObject item = Row(tables, "items", "ItemId", itemId);
-            JsonObject expansion = Row(tables, "maidExpansion", "id", itemId);
+            JsonObject item = Server.Row(tables, "items", "ItemId", itemId);
+            JsonObject expansion = Server.Row(tables, "maidExpansion", "id", itemId);
             JsonObject history = History(player, Server.Int(shop, "id"));
             int cost = Server.Int(shop, "Cost") * amount;
             if (cost > player["gold"])
@@ -65,7 +64,7 @@ namespace GameServer
             }
             else
             {
-                JsonObject owned = Row(player.Items, "configid", itemId);
+                JsonObject owned = Server.Row(player.Items, "configid", itemId);
                 int count = (owned == null ? 0 : Server.Int(owned, "amount")) + amount * Math.Max(1, Server.Int(shop, "ItemAmount"));
                 int carryLimit = item == null ? 0 : Server.Int(item, "CarryLimit");
                 if (carryLimit > 0 && count > carryLimit)
@@ -110,13 +109,13 @@ namespace GameServer
                 return Refuse(session, 402);
             if (session.Game.Billed.Contains(id))
                 return Refuse(session, 409);
-            JsonObject tables = Tables(session.Game);
+            JsonObject tables = session.Game.Tables();
             int gold = 0;
             foreach (object o in (JsonArray)tx["items"])
             {
                 JsonObject bought = o as JsonObject;
                 JsonObject pack = bought == null || !(bought["item"] is JsonObject) ? null
-                    : Row(tables, "itemsInPurcase", "id", Convert.ToInt32(Server.Str((JsonObject)bought["item"], "id")));
+                    : Server.Row(tables, "itemsInPurcase", "id", Convert.ToInt32(Server.Str((JsonObject)bought["item"], "id")));
                 if (pack == null)
                     return Refuse(session, 400);
                 gold += Server.Int(pack, "mCost") * Server.Int(bought, "quantity");
@@ -152,7 +151,7 @@ namespace GameServer
 
         private static JsonObject History(Player player, int shopId)
         {
-            JsonObject h = Row(player.Purchases, "id", shopId);
+            JsonObject h = Server.Row(player.Purchases, "id", shopId);
             if (h == null)
             {
                 h = new JsonObject { { "id", shopId }, { "lastPurchaseTime", 0 }, { "dailyPurchaseAmount", 0 } };
@@ -176,27 +175,6 @@ namespace GameServer
             int top = levels.Count == 0 ? 0 : Server.Int((JsonObject)levels[levels.Count - 1], "Id");
             int lv = Math.Min(vip, top);
             return lv >= 0 && lv <= 10 ? Server.Int(shop, "vip" + lv + "Limit") : 10;
-        }
-
-        /// <summary>
-        /// The design tables, read from the readable source of Configure.bytes.
-        /// </summary>
-        private static JsonObject Tables(Server game)
-        {
-            return (JsonObject)SimpleJson.SimpleJson.DeserializeObject(File.ReadAllText(Path.Combine(game.ResourcesDir, "ConfigureSource.json")));
-        }
-
-        private static JsonObject Row(JsonObject tables, string table, string key, int value)
-        {
-            return Row((JsonArray)tables[table], key, value);
-        }
-
-        private static JsonObject Row(JsonArray rows, string key, int value)
-        {
-            foreach (object row in rows)
-                if (row is JsonObject r && Server.Int(r, key) == value)
-                    return r;
-            return null;
         }
     }
 }
