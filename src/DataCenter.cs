@@ -28,8 +28,10 @@ public class DataCenter
     public int GetFormulaProductMax(long formulaId)
     {
         FormulaConfigure formula = GetFormulaFromId(formulaId);
-        long[] ids = { formula.Material1ID, formula.Material2ID, formula.Material3ID, formula.Material4ID };
-        int[] counts = { formula.Material1Count, formula.Material2Count, formula.Material3Count, formula.Material4Count };
+        long[] ids = { formula.Material1ID, formula.Material2ID, formula.Material3ID, formula.Material4ID,
+                       formula.Material5ID, formula.Material6ID, formula.Material7ID };
+        int[] counts = { formula.Material1Count, formula.Material2Count, formula.Material3Count, formula.Material4Count,
+                         formula.Material5Count, formula.Material6Count, formula.Material7Count };
         int max = int.MaxValue;
         for (int i = 0; i < ids.Length; i++) {
             if (ids[i] == 0 || counts[i] <= 0) {

@@ -1,7 +1,7 @@
 /// <summary>
 /// In-client tutorial ids (TutorialManager.TutorialsInClient) started from the lobby
 /// </summary>
-public enum E_GuideTypeMode
+public static class E_GuideTypeMode
 {
-    NearCollect = 25,       // BGBC_CollectAndEnhance: collect with a carriage, then train a maid
+    public const int NearCollect = 25;       // BGBC_CollectAndEnhance: collect with a carriage, then train a maid
 }

@@ -49,10 +49,7 @@ public class FormulaController : BasePanelController
         mFormulas = new List<SingleFormulaController>();
         foreach (FormulaConfigure conf in StaticConfigure.ins.formulas)
         {
-            GameObject obj = Instantiate(mFormulaTemplate.gameObject) as GameObject;
-            obj.name = "Formula" + conf.FormulaId;
-            obj.transform.parent = mFormulaGrid.transform;
-            obj.transform.localScale = Vector3.one;
+            GameObject obj = MonoUtil.CreatePrefab(mFormulaTemplate.gameObject, "Formula" + conf.FormulaId, mFormulaGrid.transform).gameObject;
             obj.SetActive(true);
 
             SingleFormulaController ctrl = obj.GetComponent<SingleFormulaController>();

@@ -9,11 +9,6 @@ public class GameHintManager : MonoSingleton<GameHintManager>
 {
     private uint m_flags = 0;
 
-    public uint Flags
-    {
-        get { return m_flags; }
-    }
-
     public void SetFlag(uint hintFlags)
     {
         m_flags = hintFlags;

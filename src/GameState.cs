@@ -1,15 +1,11 @@
 //*************************************************************************
 /// <summary>
-/// One state of the game flow. GameStateManager enters and leaves it.
+/// One state of the game flow. GameStateManager enters it.
 /// </summary>
 //*************************************************************************
 public class GameState
 {
     public virtual void OnEnter()
-    {
-    }
-
-    public virtual void OnLeave()
     {
     }
 }

@@ -17,9 +17,6 @@ public class GameStateManager : MonoSingleton<GameStateManager>
 
     public void ChangeToState(Type stateType)
     {
-        if (m_curState != null) {
-            m_curState.OnLeave();
-        }
         m_curState = Activator.CreateInstance(stateType) as GameState;
         Debug.Log("Enter game state " + stateType.Name);
         m_curState.OnEnter();

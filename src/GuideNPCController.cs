@@ -15,7 +15,7 @@ public class GuideNPCController : NPCController
         if (npc.mIsMaid) {
             Singleton<CKResCache>.ins.LoadMaid512(npc.Photo, res => m_photo.mainTexture = res.m_obj as Texture);
         } else {
-            Singleton<CKResCache>.ins.LoadNPC512(npc.Photo, res => m_photo.mainTexture = res.m_obj as Texture);
+            UINPCIcon512.SetTexture(m_photo, npc.Photo);
         }
         m_photo.alpha = 0f;
         ChangeToward(npc.toward);

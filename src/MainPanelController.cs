@@ -57,10 +57,7 @@ public class MainPanelController : BasePanelController
 
         for (int i = mPotRows.Count; i < mPlayerInfo.pots.Length; i++)
         {
-            GameObject obj = Instantiate(mPotTemplate.gameObject) as GameObject;
-            obj.name = "Pot" + mPlayerInfo.pots[i].id;
-            obj.transform.parent = mPotGrid.transform;
-            obj.transform.localScale = Vector3.one;
+            GameObject obj = MonoUtil.CreatePrefab(mPotTemplate.gameObject, "Pot" + mPlayerInfo.pots[i].id, mPotGrid.transform).gameObject;
             obj.SetActive(true);
 
             int index = i;

@@ -11,8 +11,8 @@ public class MenuBase<T> : Singleton<T>, IMenuInterface where T : new()
 {
     private MenuRootController m_controller = null;
     private E_ModalLayer m_layer = E_ModalLayer.Normal;
-    private Transform m_blockTrans = null;
-    protected System.Action m_onUnload = null;                              // run once when the menu unloads                                   // collider that blocks this menu's input
+    private Transform m_blockTrans = null;                                  // collider that blocks this menu's input
+    protected System.Action m_onUnload = null;                              // run once when the menu unloads
 
     public string MenuName
     {

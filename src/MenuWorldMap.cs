@@ -8,11 +8,10 @@ using System;
 public class MenuWorldMap : MenuBase<MenuWorldMap>
 {
     public UIMenuWorldMap m_menuWorldMap;     // controller of this menu
-    private Action m_onClose;
 
     public void Show(Action onClose)
     {
-        m_onClose = onClose;
+        m_onUnload = onClose;
         base.Show(true);
         m_menuWorldMap = Controller as UIMenuWorldMap;
     }

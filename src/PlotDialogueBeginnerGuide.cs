@@ -33,8 +33,8 @@ public class PlotDialogueBeginnerGuide
         SectionContentConf c = StaticConfigure.ins.sectionContents.Find(x => x.SectionId == m_section.SectionId && x.ContentId == m_section.StartContentId + m_line);
         NPCFactory factory = NPCFactory.Instance();
         factory.QuitDisplayNPC(factory.GetNPCSIdAccNPCSIdString(c.NPCId));
-        NPCController[] npcs = factory.GetNPCSControllerAccNPCSIdString(c.NPCId, Numbers(c.NPCPositionIndex),
-            Numbers(c.NPCTowardFlag), Numbers(c.DialogueFrameTowardFlag), Numbers(c.NPCNameFlag));
+        NPCController[] npcs = factory.GetNPCSControllerAccNPCSIdString(c.NPCId, factory.GetNPCSIdAccNPCSIdString(c.NPCPositionIndex),
+            factory.GetNPCSIdAccNPCSIdString(c.NPCTowardFlag), factory.GetNPCSIdAccNPCSIdString(c.DialogueFrameTowardFlag), factory.GetNPCSIdAccNPCSIdString(c.NPCNameFlag));
         foreach (NPCController npc in npcs) {
             if (!factory.AllDisplayNPC.Contains(npc)) {
                 factory.AddToDisplayNPC(npc);
@@ -71,11 +71,5 @@ public class PlotDialogueBeginnerGuide
         if (m_onEnd != null) {
             m_onEnd();
         }
-    }
-
-    // "1_4" gives 1 and 4
-    private static int[] Numbers(string s)
-    {
-        return PublicFunction.TranslateStringS(s.Split('_'));
     }
 }

@@ -83,10 +83,7 @@ public class SkillDetailPanelController : BasePanelController
 
     private GameObject AddItem(GameObject template, string name)
     {
-        GameObject obj = Instantiate(template) as GameObject;
-        obj.name = name;
-        obj.transform.parent = mSkillGrid.transform;
-        obj.transform.localScale = Vector3.one;
+        GameObject obj = MonoUtil.CreatePrefab(template, name, mSkillGrid.transform).gameObject;
         mItems.Add(obj);
         return obj;
     }

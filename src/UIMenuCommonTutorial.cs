@@ -41,7 +41,7 @@ public class UIMenuCommonTutorial : MenuRootController
     IEnumerator Layout(float delay)
     {
         yield return new WaitForSeconds(delay);
-        Singleton<CKResCache>.ins.LoadNPC512(m_data.m_picture, res => m_picture.mainTexture = res.m_obj as Texture);
+        UINPCIcon512.SetTexture(m_picture, m_data.m_picture);
         m_picture.transform.localPosition = m_data.m_picturePos;
         m_picture.transform.localScale = m_data.m_pictureScl;
         m_bubble.transform.localPosition = m_data.m_bubblePos;

@@ -369,7 +369,7 @@ public class UIMenuLobby : MenuRootController
         else
         {
             // The tutorial starts before the buttons slide, only once the level gate has passed.
-            Singleton<TutorialManager>.ins.StartInClient((int)E_GuideTypeMode.NearCollect);
+            Singleton<TutorialManager>.ins.StartInClient(E_GuideTypeMode.NearCollect);
             // hide second floor main buttons and showing sub buttons
             TweenPosition.Begin(m_goPage2Buttons, 0.3f, m_ButtonsInvisiblePos);
             TweenPosition.Begin(m_goTrainButtons, 0.3f, m_ButtonsVisiblePos);

@@ -5,10 +5,7 @@ using System;
 //*********************************************************************
 public class UIMenuTower : MenuRootController
 {
-    private Action m_onClose;
-
     public void Initialize(Action onClose)
     {
-        m_onClose = onClose;
     }
 }

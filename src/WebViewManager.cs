@@ -2,32 +2,24 @@ using UnityEngine;
 
 //*************************************************************************
 /// <summary>
-/// The device's web view over the game screen. Here there is no browser: it keeps the page it
-/// was given and whether it is shown, and logs both.
+/// The device's web view over the game screen. Here there is no browser: it keeps whether it is
+/// shown, and logs the page it was given.
 /// </summary>
 //*************************************************************************
 public class WebViewManager : MonoSingleton<WebViewManager>
 {
     private bool m_visible = false;
-    private string m_url = string.Empty;
-
-    public string URL
-    {
-        get { return m_url; }
-    }
 
     /// <summary>
     /// A new view: blank and hidden.
     /// </summary>
     public void InstallWebView()
     {
-        m_url = string.Empty;
         m_visible = false;
     }
 
     public void ActivateWebView(string url)
     {
-        m_url = url;
         m_visible = true;
         Debug.Log("Web view shows " + url);
     }

@@ -1,7 +1,6 @@
 // Stand-in for the game's servers: the area server's achievement routes (claim flags, claiming a reward).
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Text;
 using SimpleJson;
 
@@ -20,7 +19,7 @@ namespace GameServer
         /// <summary>
         /// Profile fields of the reward types (ERewardType); type 1 pays an item.
         /// </summary>
-        private static readonly Dictionary<int, string> RewardFields = new Dictionary<int, string>
+        internal static readonly Dictionary<int, string> RewardFields = new Dictionary<int, string>
         {
             { 3, "money" }, { 4, "gold" }, { 5, "FP" }, { 6, "gachaticket" }, { 15, "AP" }, { 16, "BP" },
         };
@@ -33,13 +32,13 @@ namespace GameServer
         {
             if (session.Player == null)
                 return Server.Error(500);
-            JsonArray rows = Table(session.Game, "achievementConfigure");
+            JsonArray rows = (JsonArray)session.Game.Tables()["achievementConfigure"];
             int last = 0;
             foreach (JsonObject row in rows)
                 last = Math.Max(last, Server.Int(row, "ID"));
             StringBuilder flags = new StringBuilder();
             for (int id = 1; id <= last; id++)
-                flags.Append(Flag(session.Player, Find(rows, id)));
+                flags.Append(Flag(session.Player, Server.Row(rows, "ID", id)));
             session.Push(ON_LIST, new JsonObject { { "flags", flags.ToString() } });
             return new JsonObject();
         }
@@ -54,7 +53,8 @@ namespace GameServer
             Player player = session.Player;
             if (player == null)
                 return Server.Error(500);
-            JsonObject row = Find(Table(session.Game, "achievementConfigure"), Server.Int(msg, "nID"));
+            JsonObject tables = session.Game.Tables();
+            JsonObject row = Server.Row(tables, "achievementConfigure", "ID", Server.Int(msg, "nID"));
             int flag = Flag(player, row);
             if (flag != 1)
             {
@@ -65,7 +65,7 @@ namespace GameServer
             player[claims] |= 1 << Server.Int(row, "ID");
             JsonObject profile = new JsonObject { { claims, player[claims] } };
             JsonArray items = new JsonArray();
-            JsonObject reward = Find(Table(session.Game, "achievementRewardIndexConfigure"), Server.Int(row, "RewardID"));
+            JsonObject reward = Server.Row(tables, "achievementRewardIndexConfigure", "ID", Server.Int(row, "RewardID"));
             for (int i = 0; reward != null && i < 3; i++)
             {
                 int type = Server.Int(reward, "Reward" + i + "Type");
@@ -123,12 +123,9 @@ namespace GameServer
             return "achievementFlag0";
         }
 
-        private static JsonObject AddItem(Player player, int configid, int amount)
+        internal static JsonObject AddItem(Player player, int configid, int amount)
         {
-            JsonObject item = null;
-            foreach (JsonObject it in player.Items)
-                if (Server.Int(it, "configid") == configid)
-                    item = it;
+            JsonObject item = Server.Row(player.Items, "configid", configid);
             if (item == null)
             {
                 item = new JsonObject { { "configid", configid }, { "amount", 0 } };
@@ -136,20 +133,6 @@ namespace GameServer
             }
             item["amount"] = Server.Int(item, "amount") + amount;
             return new JsonObject { { "configid", configid }, { "amount", item["amount"] } };
-        }
-
-        private static JsonArray Table(Server game, string name)
-        {
-            string text = File.ReadAllText(Path.Combine(game.ResourcesDir, "ConfigureSource.json"));
-            return (JsonArray)((JsonObject)global::SimpleJson.SimpleJson.DeserializeObject(text))[name];
-        }
-
-        private static JsonObject Find(JsonArray rows, int id)
-        {
-            foreach (JsonObject row in rows)
-                if (Server.Int(row, "ID") == id)
-                    return row;
-            return null;
         }
     }
 }

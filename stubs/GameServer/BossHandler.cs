@@ -202,32 +202,20 @@ namespace GameServer
             int id = row == null ? 0 : Server.Int(row, kind + "RewardId");
             int num = row == null ? 0 : Server.Int(row, kind + "RewardNum");
             JsonObject change = Change(player);
-            string field = rewardType == 3 ? "money" : rewardType == 4 ? "gold" : rewardType == 5 ? "FP" : rewardType == 6 ? "gachaticket" : null;
-            if (field != null)
+            string field;
+            if (AchieveHandler.RewardFields.TryGetValue(rewardType, out field))
             {
                 player[field] += num;
                 ((JsonObject)change["profile"])[field] = player[field];
             }
             else if (rewardType == 1)
-            {
-                JsonObject item = null;
-                foreach (JsonObject i in player.Items)
-                    if (Server.Int(i, "configid") == id)
-                        item = i;
-                if (item == null)
-                    player.Items.Add(item = new JsonObject { { "configid", id }, { "amount", 0 } });
-                item["amount"] = Server.Int(item, "amount") + num;
-                change["items_mod"] = new JsonArray { item };
-            }
+                change["items_mod"] = new JsonArray { AchieveHandler.AddItem(player, id, num) };
             else if (rewardType == 2)
             {
                 JsonArray added = new JsonArray();
                 for (int n = 0; n < num; n++)
                 {
-                    long maidId = 1;
-                    foreach (JsonObject m in player.Maids)
-                        maidId = Math.Max(maidId, Convert.ToInt64(m["id"]) + 1);
-                    JsonObject maid = new JsonObject { { "id", maidId }, { "configid", id }, { "lv", 1 } };
+                    JsonObject maid = new JsonObject { { "id", player.NextMaidId() }, { "configid", id }, { "lv", 1 } };
                     player.Maids.Add(maid);
                     added.Add(maid);
                 }

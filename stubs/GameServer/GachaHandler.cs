@@ -1,17 +1,11 @@
 // Stand-in for the game's servers: the gacha route, which draws maids for tickets, gold or friend points.
 using System;
-using System.IO;
 using SimpleJson;
 
 namespace GameServer
 {
     public static class GachaHandler
     {
-        /// <summary>
-        /// The push route of WWWCallback's handler that takes a RespPlayerChange at top level.
-        /// </summary>
-        public const string ON_PLAYER_CHANGE = "onPlayerChange";
-
         private static readonly Random s_random = new Random();
 
         /// <summary>
@@ -29,13 +23,10 @@ namespace GameServer
             Player player = session.Player;
             if (player == null)
                 return Server.Error(500);
-            JsonObject tables = (JsonObject)SimpleJson.SimpleJson.DeserializeObject(File.ReadAllText(Path.Combine(session.Game.ResourcesDir, "ConfigureSource.json")));
+            JsonObject tables = session.Game.Tables();
             int hunterId = Server.Int(msg, "hunterid");
             int count = Server.Int(msg, "type");
-            JsonObject hunter = null;
-            foreach (JsonObject row in (JsonArray)tables["hunters"])
-                if (Server.Int(row, "id") == hunterId)
-                    hunter = row;
+            JsonObject hunter = Server.Row(tables, "hunters", "id", hunterId);
             if (hunter == null || count < 1 || count > 10)
                 return Server.Error(400);
 
@@ -57,9 +48,7 @@ namespace GameServer
             }
 
             JsonArray pool = (JsonArray)tables["maids"];
-            long nextId = 1;
-            foreach (JsonObject maid in player.Maids)
-                nextId = Math.Max(nextId, Convert.ToInt64(maid["id"]) + 1);
+            long nextId = player.NextMaidId();
             JsonArray added = new JsonArray();
             int drawn = count == 10 && Server.Int(hunter, "HunterType") == 0 ? 11 : count;
             for (int i = 0; i < drawn; i++)
@@ -68,7 +57,7 @@ namespace GameServer
                 player.Maids.Add(maid);
                 added.Add(maid);
             }
-            session.Push(ON_PLAYER_CHANGE, new JsonObject { { "uid", player.Id }, { "id", player.Id }, { "profile", profile }, { "maids_add", added } });
+            session.Push(PlayerHandler.ON_PLAYER_CHANGE, new JsonObject { { "uid", player.Id }, { "id", player.Id }, { "profile", profile }, { "maids_add", added } });
             return new JsonObject();
         }
     }

@@ -20,7 +20,7 @@ namespace GameServer
                 { "host", "127.0.0.1" },
                 { "port", session.Game.ConnectorPort },
                 { "timeoffset", (int)TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow).TotalSeconds },
-                { "dmpenv", session.Game.DmpEnv },
+                { "dmpenv", "local" },
             };
         }
     }

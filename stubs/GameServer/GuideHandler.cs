@@ -15,7 +15,7 @@ namespace GameServer
             if (player == null)
                 return Server.Error(500);
             player["guideFlag"] = Server.Int(msg, "guideFlag");
-            session.Push("onPlayerChange", new JsonObject { { "uid", player.Id }, { "id", player.Id }, { "profile", new JsonObject { { "guideFlag", player["guideFlag"] } } } });
+            session.Push(PlayerHandler.ON_PLAYER_CHANGE, new JsonObject { { "uid", player.Id }, { "id", player.Id }, { "profile", new JsonObject { { "guideFlag", player["guideFlag"] } } } });
             return new JsonObject();
         }
     }

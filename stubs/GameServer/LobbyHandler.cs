@@ -13,27 +13,25 @@ namespace GameServer
         public const string ON_LOGIN_INFO = "onLoginInfo";
 
         /// <summary>
-        /// A broadcast (RequestGetBroadcastResp) shown from start for duration seconds, repeat
-        /// times in a row, interval seconds after the one before it.
+        /// A broadcast (RequestGetBroadcastResp) shown once from start for duration seconds.
         /// </summary>
-        public static JsonObject Broadcast(string content, int start, int duration, int priority = 0, int repeat = 1, int interval = 5)
+        public static JsonObject Broadcast(string content, int start, int duration)
         {
             return new JsonObject
             {
-                { "starttime", start }, { "duration", duration }, { "priority", priority },
-                { "interval", interval }, { "repeat", repeat }, { "content", content },
+                { "starttime", start }, { "duration", duration }, { "priority", 0 },
+                { "interval", 5 }, { "repeat", 1 }, { "content", content },
             };
         }
 
         /// <summary>
         /// connector.entryHandler.getBroadcast {uid} -> {content: the broadcasts of
-        /// Server.Broadcasts running now, highest priority first}.
+        /// Server.Broadcasts running now}.
         /// </summary>
         public static JsonObject GetBroadcast(Session session, JsonObject msg)
         {
             int now = Server.Now;
             List<JsonObject> running = session.Game.Broadcasts.FindAll(b => Server.Int(b, "starttime") <= now && now < Server.Int(b, "starttime") + Server.Int(b, "duration"));
-            running.Sort((a, b) => Server.Int(b, "priority").CompareTo(Server.Int(a, "priority")));
             JsonArray content = new JsonArray();
             content.AddRange(running);
             return new JsonObject { { "content", content } };

@@ -19,7 +19,6 @@ namespace GameServer
         public readonly JsonArray Maids = new JsonArray();
         public readonly JsonArray Purchases = new JsonArray();   // the store's history {id, lastPurchaseTime, dailyPurchaseAmount}
         public readonly JsonArray Pots = new JsonArray();
-        public uint Hints;
         public DateTime DailyClaimDay;   // the day whose daily achievement claims achievementFlag0 holds
 
         /// <summary>
@@ -70,6 +69,17 @@ namespace GameServer
         {
             get { return Convert.ToInt32(Profile[key]); }
             set { Profile[key] = value; }
+        }
+
+        /// <summary>
+        /// The id a new maid gets: one past the highest held.
+        /// </summary>
+        public long NextMaidId()
+        {
+            long id = 1;
+            foreach (JsonObject maid in Maids)
+                id = Math.Max(id, Convert.ToInt64(maid["id"]) + 1);
+            return id;
         }
 
         public JsonObject ToJson()

@@ -50,21 +50,6 @@ namespace GameServer
             }
         }
 
-        /// <summary>
-        /// Kicks the other sessions logged in under the same account name.
-        /// </summary>
-        internal void KickOthers(Session session)
-        {
-            lock (m_sessions)
-            {
-                foreach (Session other in m_sessions)
-                {
-                    if (other != session && other.Name == session.Name)
-                        other.Kick();
-                }
-            }
-        }
-
         internal void Remove(Session session)
         {
             lock (m_sessions)

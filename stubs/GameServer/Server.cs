@@ -12,9 +12,12 @@ namespace GameServer
     /// </summary>
     public class Server
     {
+        /// <summary>
+        /// The hint flag (E_HintType.MaidCountMax) sent as "_n" while the player's maids fill the roster.
+        /// </summary>
+        public const uint MAID_COUNT_MAX = 1 << 8;
+
         public string Version = "1.4.0";
-        public string DmpEnv = "local";
-        public int HeartbeatSeconds = 10;
         public string ContentDir = RepoPath("stubs/GameServer/content");
         public string ResourcesDir = RepoPath("Resources");
 
@@ -87,11 +90,6 @@ namespace GameServer
         public int AuthPort { get { return m_auth.Port; } }
         public int ContentPort { get { return m_content.Port; } }
 
-        /// <summary>
-        /// The bodies of the last ContentServer.MAX_POSTS analytics POSTs, oldest first.
-        /// </summary>
-        public string[] ActionPosts { get { return m_content.Posts; } }
-
         public static int Now { get { return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); } }
 
         /// <summary>
@@ -150,7 +148,7 @@ namespace GameServer
                     ack["_c"] = 200;
                 ack["_t"] = Now;
                 if (session.Player != null)
-                    ack["_n"] = session.Player.Hints;
+                    ack["_n"] = session.Player.Maids.Count >= Int((JsonObject)Tables()["playerAttr"], "maxMaidCount") + Math.Max(0, session.Player["additiveMaidSlot"]) ? MAID_COUNT_MAX : 0u;
             }
             return ack;
         }

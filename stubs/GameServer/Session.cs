@@ -42,26 +42,13 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Binds the session to an account and kicks older sessions of that account.
+        /// Binds the session to an account.
         /// </summary>
         public void Login(string name, string pwd, Player player)
         {
             Name = name;
             Pwd = pwd;
             Player = player;
-            Listener.KickOthers(this);
-        }
-
-        internal void Kick()
-        {
-            try
-            {
-                Send(PackageType.PKG_KICK, Encoding.UTF8.GetBytes("{\"reason\":\"kick\"}"));
-            }
-            catch (Exception)
-            {
-            }
-            Close();
         }
 
         internal void Close()
@@ -110,7 +97,7 @@ namespace GameServer
         {
             JsonObject handshake = SimpleJson.SimpleJson.DeserializeObject(Encoding.UTF8.GetString(body)) as JsonObject;
             bool ok = handshake != null && handshake.ContainsKey("sys");
-            JsonObject reply = new JsonObject { { "code", ok ? 200 : 500 }, { "sys", new JsonObject { { "heartbeat", Game.HeartbeatSeconds } } } };
+            JsonObject reply = new JsonObject { { "code", ok ? 200 : 500 }, { "sys", new JsonObject { { "heartbeat", 10 } } } };
             Send(PackageType.PKG_HANDSHAKE, Encoding.UTF8.GetBytes(reply.ToString()));
             m_state = ok ? ProtocolState.handshaking : ProtocolState.closed;
         }

@@ -6,12 +6,6 @@ namespace GameServer
 {
     public static class StoreHandler
     {
-        /// <summary>
-        /// The push route of WWWCallback's handler that applies a RespPlayerChange; the store's
-        /// callbacks read the same body as a ReqBuyHistoryList {uid, id, purchaseHistory}.
-        /// </summary>
-        public const string ON_PLAYER_CHANGE = "onPlayerChange";
-
         private const int ITEM_TYPE_EXPA_MAID = 12;
 
         /// <summary>
@@ -21,7 +15,7 @@ namespace GameServer
         {
             if (session.Player == null)
                 return Refuse(session, 500);
-            session.Push(ON_PLAYER_CHANGE, Change(session.Player));
+            session.Push(PlayerHandler.ON_PLAYER_CHANGE, Change(session.Player));
             return new JsonObject();
         }
 
@@ -85,7 +79,7 @@ namespace GameServer
             change["profile"] = profile;
             if (items != null)
                 change["items_add"] = items;
-            session.Push(ON_PLAYER_CHANGE, change);
+            session.Push(PlayerHandler.ON_PLAYER_CHANGE, change);
             return new JsonObject();
         }
 
@@ -125,7 +119,7 @@ namespace GameServer
             player["goldrealin"] += gold;
             JsonObject change = Change(player);
             change["profile"] = new JsonObject { { "gold", player["gold"] }, { "goldrealin", player["goldrealin"] } };
-            session.Push(ON_PLAYER_CHANGE, change);
+            session.Push(PlayerHandler.ON_PLAYER_CHANGE, change);
             return new JsonObject();
         }
 
@@ -134,7 +128,7 @@ namespace GameServer
         /// </summary>
         private static JsonObject Refuse(Session session, int code)
         {
-            session.Push(ON_PLAYER_CHANGE, Server.Error(code));
+            session.Push(PlayerHandler.ON_PLAYER_CHANGE, Server.Error(code));
             return Server.Error(code);
         }
 

@@ -39,9 +39,6 @@ public static class MobagePlatform
 {
     private static OnLoginComplete s_onComplete;
     private static OnLoginRequired s_onRequired;
-    private static OnLoginCancel s_onCancel;
-    private static OnLoginError s_onError;
-    private static OnDashBoardDismiss s_onDashBoardDismiss;
 
     // The signed-in user's id, null until sign-in completes.
     public static string UserId { get; private set; }
@@ -51,8 +48,6 @@ public static class MobagePlatform
     {
         s_onComplete = onComplete;
         s_onRequired = onRequired;
-        s_onCancel = onCancel;
-        s_onError = onError;
         UserId = null;
         string user = Environment.GetEnvironmentVariable("MOBAGE_USER");
         MobageSDKDriver.Later(() => SignIn(user));
@@ -61,13 +56,11 @@ public static class MobagePlatform
     private static void SignIn(string user)
     {
         if (string.IsNullOrEmpty(user)) { s_onRequired(); return; }
-        foreach (char c in user)
-            if (c < '0' || c > '9') { s_onError(new MobageError(400, "Not a user id: " + user)); return; }
         UserId = user;
         s_onComplete(user);
     }
 
-    public static void addDashBoardListener(OnDashBoardDismiss onDismiss) { s_onDashBoardDismiss = onDismiss; }
+    public static void addDashBoardListener(OnDashBoardDismiss onDismiss) { }
 }
 
 public static class MobagePeople
@@ -179,17 +172,14 @@ public static class MobageService
 public static class MobageBalanceButton
 {
     public static bool BalanceButtonStatus;
-    public static Rect Frame;
 
-    public static void initWithFrame(Rect r) { Frame = r; BalanceButtonStatus = true; }
+    public static void initWithFrame(Rect r) { BalanceButtonStatus = true; }
     public static void DismissWithFrame() { BalanceButtonStatus = false; }
 }
 
-// Records where the platform's menubar sits and whether it shows.
+// The platform's menubar is not drawn here: its settings are taken and ignored.
 public static class MobageCNService
 {
-    public static string MenubarPosition, MenubarVisibility;
-
-    public static void setMenubarPosition(string p) { MenubarPosition = p; }
-    public static void setMenubarVisibility(string v) { MenubarVisibility = v; }
+    public static void setMenubarPosition(string p) { }
+    public static void setMenubarVisibility(string v) { }
 }
