@@ -18,10 +18,11 @@ public abstract class UITweener : MonoBehaviour
     private float m_duration;
     private float m_factor;
 
-    // Restarts the tween on the object, adding it when missing.
-    protected static T Begin<T>(GameObject go, float duration) where T : UITweener
+    // Restarts the tween on the object, adding it when missing; ends sets its start and end values.
+    protected static T Begin<T>(GameObject go, float duration, System.Action<T> ends) where T : UITweener
     {
         T tween = go.GetComponent<T>() ?? go.AddComponent<T>();
+        ends(tween);
         tween.m_duration = duration;
         tween.m_factor = 0f;
         tween.method = Method.Linear;
@@ -65,10 +66,7 @@ public class TweenAlpha : UITweener
 
     public static TweenAlpha Begin(GameObject go, float duration, float alpha)
     {
-        TweenAlpha tween = go.GetComponent<TweenAlpha>() ?? go.AddComponent<TweenAlpha>();
-        tween.m_from = tween.value;
-        tween.m_to = alpha;
-        return Begin<TweenAlpha>(go, duration);
+        return Begin<TweenAlpha>(go, duration, tween => { tween.m_from = tween.value; tween.m_to = alpha; });
     }
 
     protected override void Sample(float t)
@@ -84,10 +82,7 @@ public class TweenPosition : UITweener
 
     public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
     {
-        TweenPosition tween = go.GetComponent<TweenPosition>() ?? go.AddComponent<TweenPosition>();
-        tween.m_from = go.transform.localPosition;
-        tween.m_to = pos;
-        return Begin<TweenPosition>(go, duration);
+        return Begin<TweenPosition>(go, duration, tween => { tween.m_from = go.transform.localPosition; tween.m_to = pos; });
     }
 
     protected override void Sample(float t)
@@ -103,10 +98,7 @@ public class TweenColor : UITweener
 
     public static TweenColor Begin(GameObject go, float duration, Color color)
     {
-        TweenColor tween = go.GetComponent<TweenColor>() ?? go.AddComponent<TweenColor>();
-        tween.m_from = tween.GetComponent<UIWidget>().color;
-        tween.m_to = color;
-        return Begin<TweenColor>(go, duration);
+        return Begin<TweenColor>(go, duration, tween => { tween.m_from = tween.GetComponent<UIWidget>().color; tween.m_to = color; });
     }
 
     protected override void Sample(float t)

@@ -37,11 +37,6 @@ public abstract class UIWidget : MonoBehaviour
     {
         get { return transform; }
     }
-
-    public virtual Vector2 relativeSize
-    {
-        get { return Vector2.one; }
-    }
 }
 
 public class UILabel : UIWidget
@@ -83,7 +78,7 @@ public class UILabel : UIWidget
         get { return s_font; }
     }
 
-    public override Vector2 relativeSize
+    public Vector2 relativeSize
     {
         get { return font.CalculatePrintedSize(m_text, supportEncoding, symbolStyle, spacingX, spacingY); }
     }
@@ -109,7 +104,7 @@ public class UITexture : UIWidget
     public Texture mainTexture { get; set; }
 }
 
-// Fixed-width: every glyph is one unit (the font size) wide and a line one unit high.
+// Fixed-width: every glyph is one unit wide and a line one unit high; labels have no spacing.
 public class UIFont : MonoBehaviour
 {
     public enum SymbolStyle
@@ -117,7 +112,6 @@ public class UIFont : MonoBehaviour
         None,
     }
 
-    private const float Size = 20f;
     private static readonly Regex s_colorCodes = new Regex(@"\[[0-9a-fA-F]{6}\]|\[-\]");
 
     public Vector2 CalculatePrintedSize(string text, bool encoding, SymbolStyle symbolStyle, int spacingX, int spacingY)
@@ -126,7 +120,7 @@ public class UIFont : MonoBehaviour
         string[] lines = text.Split('\n');
         int longest = 0;
         foreach (string line in lines) longest = Mathf.Max(longest, line.Length);
-        return new Vector2(longest + spacingX * Mathf.Max(0, longest - 1) / Size, lines.Length + spacingY * (lines.Length - 1) / Size);
+        return new Vector2(longest, lines.Length);
     }
 }
 

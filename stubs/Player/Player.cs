@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -55,10 +54,9 @@ public static class Player
         { "MenuPrefabs/MenuStore", new[] { "m_objStoreMgr: ItemPanel", "m_objPayMonthMgr: m_labMonthly", "m_objVIPMgr: m_labVIP" } },
     };
 
-    private static readonly Stopwatch s_clock = Stopwatch.StartNew();
     private static double s_nextFrame;
 
-    public static GameObject Boot()
+    public static void Boot()
     {
         PlayerLoop.Reset();
         // A new game has no plain singletons yet: the ones a previous boot in this process made are dropped.
@@ -72,8 +70,7 @@ public static class Player
         GameObject.placeholderComponents = t => typeof(UIWidget).IsAssignableFrom(t) || t == typeof(UIGrid);
         var scene = new GameObject("GameMain");
         scene.AddComponent<GameMain>();
-        if (Singleton<GameDefine>.ins.MOBAGE) scene.AddComponent(typeof(Player).Assembly.GetType("MobageClient"));
-        return scene;
+        if (Singleton<GameDefine>.ins.MOBAGE) scene.AddComponent<MobageClient>();
     }
 
     // Instantiating a menu prefab gives its root controller, as the prefab would carry it: under Camera/MenuRoot,
@@ -124,14 +121,14 @@ public static class Player
             root.transform.Find("NameCreater/TextfieldView/Input").GetComponent<UIInput>().label.text = Localization.instance.Get("pam_input_name");
         root.AddComponent(type);
         // The battle prepare menu's five seats, each a UIMajouContainer holding its maid's draggable picture.
-        if (type.Name == "UIMenuBattlePrepare")
-            type.GetField("m_myTextures").SetValue(root.GetComponent(type), Array.ConvertAll(new[] { 0, 1, 2, 3, 4 }, i =>
+        if (root.GetComponent<UIMenuBattlePrepare>() is UIMenuBattlePrepare prepare)
+            prepare.m_myTextures = Array.ConvertAll(new[] { 0, 1, 2, 3, 4 }, i =>
             {
                 Transform seat = root.transform.Find("Seat" + i);
                 seat.gameObject.AddComponent<UIMajouContainer>();
                 seat.Find("Maid").gameObject.AddComponent<UIDragableMajou>();
                 return seat.Find("Maid").gameObject.AddComponent<UITexture>();
-            }));
+            });
         if (path == "MenuPrefabs/MenuStore") BuildStore(root.transform);
         // The tutorial editor prefab holds the tours' command layouts, kept as the JSON text asset "TutorialEditor".
         if (root.GetComponent<TutorialLib>() is TutorialLib lib)
@@ -155,12 +152,11 @@ public static class Player
     // and VIP panels sit on the root.
     private static void BuildStore(Transform root)
     {
-        Component select = root.Find("ItemSrc").gameObject.GetComponent("UIStoreSelectList");
-        select.GetType().GetField("Tager").SetValue(select, root.gameObject);
+        root.Find("ItemSrc").GetComponent<UIStoreSelectList>().Tager = root.gameObject;
         foreach (string button in new[] { "ItemSrc:OnItemPress", "ItemSrc/BuyOne:BuyOne", "ItemSrc/BuyTen:BuyTen", "ItemGold:OnGoldPress", "ItemGold/BuyMoney:BuyMoney" })
             root.Find(button.Split(':')[0]).gameObject.AddComponent<UIButtonMessage>().functionName = button.Split(':')[1];
-        root.gameObject.AddComponent(typeof(Player).Assembly.GetType("UIPayMonth"));
-        root.gameObject.AddComponent(typeof(Player).Assembly.GetType("UIVIP"));
+        root.gameObject.AddComponent<UIPayMonth>();
+        root.gameObject.AddComponent<UIVIP>();
     }
 
     // Runs n frames, paced to the frame step in real time so that timers and the network agree.
@@ -168,7 +164,7 @@ public static class Player
     {
         for (int i = 0; i < n; i++)
         {
-            double now = s_clock.Elapsed.TotalSeconds;
+            double now = Time.realtimeSinceStartup;
             if (s_nextFrame > now) Thread.Sleep(TimeSpan.FromSeconds(s_nextFrame - now));
             s_nextFrame = Math.Max(now, s_nextFrame) + FrameStep;
             PlayerLoop.Step(FrameStep);

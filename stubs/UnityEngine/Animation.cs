@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's legacy animation: Animation, AnimationClip, AnimationState, PlayMode, WrapMode.
-// Nothing is drawn; a state keeps when it was played (Time.time) and how it wraps.
+// Nothing is drawn; a state keeps its clip and how it wraps.
 using System.Collections.Generic;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -18,21 +17,14 @@ namespace UnityEngine
         Loop = 2,
     }
 
-    // A clip file in Resources holds the clip's length in seconds, as text.
     public sealed class AnimationClip : Object
     {
-        public float length { get; internal set; }
-
-        internal static AnimationClip FromText(string name, string text)
-        {
-            return new AnimationClip { name = name, length = float.Parse(text.Trim(), CultureInfo.InvariantCulture) };
-        }
+        public float length { get; }
     }
 
     public sealed class AnimationState
     {
         internal AnimationClip m_clip;
-        internal float m_startTime = -1f;
 
         public WrapMode wrapMode;
     }
@@ -58,18 +50,11 @@ namespace UnityEngine
 
         public bool Play(string animation, PlayMode mode)
         {
-            AnimationState state = this[animation];
-            if (state == null) return false;
-            if (mode == PlayMode.StopAll)
-                foreach (AnimationState s in m_states.Values) s.m_startTime = -1f;
-            state.m_startTime = Time.time;
-            return true;
+            return this[animation] != null;
         }
 
         public void Stop(string name)
         {
-            AnimationState state = this[name];
-            if (state != null) state.m_startTime = -1f;
         }
     }
 }

@@ -15,10 +15,9 @@ namespace UnityEngine
             return req;
         }
 
-        // The assets already taken from the bundle stay usable; unloadAllLoadedObjects destroys them too.
+        // The assets already taken from the bundle stay usable (the game always passes false).
         public void Unload(bool unloadAllLoadedObjects)
         {
-            if (unloadAllLoadedObjects && mainAsset != null) mainAsset.m_destroyed = true;
             m_destroyed = true;
         }
     }

@@ -29,12 +29,6 @@ namespace UnityEngine
             set { m_gameObject.name = value; }
         }
 
-        public string tag
-        {
-            get { return m_gameObject.tag; }
-            set { m_gameObject.tag = value; }
-        }
-
         public Renderer renderer
         {
             get { return GetComponent<Renderer>(); }
@@ -73,11 +67,6 @@ namespace UnityEngine
         public void SendMessage(string methodName, SendMessageOptions options)
         {
             m_gameObject.SendMessage(methodName, null, options);
-        }
-
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            m_gameObject.BroadcastMessage(methodName, value, options);
         }
     }
 
@@ -146,12 +135,6 @@ namespace UnityEngine
             return StartCoroutine((IEnumerator)m.Invoke(this, args));
         }
 
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine co in m_coroutines.ToArray())
-                if (co.m_name == methodName) co.Stop();
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine co in m_coroutines.ToArray()) co.Stop();
@@ -165,12 +148,6 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             StartCoroutine(InvokeLater(methodName, time, repeatRate));
-        }
-
-        public void CancelInvoke()
-        {
-            foreach (Coroutine co in m_coroutines.ToArray())
-                if (co.m_name == "InvokeLater") co.Stop();
         }
 
         private IEnumerator InvokeLater(string methodName, float time, float repeatRate)

@@ -1,16 +1,10 @@
-// Stand-in for the Unity engine's immediate-mode GUI (GUI, GUILayout, GUIStyle, GUIContent, GUISkin, ScriptableObject):
-// nothing is drawn on a screen; the texts labelled in the frame's OnGUI pass are kept in GUI.labels, and heights
-// are measured in a fixed font of 8 by 20 pixels a character. No mouse: buttons are never pressed.
-using System.Collections.Generic;
-
+// Stand-in for the Unity engine's immediate-mode GUI (GUI, GUILayout, GUIStyle, GUIContent, GUISkin): nothing is
+// drawn on a screen; heights are measured in a fixed font of 8 by 20 pixels a character. No mouse: buttons are never pressed.
 namespace UnityEngine
 {
     public static class GUI
     {
         public delegate void WindowFunction(int id);
-
-        // The texts labelled during the last OnGUI pass, in drawing order.
-        public static readonly List<string> labels = new List<string>();
 
         public static Color color = Color.white;
         public static int depth;
@@ -19,7 +13,6 @@ namespace UnityEngine
 
         public static void Label(Rect position, string text)
         {
-            labels.Add(text);
         }
 
         public static bool Button(Rect position, string text)
@@ -29,7 +22,6 @@ namespace UnityEngine
 
         public static Rect Window(int id, Rect clientRect, WindowFunction func, string text)
         {
-            labels.Add(text);
             func(id);
             return clientRect;
         }
@@ -52,7 +44,6 @@ namespace UnityEngine
     {
         public static void Label(string text, params GUILayoutOption[] options)
         {
-            GUI.labels.Add(text);
         }
     }
 
@@ -82,11 +73,7 @@ namespace UnityEngine
         }
     }
 
-    public class ScriptableObject : Object
-    {
-    }
-
-    public sealed class GUISkin : ScriptableObject
+    public sealed class GUISkin : Object
     {
         public GUIStyle label { get; } = new GUIStyle();
     }

@@ -17,11 +17,6 @@ namespace UnityEngine
         public static Predicate<Type> placeholderComponents;
 
         public int layer;
-        public string tag = "Untagged";
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name) : this(name, true)
         {
@@ -60,11 +55,6 @@ namespace UnityEngine
             }
         }
 
-        public Renderer renderer
-        {
-            get { return GetComponent<Renderer>(); }
-        }
-
         public Animation animation
         {
             get { return GetComponent<Animation>(); }
@@ -88,7 +78,7 @@ namespace UnityEngine
         {
             var c = (Component)Activator.CreateInstance(componentType, true);
             Attach(c);
-            if (m_placeholder) FillPlaceholderFields(c, 0);
+            if (m_placeholder) FillFields(c, c.transform, 0);
             PlayerLoop.Added(c);
             return c;
         }
@@ -100,18 +90,13 @@ namespace UnityEngine
 
         // A component added to a blank placeholder gets blank children for the objects its prefab would have wired;
         // a field of a [Serializable] class gets an instance, as Unity's serializer makes, wired under a child of its name.
-        internal static void FillPlaceholderFields(Component c, int depth)
-        {
-            FillFields(c, c.transform, depth);
-        }
-
         private static void FillFields(object o, Transform parent, int depth)
         {
             if (depth > 6) return;
             for (Type t = o.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                    if (!f.IsPublic) continue;
                     if (f.GetValue(o) != null) continue;
                     Type ft = f.FieldType;
                     Component wired = typeof(Component).IsAssignableFrom(ft) ? Wired(parent, f.Name, ft) : null;
@@ -131,7 +116,7 @@ namespace UnityEngine
                         {
                             existing = (Component)Activator.CreateInstance(ft, true);
                             child.Attach(existing);
-                            FillPlaceholderFields(existing, depth + 1);
+                            FillFields(existing, child.transform, depth + 1);
                             PlayerLoop.Added(existing);
                         }
                         f.SetValue(o, existing);
@@ -168,13 +153,6 @@ namespace UnityEngine
             foreach (Component c in m_components)
                 if (type.IsInstanceOfType(c) && !c.m_destroyed) return c;
             if (m_placeholder && !type.IsAbstract && placeholderComponents != null && placeholderComponents(type)) return AddComponent(type);
-            return null;
-        }
-
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in m_components)
-                if (c.GetType().Name == type && !c.m_destroyed) return c;
             return null;
         }
 
@@ -215,13 +193,6 @@ namespace UnityEngine
         public void SendMessage(string methodName, SendMessageOptions options)
         {
             SendMessage(methodName, null, options);
-        }
-
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (Transform child in m_transform.m_children.ToArray())
-                child.gameObject.BroadcastMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-            SendMessage(methodName, value, options);
         }
 
         public static GameObject Find(string name)

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine.Object): names, destruction at frame end, Instantiate by cloning.
+// Stand-in for the Unity engine (UnityEngine.Object): names, destruction at the end of the frame it falls due, Instantiate by cloning.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -55,12 +55,12 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            if (!IsNull(obj)) PlayerLoop.QueueDestroy(obj);
+            Destroy(obj, 0f);
         }
 
         public static void Destroy(Object obj, float t)
         {
-            Destroy(obj);
+            if (!IsNull(obj)) PlayerLoop.QueueDestroy(obj, t);
         }
 
         public static void DestroyImmediate(Object obj)
@@ -95,11 +95,6 @@ namespace UnityEngine
             return original;
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)Instantiate((Object)original);
-        }
-
         // Copies the hierarchy and each component's fields, pointing references inside the copied tree at the copies;
         // a readonly field, which Unity doesn't store, keeps the copy's own value.
         private static GameObject Clone(GameObject original)
@@ -107,12 +102,7 @@ namespace UnityEngine
             var map = new Dictionary<Object, Object>();
             GameObject copy = CopyTree(original, map);
             foreach (var pair in map)
-            {
-                if (!(pair.Key is Component src) || src is Transform) continue;
-                for (Type t = src.GetType(); t != null && t != typeof(Component); t = t.BaseType)
-                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (!f.IsInitOnly) f.SetValue(pair.Value, CopyValue(f.GetValue(src), map));
-            }
+                if (pair.Key is Component src && !(src is Transform)) CopyFields(src, pair.Value, map);
             copy.name = original.name + "(Clone)";
             PlayerLoop.AddRoot(copy);
             PlayerLoop.Awaken(copy);
@@ -125,10 +115,15 @@ namespace UnityEngine
             if (v is Object ov) return map.TryGetValue(ov, out Object mapped) ? mapped : v;
             if (v == null || !GameObject.IsSerializableClass(v.GetType())) return v;
             object copy = Activator.CreateInstance(v.GetType());
-            for (Type t = v.GetType(); t != null; t = t.BaseType)
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsInitOnly) f.SetValue(copy, CopyValue(f.GetValue(v), map));
+            CopyFields(v, copy, map);
             return copy;
+        }
+
+        private static void CopyFields(object src, object copy, Dictionary<Object, Object> map)
+        {
+            for (Type t = src.GetType(); t != null && t != typeof(Component); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsInitOnly) f.SetValue(copy, CopyValue(f.GetValue(src), map));
         }
 
         private static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map)

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's player loop: Awake/OnEnable/Start/Update/LateUpdate/OnGUI/OnDisable/OnDestroy,
-// coroutines, and destruction at frame end. The host (stubs/Player) calls Step once a frame.
+// coroutines, and destruction at the end of the frame it falls due. The host (stubs/Player) calls Step once a frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,9 +9,7 @@ namespace UnityEngine
     public static class PlayerLoop
     {
         private static readonly List<GameObject> s_roots = new List<GameObject>();
-        private static readonly List<Object> s_destroyQueue = new List<Object>();
-
-        public static int frameCount { get; private set; }
+        private static readonly List<KeyValuePair<Object, float>> s_destroyQueue = new List<KeyValuePair<Object, float>>();
 
         internal static void AddRoot(GameObject go)
         {
@@ -44,7 +42,6 @@ namespace UnityEngine
             foreach (GameObject go in s_roots.ToArray()) DestroyNow(go);
             s_roots.Clear();
             s_destroyQueue.Clear();
-            frameCount = 0;
             Time.Reset();
         }
 
@@ -112,9 +109,10 @@ namespace UnityEngine
             else Sleep(b);
         }
 
-        internal static void QueueDestroy(Object obj)
+        // Destroyed at the end of the first frame at least t seconds (Time.time) from now.
+        internal static void QueueDestroy(Object obj, float t)
         {
-            if (!s_destroyQueue.Contains(obj)) s_destroyQueue.Add(obj);
+            if (!s_destroyQueue.Exists(p => p.Key == obj)) s_destroyQueue.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
         }
 
         internal static void DestroyNow(Object obj)
@@ -148,11 +146,10 @@ namespace UnityEngine
             c.m_destroyed = true;
         }
 
-        // One frame: Start for new behaviours, Update, coroutines, LateUpdate, OnGUI, then the frame's destructions.
+        // One frame: Start for new behaviours, Update, coroutines, LateUpdate, OnGUI, then the destructions due.
         public static void Step(float deltaTime)
         {
             Time.Advance(deltaTime);
-            frameCount++;
             List<MonoBehaviour> live = LiveBehaviours();
             foreach (MonoBehaviour mb in live)
                 if (!mb.m_started && IsLive(mb)) { mb.m_started = true; mb.CallMessage("Start", null); }
@@ -163,13 +160,13 @@ namespace UnityEngine
                     if (!mb.m_destroyed && mb.m_gameObject.activeInHierarchy) co.Step();
             foreach (MonoBehaviour mb in live)
                 if (IsLive(mb)) mb.CallMessage("LateUpdate", null);
-            GUI.labels.Clear();
             foreach (MonoBehaviour mb in live)
                 if (IsLive(mb)) mb.CallMessage("OnGUI", null);
-            while (s_destroyQueue.Count > 0)
+            int due;
+            while ((due = s_destroyQueue.FindIndex(p => p.Value <= Time.time)) >= 0)
             {
-                Object o = s_destroyQueue[0];
-                s_destroyQueue.RemoveAt(0);
+                Object o = s_destroyQueue[due].Key;
+                s_destroyQueue.RemoveAt(due);
                 DestroyNow(o);
             }
         }
@@ -196,15 +193,12 @@ namespace UnityEngine
         private readonly MonoBehaviour m_owner;
         private readonly Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
         private object m_waitFor;
-        internal readonly string m_name;
         internal bool m_done;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             m_owner = owner;
             m_stack.Push(routine);
-            string n = routine.GetType().Name;
-            m_name = n.StartsWith("<") ? n.Substring(1, n.IndexOf('>') - 1) : n;
         }
 
         internal override bool keepWaiting

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine.Resources): reads the project's Resources/ folder. A file becomes a
-// TextAsset (an AnimationClip when one is asked for); a prefab path with no file becomes a blank placeholder prefab
-// named after its last segment.
+// TextAsset; a prefab path with no file becomes a blank placeholder prefab named after its last segment.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,17 +14,10 @@ namespace UnityEngine
         // Set by the host: builds what a placeholder prefab carries (a menu prefab's root controller, say).
         public static Action<string, GameObject> placeholderBuilder;
 
-        // Env GAME_RESOURCES_DIR, else the nearest Resources/ folder above the working folder or the program.
+        // The nearest Resources/ folder above the working folder or the program.
         public static string root
         {
-            get
-            {
-                if (s_root != null) return s_root;
-                string dir = Environment.GetEnvironmentVariable("GAME_RESOURCES_DIR");
-                if (string.IsNullOrEmpty(dir))
-                    dir = FindUp(Directory.GetCurrentDirectory()) ?? FindUp(AppContext.BaseDirectory) ?? "Resources";
-                return s_root = dir;
-            }
+            get { return s_root ?? (s_root = FindUp(Directory.GetCurrentDirectory()) ?? FindUp(AppContext.BaseDirectory) ?? "Resources"); }
             set { s_root = value; s_loaded.Clear(); }
         }
 
@@ -53,16 +45,15 @@ namespace UnityEngine
 
         private static Object Find(string path, Type type)
         {
-            bool wantsText = type == null || type == typeof(TextAsset) || type == typeof(Object) || type == typeof(AnimationClip);
+            bool wantsText = type == null || type == typeof(TextAsset);
             string dir = Path.Combine(root, Path.GetDirectoryName(path) ?? "");
             string stem = Path.GetFileName(path);
             if (wantsText && Directory.Exists(dir))
                 foreach (string file in Directory.GetFiles(dir, stem + ".*"))
                     if (Path.GetFileNameWithoutExtension(file) == stem)
-                        return type == typeof(AnimationClip) ? AnimationClip.FromText(stem, File.ReadAllText(file))
-                            : (Object)new TextAsset(File.ReadAllBytes(file)) { name = stem };
+                        return new TextAsset(File.ReadAllBytes(file)) { name = stem };
             string first = path.Split('/')[0];
-            bool prefabPath = first == "MenuPrefabs" || first == "Prefabs" || first == "Atlases";
+            bool prefabPath = first == "MenuPrefabs" || first == "Prefabs";
             if (type == typeof(GameObject) || (type == null && prefabPath))
             {
                 var go = new GameObject(stem, false) { m_placeholder = true, m_asset = true };

@@ -13,7 +13,6 @@ namespace UnityEngine
 
         public static float deltaTime { get; private set; }
         public static float time { get; private set; }
-        public static int frameCount { get { return PlayerLoop.frameCount; } }
 
         public static float realtimeSinceStartup
         {
@@ -34,33 +33,24 @@ namespace UnityEngine
 
     public static class Debug
     {
-        // Every line also goes here, so a host or test can read what the game logged.
-        public static event Action<string> logged;
-
         public static void Log(object message)
         {
-            Write(Convert.ToString(message));
+            Console.WriteLine(message);
         }
 
         public static void LogWarning(object message)
         {
-            Write("Warning: " + message);
+            Console.WriteLine("Warning: " + message);
         }
 
         public static void LogError(object message)
         {
-            Write("Error: " + message);
+            Console.WriteLine("Error: " + message);
         }
 
         public static void LogError(object message, Object context)
         {
             LogError(message);
-        }
-
-        private static void Write(string line)
-        {
-            Console.WriteLine(line);
-            logged?.Invoke(line);
         }
     }
 
@@ -71,16 +61,6 @@ namespace UnityEngine
         public static int Range(int min, int max)
         {
             return max <= min ? min : s_random.Next(min, max);
-        }
-
-        public static float Range(float min, float max)
-        {
-            return min + (float)s_random.NextDouble() * (max - min);
-        }
-
-        public static float value
-        {
-            get { return (float)s_random.NextDouble(); }
         }
     }
 
@@ -150,11 +130,6 @@ namespace UnityEngine
             foreach (var p in d) lines.Add(Uri.EscapeDataString(p.Key) + "=" + Uri.EscapeDataString(p.Value));
             File.WriteAllLines(File_, lines);
         }
-
-        public static bool HasKey(string key)
-        {
-            return Read().ContainsKey(key);
-        }
     }
 
     public static class Screen
@@ -197,11 +172,6 @@ namespace UnityEngine
     {
         RequireReceiver,
         DontRequireReceiver,
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute
-    {
     }
 
     [AttributeUsage(AttributeTargets.Field)]

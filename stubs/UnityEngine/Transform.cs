@@ -68,11 +68,6 @@ namespace UnityEngine
             get { return Matrix4x4.TS(position, lossyScale).InverseTS(); }
         }
 
-        public Transform root
-        {
-            get { return m_parent == null ? this : m_parent.root; }
-        }
-
         public int childCount
         {
             get { return m_children.Count; }
@@ -87,14 +82,7 @@ namespace UnityEngine
         {
             Transform t = this;
             foreach (string part in name.Split('/'))
-            {
-                Transform next = null;
-                foreach (Transform c in t.m_children)
-                    if (c.gameObject.name == part && !c.m_destroyed) { next = c; break; }
-                if (next == null && t.gameObject.m_placeholder) next = t.FindOrMake(part);
-                if (next == null) return null;
-                t = next;
-            }
+                if ((t = t.FindOrMake(part, t.gameObject.m_placeholder)) == null) return null;
             return t;
         }
 
@@ -103,11 +91,12 @@ namespace UnityEngine
             return Find(name);
         }
 
-        // A blank placeholder answers what its prefab would have held: a missing child is made, blank.
-        internal Transform FindOrMake(string name)
+        // A blank placeholder answers what its prefab would have held: a missing child is made, blank (unless !make).
+        internal Transform FindOrMake(string name, bool make = true)
         {
             foreach (Transform c in m_children)
                 if (c.gameObject.name == name && !c.m_destroyed) return c;
+            if (!make) return null;
             var go = new GameObject(name, false);
             go.m_placeholder = true;
             go.m_asset = gameObject.m_asset;
@@ -116,21 +105,11 @@ namespace UnityEngine
             return go.transform;
         }
 
-        public void SetParent(Transform p)
-        {
-            parent = p;
-        }
-
         public bool IsChildOf(Transform p)
         {
             for (Transform t = this; t != null; t = t.m_parent)
                 if (t == p) return true;
             return false;
-        }
-
-        public void DetachChildren()
-        {
-            foreach (Transform c in m_children.ToArray()) c.parent = null;
         }
 
         public IEnumerator GetEnumerator()

@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public sealed class WWW : YieldInstruction, IDisposable
+    public sealed class WWW : YieldInstruction
     {
         private static readonly HttpClient s_http = new HttpClient();
         private readonly Task m_task;
@@ -97,10 +97,6 @@ namespace UnityEngine
         public static string EscapeURL(string s)
         {
             return Uri.EscapeDataString(s).Replace("%20", "+");
-        }
-
-        public void Dispose()
-        {
         }
     }
 

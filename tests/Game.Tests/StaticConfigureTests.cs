@@ -10,7 +10,7 @@ using Xunit;
 [Collection("StaticConfigure")]
 public class StaticConfigureTests : IDisposable
 {
-    static readonly string s_resources = Path.Combine(FindRepo(), "Resources");
+    static readonly string s_resources = UnityEngine.Resources.root;
 
     public StaticConfigureTests() { Reset(); UnityEngine.Resources.root = s_resources; }
 
@@ -61,13 +61,6 @@ public class StaticConfigureTests : IDisposable
     static void Reset()
     {
         typeof(StaticConfigure).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-    }
-
-    static string FindRepo()
-    {
-        for (var d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
-            if (File.Exists(Path.Combine(d.FullName, "Game.csproj"))) return d.FullName;
-        throw new InvalidOperationException("Game.csproj not found");
     }
 }
 // StaticConfigureExtension array helpers (J16).
