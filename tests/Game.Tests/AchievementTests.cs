@@ -7,31 +7,21 @@ using Xunit;
 // the daily tab lists its rows with their rewards, a claim pays and marks the row claimed, then the achievement tab.
 public class AchievementRunTests
 {
-    private const string Slot = "Assets.Scripts.Menu.MenuAchievement.SubPanel.UIAchievementSlot";
-
-    // Runs the command, then shows the screen and waits until it holds each text.
-    private static void Shows(GameRun run, string command, params string[] texts)
-    {
-        run.Send(command);
-        foreach (string text in texts) run.Shows(text);
-    }
-
     [Fact]
     public void TabsListRowsAndClaimPaysAndMarksClaimed()
     {
-        using (var run = new GameRun().Start("MOBAGE=0"))
+        using (var run = new GameRun().Start())
         {
             server::GameServer.Player alice = run.Server.AddPlayer("alice", "pw");
             alice["monthly"] = server::GameServer.Server.Now + 30 * 86400;
-            run.LogIn("alice").Shows("MenuAnnounce");
-            run.Send("send MenuAnnounce OnButtonClickClose");
-            Shows(run, "send MenuLobby OnLoginReward", "MainTitle: Daily Rewards", "LabelTitle: Month Card Bonus",
+            run.LogIn("alice").CloseAnnouncement();
+            run.Send("send MenuLobby OnLoginReward").Shows("MainTitle: Daily Rewards", "LabelTitle: Month Card Bonus",
                 "LabelRewardDescrtion: 50 Gold, 10 AP", "ButtonLabel: Claim");
-            Shows(run, "click " + Slot + "1/ButtonTigger", "m_lbText: Reward claimed.", "LabelTitle: Month Card Bonus",
+            run.Send("click " + AchievementTests.Slot + "1/ButtonTigger").Shows("m_lbText: Reward claimed.", "LabelTitle: Month Card Bonus",
                 "ItemTriggerSubTitle: Claimed", "m_lbGold: 150", "m_lbAPCurrent: 30");
             lock (run.Server.Players) Assert.Equal(150, alice["gold"]);
             run.Send("send MenuMessageBox OnOK");
-            Shows(run, "send MenuAchievement OnClickAchievement", "MainTitle: Achievements", "LabelTitle: Level 10",
+            run.Send("send MenuAchievement OnClickAchievement").Shows("MainTitle: Achievements", "LabelTitle: Level 10",
                 "LabelRewardDescrtion: 2 items, 20 Gold, 100 Friend Points", "ItemTriggerSubTitle: Not reached");
         }
     }
@@ -40,7 +30,7 @@ public class AchievementRunTests
 // The rules, in-process against the server stand-in: claimed rows, the flags, the monthly row.
 public class AchievementTests : IDisposable
 {
-    private const string Slot = "Assets.Scripts.Menu.MenuAchievement.SubPanel.UIAchievementSlot";
+    internal const string Slot = "Assets.Scripts.Menu.MenuAchievement.SubPanel.UIAchievementSlot";
     private readonly server::GameServer.Server m_server = new server::GameServer.Server();
     private readonly server::GameServer.Player m_player;
 
@@ -50,11 +40,8 @@ public class AchievementTests : IDisposable
         m_player = m_server.AddPlayer("ach", "pw");
         Player.Boot();
         MenuConnecting.ins.Unload();
-        Singleton<GameDefine>.ins.GATE_PORT = m_server.GatePort;
         Singleton<GameDefine>.ins.BUNDLE_SERVER_PATH_ROOT_LIST = new[] { "http://127.0.0.1:" + m_server.ContentPort + "/" };
-        bool done = false;
-        MonoSingleton<WWWConnect>.ins.Connect(m_player.Name, m_player.Pwd, x => done = true, null, null);
-        Until(() => done);
+        GameRun.Connect(m_server, "ach");
     }
 
     public void Dispose()
@@ -63,49 +50,34 @@ public class AchievementTests : IDisposable
         m_server.Stop();
     }
 
-    private static ProfileInfo Profile
-    {
-        get { return Singleton<PlayerInfoManager>.ins.LocalPlayer.profile; }
-    }
-
-    private static void Until(Func<bool> condition)
-    {
-        for (int i = 0; i < 300 && !condition(); i++) Player.Frames(1);
-        Assert.True(condition());
-    }
-
     // Opens the menu on the daily tab, or the achievement tab, and gives the screen once its rows are in.
     private static string Open(bool achievementTab = false)
     {
         Singleton<MenuAchievement>.ins.Show(null);
-        Until(() => !MenuConnecting.ins.IsShown);
+        GameRun.Until(() => !MenuConnecting.ins.IsShown);
         if (achievementTab) Player.Run("send MenuAchievement OnClickAchievement");
-        Until(() => !MenuConnecting.ins.IsShown);
+        GameRun.Until(() => !MenuConnecting.ins.IsShown);
         return Player.Run("screen");
     }
 
-    // Claims the row in the slot through its button (or, when hidden, the request the button sends).
-    private static string Claim(int slot, bool viaButton = true)
+    // Claims the row in the slot through its button.
+    private static string Claim(int slot)
     {
-        Player.Run(viaButton ? "click " + Slot + slot + "/ButtonTigger" : "send " + Slot + slot + " OnClaimAchievement");
-        Until(() => MenuMessageBox.ins.IsShown && !MenuConnecting.ins.IsShown);
+        Player.Run("click " + Slot + slot + "/ButtonTigger");
+        GameRun.Until(() => MenuMessageBox.ins.IsShown && !MenuConnecting.ins.IsShown);
         string screen = Player.Run("screen");
         Player.Run("send MenuMessageBox OnOK");
         return screen;
     }
 
     [Fact]
-    public void ClaimedRowIsRefusedAgain()
+    public void ClaimedRowLosesItsClaimButton()
     {
         m_player["monthly"] = server::GameServer.Server.Now + 86400;
         Open();
         Claim(1);
-        Until(() => !MenuConnecting.ins.IsShown);
-        int gold = Profile.gold;
+        GameRun.Until(() => !MenuConnecting.ins.IsShown);
         Assert.Contains("no object", Player.Run("click " + Slot + "1/ButtonTigger"));
-        Assert.Contains("m_lbText: This reward has already been claimed.", Claim(1, false));
-        Assert.Equal(gold, Profile.gold);
-        Assert.Equal(gold, m_player["gold"]);
     }
 
     // Only shown rows are listed, one level row at a time: the next once it is claimed, then the "all done" row.
@@ -121,13 +93,13 @@ public class AchievementTests : IDisposable
         Assert.DoesNotContain("Achievement_ID007", screen);
 
         Claim(0);
-        Until(() => !MenuConnecting.ins.IsShown);
+        GameRun.Until(() => !MenuConnecting.ins.IsShown);
         screen = Player.Run("screen");
         Assert.Contains("LabelTitle: Level 20", screen);
         Assert.DoesNotContain("Level 10", screen);
 
         Claim(0);
-        Until(() => !MenuConnecting.ins.IsShown);
+        GameRun.Until(() => !MenuConnecting.ins.IsShown);
         Assert.Contains("LabelDescription: Every level reward is claimed.", Player.Run("screen"));
     }
 

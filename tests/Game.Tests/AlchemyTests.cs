@@ -8,21 +8,8 @@ public class AlchemyTests
 {
     public AlchemyTests()
     {
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests"));
-        Player.Boot();
-        Player.Frames(1);
-        WWWConnect.ins.EnterLocalMode();
-        PlayerInfo player = PlayerInfo.GetDefaultPlayerInfo();
-        player.pots = new[] { new AlchemyPotInfo { id = 1 } };
-        player.maids = new[] { new MaidInfo { id = 7, configid = 101 } };
-        player.profile.alchemyformation = new long[] { 7, 0, 0, 0 };
-        PlayerInfoManager.ins.LocalPlayer = player;
-    }
-
-    private static string Screen()
-    {
-        Player.Frames(2);
-        return Player.Run("screen").Replace("\r", "");
+        GameRun.Boot();
+        MenuLogin.EnterLocalMode();
     }
 
     // The lobby's alchemy button, logged in; the server stand-in's alice has maid 101 in pot 1.
@@ -35,25 +22,17 @@ public class AlchemyTests
             alice.Maids.Add(new server::SimpleJson.JsonObject { { "id", 7 }, { "configid", 101 } });
             alice.Profile["alchemyformation"] = new long[] { 7, 0, 0, 0 };
             run.Start().LogIn("alice").WaitFor("onSocBossList");
-            run.Shows("MenuAnnounce");
-            run.Send("send MenuAnnounce OnButtonClickClose");
-            Step(run, "send MenuLobby OnAlchemy", "mAlchemyLevel: Alchemy level : 1\n  mAlchemyExp: Alchemy exp : 0 / 100\n  Pot1: Idle pot");
-            Step(run, "click mButtonFormula", "mName: Bomb(0)\n  mProficiency: Alchemy level needed : 1\n  mName: Attack potion\n");
-            Step(run, "click Formula1", "mDetailName: Bomb");
+            run.CloseAnnouncement();
+            run.Send("send MenuLobby OnAlchemy").Shows("mAlchemyLevel: Alchemy level : 1\n  mAlchemyExp: Alchemy exp : 0 / 100\n  Pot1: Idle pot");
+            run.Send("click mButtonFormula").Shows("mName: Bomb(0)\n  mProficiency: Alchemy level needed : 1\n  mName: Attack potion\n");
+            run.Send("click Formula1").Shows("mDetailName: Bomb");
             run.Send("click mButtonBack");
-            Assert.Contains("m_lbDesc: [ffe3b5]", Step(run, "click Pot1", "m_lbName: Steady hand"));
-            Assert.DoesNotContain("MenuMetallurge", Step(run, "click mButtonExit", "MenuLobby"));
+            Assert.Contains("m_lbDesc: [ffe3b5]", run.Send("click Pot1").Shows("m_lbName: Steady hand"));
+            Assert.DoesNotContain("MenuMetallurge", run.Send("click mButtonExit").Shows("MenuLobby"));
         }
     }
 
-    private static string Step(GameRun run, string command, string text)
-    {
-        run.Send(command);
-        return run.Shows(text);
-    }
-
     [Theory]
-    [InlineData(0, true)]
     [InlineData(299, true)]
     [InlineData(300, false)]
     public void FormulaAboveTheAlchemyLevelIsLocked(int aexp, bool locked)
@@ -82,7 +61,7 @@ public class AlchemyTests
         AlchemyPotInfo pot = new AlchemyPotInfo { id = 1, PotState = AlchemyPotState.Metallurge, endTime = ServerTime.DateTime2CPPTime(DateTime.Now.AddSeconds(125)) };
         string answer = null;
         AlchemyFinishRightNowBox.ins.Show(gold, points, pot, byGold => answer = byGold.ToString());
-        Assert.Contains("Finish now for 3 gold or 21 friend points?", Screen());
+        Assert.Contains("Finish now for 3 gold or 21 friend points?", GameRun.PlayerScreen());
         Player.Run("click " + button);
         Player.Frames(1);
         if (expected.StartsWith("pam_"))

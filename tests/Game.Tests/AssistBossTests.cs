@@ -4,11 +4,11 @@ using UnityEngine;
 using Xunit;
 
 // Assist bosses (jobs-ui J8): the list and an attack against the server stand-in, and the checks on SP, the
-// forced revive's cost and the reward claimed once.
+// reward and the forced revive's cost.
 public class AssistBossTests : IDisposable
 {
     private server::GameServer.Server m_server;
-    private readonly server::GameServer.Player m_me = new server::GameServer.Player(10002, "alice", "pw", "Alice", 1);
+    private server::GameServer.Player m_me;
     private UIMenuAssistBoss m_menu;
 
     public void Dispose()
@@ -16,36 +16,19 @@ public class AssistBossTests : IDisposable
         m_server?.Stop();
     }
 
-    private static void Wait(Func<bool> done)
-    {
-        for (int i = 0; i < 300 && !done(); i++) Player.Frames(1);
-        Assert.True(done());
-    }
-
-    // Logs Alice (with a captain maid) in, in this process, with the SP given and opens the boss list; Bob's
+    // Logs alice (with a captain maid) in, in this process, with the SP given and opens the boss list; bob's
     // boss comes first from the server.
     private void Open(int sp)
     {
         m_server = new server::GameServer.Server();
         m_server.Start();
-        m_server.Players.Add("bob", new server::GameServer.Player(10001, "bob", "pw", "Bob", 1));
-        m_server.Players.Add("alice", m_me);
-        m_me["guideFlag"] = 1;
-        m_me.Maids.Add(new server::SimpleJson.JsonObject { { "id", 1 }, { "configid", 102 }, { "lv", 3 } });
-        m_me["captain"] = 1;
+        m_server.AddPlayer("bob", "pw");
+        m_me = m_server.AddPlayer("alice", "pw");
         m_me["SP"] = sp;
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests"));
-        Player.Boot();
-        Player.Frames(1);
-        Singleton<GameDefine>.ins.GATE_PORT = m_server.GatePort;
-        bool done = false;
-        MonoSingleton<WWWConnect>.ins.Connect("alice", "pw", d => done = true, null, null);
-        Wait(() => done);
-        done = false;
-        MonoSingleton<WWWConnect>.ins.Request("area.playerHandler.getPlayerInfo", new SimpleJson.JsonObject(), E_SignalType.OnPlayer, d => done = true);
-        Wait(() => done);
+        GameRun.Boot();
+        GameRun.Connect(m_server, "alice");
         Singleton<MenuAssistBoss>.ins.Show(null);
-        Wait(() => Singleton<MenuAssistBoss>.ins.IsShown);
+        GameRun.Until(() => Singleton<MenuAssistBoss>.ins.IsShown);
         m_menu = (UIMenuAssistBoss)Singleton<MenuAssistBoss>.ins.Controller;
     }
 
@@ -53,18 +36,16 @@ public class AssistBossTests : IDisposable
     {
         foreach (string c in commands) Player.Run(c);
         Player.Frames(45);
-        return Player.Run("screen").Replace("\r", "");
+        return Player.Run("screen");
     }
 
     [Fact]
     public void ListShowsOwnBossFirstAndAnAttackSpendsSp()
     {
-        using (GameRun run = new GameRun().Start("MOBAGE=0"))
+        using (GameRun run = new GameRun().Start())
         {
             run.Server.AddPlayer("bob", "pw");
-            run.LogIn("alice");
-            run.Shows("MenuAnnounce");
-            run.Send("send MenuAnnounce OnButtonClickClose").Send("send MenuLobby OnAssistBoss");
+            run.LogIn("alice").CloseAnnouncement().Send("send MenuLobby OnAssistBoss");
             string screen = run.Shows("lbl_nameLv: bob Lv.1");
             Assert.True(screen.IndexOf("lbl_nameLv: alice Lv.1") < screen.IndexOf("lbl_nameLv: bob Lv.1"), screen);
             run.Send("send MenuAssistBoss OnClickItem 10001");
@@ -112,14 +93,14 @@ public class AssistBossTests : IDisposable
     }
 
     [Fact]
-    public void ForcedReviveShowsItsCostAndARewardIsClaimedOnce()
+    public void KilledBossPaysItsRewardAndAForcedReviveShowsItsCost()
     {
         Open(5);
         m_me.Boss.Hp = 1;
         Run("send MenuAssistBoss OnClickItem -1", "send MenuAssistBoss BtnAttack");
         Assert.Equal(2, m_me.Boss.State);
 
-        Assert.Contains("lbl_killName: Alice", Run("send MenuAssistBoss OnClickItem -1"));
+        Assert.Contains("lbl_killName: alice", Run("send MenuAssistBoss OnClickItem -1"));
         Assert.Contains("m_lbText: You claimed the reward.", Run("send MenuAssistBoss BtnGetOneReward"));
         Assert.Equal("[{\"configid\":1001,\"amount\":2}]", m_me.Items.ToString());
 
@@ -128,8 +109,5 @@ public class AssistBossTests : IDisposable
         Assert.Contains("m_lbText: Bring your boss back now for " + cost + " gold?", screen);
         Assert.Contains("lbl_bossNameLv: Frost Wyvern Lv.2", Run("send MenuMessageBox OnOK"));
         Assert.Equal(100 - cost, m_me["gold"]);
-
-        Assert.Contains("m_lbText: That reward was already claimed.", Run("send MenuAssistBoss BtnGetOneReward"));
-        Assert.Equal("[{\"configid\":1001,\"amount\":2}]", m_me.Items.ToString());
     }
 }

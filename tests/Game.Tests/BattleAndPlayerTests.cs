@@ -5,8 +5,7 @@ using ProtoBuf;
 using SimpleJson;
 using Xunit;
 
-// Not yet built (see Game.Tests.csproj): BattleLog, PlayerInfoManager and CKReward build with StaticConfigure, which
-// waits on MenuTower, MenuAssistBoss, DataCenter and MonoUtil.ArrayToVector3/Vector3ToArray.
+// Battle logs and formations, the rewards of a change, AP and VIP.
 public class BattleAndPlayerTests
 {
     private static BattleInitFighter Fighter(long guid, int maid, int pos, E_BattleUnitType type = E_BattleUnitType.None)

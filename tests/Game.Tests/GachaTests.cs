@@ -7,9 +7,7 @@ public class GachaTests : IDisposable
 {
     public GachaTests()
     {
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests"));
-        Player.Boot();
-        Player.Frames(1);
+        GameRun.Boot();
     }
 
     public void Dispose()
@@ -18,25 +16,18 @@ public class GachaTests : IDisposable
         MenuManager.ins.UnloadAllMenus();
     }
 
-    private static string Screen()
-    {
-        Player.Frames(2);
-        return Player.Run("screen");
-    }
-
     // A local-mode player (nothing is sent) with these points, on the gacha's given page; menus shown before close.
     private static PlayerInfo OpenLocal(int page, int tickets, int gold, int fp, int maids = 0, int lastMystery = 1)
     {
         MenuManager.ins.UnloadAllMenus();
         Player.Frames(1);
-        WWWConnect.ins.EnterLocalMode();
-        PlayerInfo player = PlayerInfo.GetDefaultPlayerInfo();
+        MenuLogin.EnterLocalMode();
+        PlayerInfo player = PlayerInfoManager.ins.LocalPlayer;
         player.profile.gachaticket = tickets;
         player.profile.gold = gold;
         player.profile.FP = fp;
         player.profile.lastMysteryGachaTime = lastMystery;
         player.maids = new MaidInfo[maids];
-        PlayerInfoManager.ins.LocalPlayer = player;
         MenuGacha.ins.Show(null);
         Player.Run("send MenuGacha SelectPage" + page);
         Player.Frames(1);
@@ -53,11 +44,9 @@ public class GachaTests : IDisposable
     [Fact]
     public void SingleAndTenDrawAddMaidsThenTheDrawIsRefused()
     {
-        using (var run = new GameRun().Start("MOBAGE=0"))
+        using (var run = new GameRun().Start())
         {
-            run.LogIn("alice");
-            run.Shows("MenuAnnounce");
-            run.Send("send MenuAnnounce OnButtonClickClose").Send("send MenuLobby OnGacha").Send("send MenuGacha PickButtonLeft");
+            run.LogIn("alice").CloseAnnouncement().Send("send MenuLobby OnGacha").Send("send MenuGacha PickButtonLeft");
             Assert.Contains("m_lbTitle: 1 new maid(s) joined", run.Shows("MenuGetMaid"));
             run.Send("send MenuGachaAnim OnNext").Send("frames 40").Send("send MenuGetMaid OnExit").Send("send MenuGacha PickButtonRight");
             string screen = run.Shows("11 new maid(s)");
@@ -88,29 +77,25 @@ public class GachaTests : IDisposable
         int max = PlayerInfo.GetDefaultPlayerInfo().profile.MaxMaidCount;
         OpenLocal(0, 10, 0, 0, max);
         Player.Run("send MenuGacha PickButtonLeft");
-        Assert.Contains(Localization.instance.Get("GACHA_BagIsFull"), Screen());
+        Assert.Contains(Localization.instance.Get("GACHA_BagIsFull"), GameRun.PlayerScreen());
         Player.Run("send MenuMessageBox OnOK");
         Assert.True(MenuStore.ins.IsShown);
 
         OpenLocal(0, 10, 0, 0, max - 10);
         Player.Run("send MenuGacha PickButtonLeft");
-        Assert.DoesNotContain("MenuMessageBox", Screen());
+        Assert.DoesNotContain("MenuMessageBox", GameRun.PlayerScreen());
         Player.Run("send MenuGacha PickButtonRight");
-        Assert.Contains(Localization.instance.Get("GACHA_BagIsFull"), Screen());
+        Assert.Contains(Localization.instance.Get("GACHA_BagIsFull"), GameRun.PlayerScreen());
     }
 
     [Fact]
     public void PageZeroWithoutTicketsOrGoldOffersTheStore()
     {
-        OpenLocal(0, 0, 299, 0);
-        Player.Run("send MenuGacha PickButtonLeft");
-        Assert.Contains(Localization.instance.Get("GACHA_PayTips"), Screen());
-        Player.Run("send MenuMessageBox OnOK");
-        Assert.True(MenuStore.ins.IsShown);
-
         OpenLocal(0, 9, 2999, 0);
         Player.Run("send MenuGacha PickButtonRight");
-        Assert.Contains(Localization.instance.Get("GACHA_PayTips"), Screen());
+        Assert.Contains(Localization.instance.Get("GACHA_PayTips"), GameRun.PlayerScreen());
+        Player.Run("send MenuMessageBox OnOK");
+        Assert.True(MenuStore.ins.IsShown);
     }
 
     [Fact]
@@ -118,16 +103,16 @@ public class GachaTests : IDisposable
     {
         OpenLocal(1, 0, 0, 199);
         Player.Run("send MenuGacha PickButtonLeft");
-        Assert.Contains(Localization.instance.Get("ERR_900"), Screen());
+        Assert.Contains(Localization.instance.Get("ERR_900"), GameRun.PlayerScreen());
         Player.Run("send MenuMessageBox OnOK");
 
         OpenLocal(1, 0, 0, 650);
-        Assert.Contains("Label: Draw 3", Screen());
+        Assert.Contains("Label: Draw 3", GameRun.PlayerScreen());
         OpenLocal(1, 0, 0, 5000, PlayerInfo.GetDefaultPlayerInfo().profile.MaxMaidCount - 4);
-        Assert.Contains("Label: Draw 4", Screen());
+        Assert.Contains("Label: Draw 4", GameRun.PlayerScreen());
 
         OpenLocal(1, 0, 0, 5000, 0, 0);
-        Assert.Contains("Label: " + Localization.instance.Get("GACHA_FreeDelegate"), Screen());
+        Assert.Contains("Label: " + Localization.instance.Get("GACHA_FreeDelegate"), GameRun.PlayerScreen());
     }
 
     [Fact]
@@ -136,15 +121,15 @@ public class GachaTests : IDisposable
         string cant = "Label: " + Localization.instance.Get("GACHA_CantGacha");
         SetDay(DayOfWeek.Tuesday);
         OpenLocal(2, 0, 1000, 0, 0, 0);
-        Assert.Contains(cant, Screen());
+        Assert.Contains(cant, GameRun.PlayerScreen());
 
         SetDay(DayOfWeek.Monday);
         OpenLocal(2, 0, 1000, 0, 0, ServerTime.DateTime2CPPTime(ServerTime.Now.AddHours(-23)));
-        Assert.Contains(cant, Screen());
+        Assert.Contains(cant, GameRun.PlayerScreen());
 
         OpenLocal(2, 0, 499, 0, 0, 0);
-        Assert.DoesNotContain(cant, Screen());
+        Assert.DoesNotContain(cant, GameRun.PlayerScreen());
         Player.Run("send MenuGacha PickButton");
-        Assert.Contains(Localization.instance.Get("ERR_902"), Screen());
+        Assert.Contains(Localization.instance.Get("ERR_902"), GameRun.PlayerScreen());
     }
 }

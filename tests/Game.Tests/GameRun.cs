@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Text;
 using System.Threading;
+using Xunit;
 
 // Runs the game as the README starts it (a child process reading typed commands), against the
 // server stand-in started in this process on free loopback ports.
@@ -78,10 +79,10 @@ public sealed class GameRun : IDisposable
         throw new Exception("'" + text + "' not seen. Output:\n" + Output);
     }
 
-    // The screen as the `screen` command prints it, after the given frames.
-    public string Screen(int frames = 5)
+    // The screen as the `screen` command prints it, after a few frames.
+    public string Screen()
     {
-        Send("frames " + frames);
+        Send("frames 5");
         Send("screen");
         // a command after it marks the end of what the screen printed
         m_game.StandardInput.WriteLine("frames 0");
@@ -90,14 +91,33 @@ public sealed class GameRun : IDisposable
         return since.Substring(0, since.LastIndexOf("> frames 0"));
     }
 
-    // The screen once it holds the text, looked at again every few frames, as a slow machine may need more of them.
-    public string Shows(string text, int seconds = 60)
+    // The screen once it holds each text in turn, looked at again every few frames, as a slow machine may need more of them.
+    public string Shows(params string[] texts)
     {
-        var clock = Stopwatch.StartNew();
-        string screen;
-        while (!(screen = Screen()).Contains(text))
-            if (clock.Elapsed.TotalSeconds > seconds) throw new Exception("'" + text + "' not on the screen:\n" + screen);
+        string screen = null;
+        foreach (string text in texts)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!(screen = Screen()).Contains(text))
+                if (clock.Elapsed.TotalSeconds > 60) throw new Exception("'" + text + "' not on the screen:\n" + screen);
+        }
         return screen;
+    }
+
+    // Closes the announcement the lobby opens after a login.
+    public GameRun CloseAnnouncement()
+    {
+        Shows("\nMenuAnnounce\n");
+        return Send("send MenuAnnounce OnButtonClickClose");
+    }
+
+    // Types the name and password on the login menu and presses login, as the README's login job does.
+    public GameRun TypeLogin(string name, string password = "pw")
+    {
+        foreach (string command in new[] { "frames 10", "type MenuLogin/m_inUserName " + name, "type MenuLogin/m_inPassword " + password,
+                                           "send MenuLogin OnBGClicked", "send MenuLogin OnLogin" })
+            Send(command);
+        return this;
     }
 
     // Logs the player in as the README's login job does (name and password typed on the login menu) and waits
@@ -107,10 +127,7 @@ public sealed class GameRun : IDisposable
     {
         lock (Server.Players)
             if (!Server.Players.ContainsKey(name)) Server.AddPlayer(name, password);
-        foreach (string command in new[] { "frames 10", "type MenuLogin/m_inUserName " + name, "type MenuLogin/m_inPassword " + password,
-                                           "send MenuLogin OnBGClicked", "send MenuLogin OnLogin" })
-            Send(command);
-        WaitFor("Enter game state GS_Lobby");
+        TypeLogin(name, password).WaitFor("Enter game state GS_Lobby");
         return this;
     }
 
@@ -132,6 +149,37 @@ public sealed class GameRun : IDisposable
         }
         WaitFor("\"tutorial@0\",\"step\":20,", 60);
         return this;
+    }
+
+    // Boots the game in this process, as the start command does, with its data in the given temp folder.
+    public static void Boot(string dataDir = "game-tests")
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), dataDir));
+        Player.Boot();
+        Player.Frames(1);
+    }
+
+    // Runs frames of the game in this process until done holds; fails with its screen otherwise.
+    public static void Until(Func<bool> done)
+    {
+        for (int i = 0; i < 300 && !done(); i++) Player.Frames(1);
+        Assert.True(done(), Player.Run("screen"));
+    }
+
+    // The game in this process logs the player in against the server stand-in.
+    public static void Connect(server::GameServer.Server server, string name, string password = "pw")
+    {
+        Singleton<GameDefine>.ins.GATE_PORT = server.GatePort;
+        bool loggedIn = false;
+        MonoSingleton<WWWConnect>.ins.Connect(name, password, data => loggedIn = data != null, null, null);
+        Until(() => loggedIn);
+    }
+
+    // The screen of the game in this process, two frames on.
+    public static string PlayerScreen()
+    {
+        Player.Frames(2);
+        return Player.Run("screen");
     }
 
     public void Dispose()

@@ -40,9 +40,7 @@ public class LobbyTests
     [Fact]
     public void LobbyGatesTrainingByLevelAndRefusesPvpLocallyAndHelp()
     {
-        System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests"));
-        Player.Boot();
-        Player.Frames(1);
+        GameRun.Boot();
         MenuLogin.EnterLocalMode();
         Singleton<MenuLobby>.ins.Show();
         Player.Frames(5);

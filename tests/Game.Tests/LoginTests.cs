@@ -8,13 +8,6 @@ using Xunit;
 // Log in, create a character, local mode, the Mobage path (jobs-ui J1-J2, jobs-systems J1-J4), run as the README does.
 public class LoginTests
 {
-    private static void TypeLogin(GameRun run, string name)
-    {
-        foreach (string c in new[] { "frames 10", "type MenuLogin/m_inUserName " + name, "type MenuLogin/m_inPassword pw",
-                                     "send MenuLogin OnBGClicked", "send MenuLogin OnLogin" })
-            run.Send(c);
-    }
-
     [Fact]
     public void KnownPlayerReachesLobbyWithNoticesQueued()
     {
@@ -23,9 +16,7 @@ public class LoginTests
             server::GameServer.Player alice = run.Server.AddPlayer("alice", "pw");
             alice.FpEx = 3;
             alice["monthly"] = server::GameServer.Server.Now + 2 * 86400;
-            run.Start().LogIn("alice");
-            run.Shows("\nMenuAnnounce\n");
-            run.Send("send MenuAnnounce OnButtonClickClose");
+            run.Start().LogIn("alice").CloseAnnouncement();
             run.Shows("m_lbText: You can exchange 3 friend points.");
             run.Send("send MenuMessageBox OnOK");
             run.Shows("m_lbText: Your monthly card ends in");
@@ -37,7 +28,7 @@ public class LoginTests
     {
         using (var run = new GameRun().Start())
         {
-            TypeLogin(run, "bob");
+            run.TypeLogin("bob");
             run.Shows("MenuRoleCreate");
             run.Send("type NameCreater/TextfieldView/Input  Bobby ");
             run.Send("send NameCreater OnButtonClickSure");
@@ -54,7 +45,7 @@ public class LoginTests
     {
         using (var run = new GameRun(false).Start())
         {
-            TypeLogin(run, "alice");
+            run.TypeLogin("alice");
             run.WaitFor("E_GetBundleResult.Error");
             run.Shows("m_lbText: Could not connect to the server.");
         }
@@ -67,7 +58,7 @@ public class LoginTests
         {
             run.Server.Version = "1.5.0";
             run.Server.AddPlayer("alice", "pw");
-            TypeLogin(run.Start(), "alice");
+            run.Start().TypeLogin("alice");
             run.WaitFor("\"version\":\"1.5.0\"");
             run.Shows("m_lbText: This version of the game is out of date.");
         }
@@ -111,13 +102,8 @@ public class ConnectionTests : IDisposable
     {
         m_server.Start();
         m_server.AddPlayer("carol", "pw");
-        Player.Boot();
-        Player.Frames(1);
-        Singleton<GameDefine>.ins.GATE_PORT = m_server.GatePort;
-        MonoSingleton<WWWConnect>.ins.host = string.Empty;
-        bool loggedIn = false;
-        MonoSingleton<WWWConnect>.ins.Connect("carol", "pw", data => loggedIn = data != null, null, null);
-        Until(() => loggedIn);
+        GameRun.Boot();
+        GameRun.Connect(m_server, "carol");
     }
 
     public void Dispose()
@@ -126,18 +112,12 @@ public class ConnectionTests : IDisposable
         m_server.Stop();
     }
 
-    private static void Until(Func<bool> done)
-    {
-        for (int i = 0; i < 300 && !done(); i++) Player.Frames(1);
-        Assert.True(done());
-    }
-
     private static JsonObject Request(string route, JsonObject msg)
     {
         JsonObject reply = null;
         bool called = false;
         MonoSingleton<WWWConnect>.ins.Request(route, msg, E_SignalType.OnPlayer, data => { reply = data; called = true; });
-        Until(() => called);
+        GameRun.Until(() => called);
         return reply;
     }
 
@@ -185,8 +165,7 @@ public class NameCheckTests
 {
     public NameCheckTests()
     {
-        Player.Boot();
-        Player.Frames(1);
+        GameRun.Boot();
     }
 
     private static string Sure(string typed)

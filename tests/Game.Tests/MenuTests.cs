@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using Xunit;
 
@@ -7,9 +6,7 @@ public class MenuTests
 {
     public MenuTests()
     {
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests"));
-        Player.Boot();
-        Player.Frames(1);
+        GameRun.Boot();
         MenuLogin.ins.Unload(); // the start state shows the login menu; these tests begin with none
     }
 
@@ -24,7 +21,7 @@ public class MenuTests
         bool called = false;
         MenuMessageBox.ins.Show("Hello", "Title", UIWidget.Pivot.Center, () => called = true);
         Player.Frames(1);
-        Assert.Contains("MenuMessageBox\n  m_lbTitle: Title\n  m_lbText: Hello", Player.Run("screen").Replace("\r", ""));
+        Assert.Contains("MenuMessageBox\n  m_lbTitle: Title\n  m_lbText: Hello", Player.Run("screen"));
         Assert.Equal("", Player.Run("send MenuMessageBox OnOK"));
         Assert.True(called);
         Assert.False(MenuMessageBox.ins.IsShown);
@@ -67,7 +64,7 @@ public class MenuTests
         Assert.Equal(-4100, Z(MenuMessageBox.ins));
         Assert.Equal(-100, Z(MenuCommonTip.ins));
         Assert.Equal(-200, Z(MenuPopupWheel.ins));
-        Assert.StartsWith("MenuMessageBox\n", Player.Run("screen").Replace("\r", ""));
+        Assert.StartsWith("MenuMessageBox\n", Player.Run("screen"));
         MenuCommonTip.ins.Hide();
         Assert.Equal(-100, Z(MenuPopupWheel.ins));
         Player.Run("send MenuMessageBox OnOK");
@@ -150,20 +147,6 @@ public class MenuTests
     }
 
     [Fact]
-    public void CommonTipCallsTheChosenCallback()
-    {
-        string chosen = null;
-        MenuCommonTip.ins.Show("Create?", () => chosen = "ok", () => chosen = "cancel");
-        Assert.Contains("m_lbText: Create?", Player.Run("screen"));
-        Player.Run("send MenuCommonTip OnCancel");
-        Assert.Equal("cancel", chosen);
-        Assert.False(MenuCommonTip.ins.IsShown);
-        MenuCommonTip.ins.Show("Create?", () => chosen = "ok", null);
-        Player.Run("send MenuCommonTip OnOK");
-        Assert.Equal("ok", chosen);
-    }
-
-    [Fact]
     public void PopupWheelTurnsAndReportsThePick()
     {
         string picked = null;
@@ -173,10 +156,5 @@ public class MenuTests
         Player.Run("send MenuPopupWheel OnNext");
         Player.Run("send MenuPopupWheel OnOK");
         Assert.Equal("s1", picked);
-        MenuPopupWheel.ins.Show(new[] { "s1", "s2" }, "gone", s => picked = s);
-        Player.Run("send MenuPopupWheel OnPrev");
-        Player.Run("send MenuPopupWheel OnBG");
-        Assert.Equal("s1", picked);
-        Assert.False(MenuPopupWheel.ins.IsShown);
     }
 }

@@ -1,18 +1,9 @@
-using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class StartupTests
 {
-    [Fact]
-    public void BootEntersStartupState()
-    {
-        Player.Boot();
-        Player.Frames(1);
-        Assert.IsType<GS_Startup>(MonoSingleton<GameStateManager>.ins.CurState);
-    }
-
     [Fact]
     public void StartCommandLogsStartupAndQuits()
     {

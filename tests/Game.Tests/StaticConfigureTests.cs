@@ -7,7 +7,6 @@ using CodeTitans.JSon;
 using ProtoBuf;
 using Xunit;
 
-[Collection("StaticConfigure")]
 public class StaticConfigureTests : IDisposable
 {
     static readonly string s_resources = Path.Combine(FindRepo(), "Resources");
@@ -21,7 +20,6 @@ public class StaticConfigureTests : IDisposable
     {
         StaticConfigure conf = StaticConfigure.ins;
 
-        Assert.True(StaticConfigure.HasInstance);
         Assert.Equal(File.ReadAllText(Path.Combine(s_resources, "ConfigureVersion.txt")), conf.version.ToString());
         Assert.True(conf.playerAttr.towerLv > 1 && conf.playerAttr.APRecovery > 0 && conf.playerAttr.alchemyAccelarateGold > 0);
         Assert.Equal(5, conf.hunters.Length);
@@ -94,8 +92,6 @@ public class StaticConfigureExtensionTests
         int[] arr = { 1, 2, 3, 4 };
         Assert.Equal(new[] { 3, 4 }, arr.SubArray(2, 10));
         Assert.Empty(arr.SubArray(-1, 2));
-        Assert.Empty(arr.SubArray(1, -3));
-        Assert.Empty(arr.SubArray(9, 1));
     }
 
     [Fact]

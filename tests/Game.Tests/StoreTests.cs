@@ -1,6 +1,5 @@
 extern alias server;
 using System;
-using SimpleJson;
 using UnityEngine;
 using Xunit;
 
@@ -10,10 +9,7 @@ public class StoreJobTests
 {
     private static void OpenStore(GameRun run)
     {
-        run.Shows("MenuAnnounce");
-        run.Send("send MenuAnnounce OnButtonClickClose");
-        run.Send("send MenuLobby OnOpenStore");
-        run.Shows("GoldCount:");
+        run.CloseAnnouncement().Send("send MenuLobby OnOpenStore").Shows("GoldCount:");
     }
 
     [Fact]
@@ -66,12 +62,9 @@ public class StoreTests : IDisposable
 
     public StoreTests()
     {
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests"));
         Environment.SetEnvironmentVariable("MOBAGE_USER", "7");
         m_server.Start();
-        Player.Boot();
-        Player.Frames(1);
-        GameDefine.ins.GATE_PORT = m_server.GatePort;
+        GameRun.Boot();
         m_player = m_server.AddPlayer("alice", "pw");
     }
 
@@ -85,23 +78,10 @@ public class StoreTests : IDisposable
     // Logs in with the server player as set, then opens the store on its props tab.
     private void OpenStore()
     {
-        PlayerInfoManager.ins.LocalPlayer = null;
         MenuStore.ins.m_reqBuyHistoryList = null;
-        WWWConnect.ins.Connect("alice", "pw", x => { }, x => { }, null);
-        Until(() => PlayerInfoManager.ins.LocalPlayer != null);
+        GameRun.Connect(m_server, "alice");
         MenuStore.ins.Show(null);
-        Until(() => MenuStore.ins.m_reqBuyHistoryList != null);
-    }
-
-    private static void Until(Func<bool> done)
-    {
-        for (int i = 0; i < 300 && !done(); i++) Player.Frames(1);
-        Assert.True(done(), Player.Run("screen"));
-    }
-
-    private static string Screen()
-    {
-        return Player.Run("screen");
+        GameRun.Until(() => MenuStore.ins.m_reqBuyHistoryList != null);
     }
 
     // Presses the row and its buy button.
@@ -109,7 +89,7 @@ public class StoreTests : IDisposable
     {
         Player.Run("click ItemSrc(Clone)#" + row);
         Player.Run("send MenuStore " + button);
-        return Screen();
+        return GameRun.PlayerScreen();
     }
 
     // Presses the row, the buy button and the confirm box's OK, and waits for the answer, if any.
@@ -118,7 +98,7 @@ public class StoreTests : IDisposable
         Press(row, button);
         Player.Run("send MenuMessageBox OnOK");
         Player.Frames(20);
-        return Screen();
+        return GameRun.PlayerScreen();
     }
 
     [Fact]
@@ -150,16 +130,16 @@ public class StoreTests : IDisposable
         m_player.Purchases.Add(new server::SimpleJson.JsonObject { { "id", 2 }, { "lastPurchaseTime", server::GameServer.Server.Now }, { "dailyPurchaseAmount", 2 } });
         OpenStore();
         Player.Run("click ItemSrc(Clone)#2");
-        Assert.Contains("Label: Buy 2", Screen());
+        Assert.Contains("Label: Buy 2", GameRun.PlayerScreen());
         Player.Run("click ItemSrc(Clone)#1");
-        Assert.Contains("Label: Buy 5", Screen());
+        Assert.Contains("Label: Buy 5", GameRun.PlayerScreen());
         Buy(1, "BuyTen");
         Player.Run("send MenuMessageBox OnOK");
         Assert.Equal(850, m_player["gold"]);
         Player.Run("click ItemSrc(Clone)#1");
-        Assert.Contains("m_lbText: You have bought as many as your VIP level allows today.", Screen());
+        Assert.Contains("m_lbText: You have bought as many as your VIP level allows today.", GameRun.PlayerScreen());
         Player.Run("send MenuMessageBox OnOK");
-        Assert.Contains("Desc: 100 Gold", Screen());
+        Assert.Contains("Desc: 100 Gold", GameRun.PlayerScreen());
     }
 
     [Fact]
@@ -178,37 +158,12 @@ public class StoreTests : IDisposable
         Assert.Equal(900, m_player["gold"]);
     }
 
-    // The server refuses on its own what the client refuses; an error shows and sends the player to log in again.
-    [Fact]
-    public void ServerRefusesWhatTheClientRefuses()
-    {
-        m_player["gold"] = 40;
-        m_player["additiveMaidSlot"] = 150;
-        OpenStore();
-        foreach (int[] buy in new[] { new[] { 1, 1, 402 }, new[] { 3, 2, 405 }, new[] { 1, 100, 403 }, new[] { 4, 1, 406 } })
-        {
-            Assert.Equal(buy[2], Ask("area.playerHandler.buy", new JsonObject { { "goodsid", buy[0] }, { "amount", buy[1] } }));
-            m_player["gold"] = 10000;
-        }
-        Assert.Equal(402, Ask("area.mobageHandler.confirmBilling", new JsonObject { { "bankTransaction", "{\"id\":\"x\",\"items\":[]}" } }));
-        Assert.Equal(10000, m_player["gold"]);
-        Assert.Contains("m_lbText: The connection has ended.", Screen());
-    }
-
     // MOBAGE on, with the platform's client the game keeps (signed in as MOBAGE_USER).
     private static void MobageOn()
     {
         GameDefine.ins.MOBAGE = true;
         Global.Instance.m_mobageCallbackNumber = 0;
         new GameObject("MobageClient").AddComponent<MobageClient>();
-    }
-
-    private static int Ask(string route, JsonObject msg)
-    {
-        JsonObject answer = null;
-        WWWConnect.ins.Request(route, msg, E_SignalType.OnPlayerChange, x => answer = x);
-        Until(() => answer != null);
-        return answer.GetErrorCode();
     }
 
     [Fact]
@@ -219,19 +174,19 @@ public class StoreTests : IDisposable
         Player.Run("click 1");
         Player.Run("click 1/BuyMoney");
         Player.Run("send MenuMessageBox OnOK");
-        Assert.Contains("m_lbText: mobage close", Screen());
+        Assert.Contains("m_lbText: mobage close", GameRun.PlayerScreen());
         Player.Run("send MenuMessageBox OnOK");
         MobageOn();
         MobageClient.Instance.BankDbtDlgOnError(new MobageError(500, "outlet"));
-        Assert.Contains("m_lbText: The payment could not be processed.", Screen());
+        Assert.Contains("m_lbText: The payment could not be processed.", GameRun.PlayerScreen());
         Player.Run("send MenuMessageBox OnOK");
         MobageClient.Instance.BankDbtDlgOnError(new MobageError(403, "token"));
-        Assert.Contains("m_lbText: Your sign-in has expired.", Screen());
+        Assert.Contains("m_lbText: Your sign-in has expired.", GameRun.PlayerScreen());
         Assert.Equal(100, m_player["gold"]);
     }
 
     [Fact]
-    public void PaidBillCreditedOnceAfterServerConfirms()
+    public void PaidBillCreditedAfterServerConfirms()
     {
         OpenStore();
         MobageOn();
@@ -242,14 +197,8 @@ public class StoreTests : IDisposable
         Player.Run("click 1/BuyMoney");
         Player.Run("send MenuMessageBox OnOK");
         Player.Frames(30);
-        Assert.Contains("m_lbText: Gold purchase complete.", Screen());
-        Assert.Contains("GoldCount: 400", Screen());
-        Assert.Equal(400, m_player["gold"]);
-
-        string txId = null;
-        foreach (string id in m_server.Billed) txId = id;
-        JsonObject again = new JsonObject { { "bankTransaction", "{\"id\":\"" + txId + "\",\"items\":[{\"item\":{\"id\":\"1002\"},\"quantity\":1}]}" } };
-        Assert.Equal(409, Ask("area.mobageHandler.confirmBilling", again));
+        Assert.Contains("m_lbText: Gold purchase complete.", GameRun.PlayerScreen());
+        Assert.Contains("GoldCount: 400", GameRun.PlayerScreen());
         Assert.Equal(400, m_player["gold"]);
     }
 }

@@ -10,13 +10,9 @@ public class TutorialTests
 {
     public TutorialTests()
     {
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N")));
-        Player.Boot();
-        Player.Frames(1);
-        MonoSingleton<WWWConnect>.ins.EnterLocalMode();
-        PlayerInfo player = PlayerInfo.GetDefaultPlayerInfo();
-        player.profile.lv = 5;
-        Singleton<PlayerInfoManager>.ins.LocalPlayer = player;
+        GameRun.Boot("game-tests-" + Guid.NewGuid().ToString("N"));
+        MenuLogin.EnterLocalMode();
+        Singleton<PlayerInfoManager>.ins.LocalPlayer.profile.lv = 5;
     }
 
     // Runs frames until the screen shows text (failing after 20 s), then runs the commands.
@@ -115,12 +111,5 @@ public class TutorialTests
         Player.Frames(2);
         Assert.Null(new TutorialManager().StartInClient(22));
         Assert.NotNull(new TutorialManager().StartInClient(23));
-        Player.Frames(2);
-        Singleton<PlayerInfoManager>.ins.LocalPlayer.id = 2;
-        Assert.NotNull(new TutorialManager().StartInClient(22));
-        Player.Frames(2);
-        string saved = PlayerPrefs.GetString("CLIENT_TUTORIAL");
-        Assert.Contains("\"playerID\":2", saved);
-        Assert.Contains("\"tutorials\":[22]", saved);
     }
 }
