@@ -1,11 +1,9 @@
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// Overlay telling how an alchemy ended (perfect, success or fail) and the item it gave with its
 /// count; the close button hides it. Initiate must run before ExpressData.
 /// </summary>
-//*************************************************************************
 public class AlchemyResultPanelController : BasePanelController
 {
     private static AlchemyResultPanelController mInstance = null;

@@ -1,10 +1,8 @@
 using System.Collections;
 
-//*************************************************************************
 /// <summary>
 /// The sweep tutorial (id 22): it has no steps and ends at once.
 /// </summary>
-//*************************************************************************
 public class BGBC_Sweep : TutorialInClient
 {
     protected override IEnumerator GuideProcess()

@@ -1,11 +1,9 @@
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// Base of a panel inside a menu (the alchemy panels, the announcer, the name creater): Show and
 /// Hide switch its object on and off, ChangeZValue moves it in depth.
 /// </summary>
-//*************************************************************************
 public class BasePanelController : MonoBehaviour
 {
     protected Transform mCachedTrans;

@@ -1,12 +1,10 @@
 using ProtoBuf;
 using CodeTitans.JSon;
 
-//*************************************************************************
 /// <summary>
 /// One fighter of a team as a battle log starts it: the unit's card, level, form, seat (m_pos)
 /// and E_BattleUnitType flags (m_type), with its stats.
 /// </summary>
-//*************************************************************************
 [ProtoContract]
 [JSonSerializable]
 public class BattleInitFighter

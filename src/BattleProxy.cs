@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 
-//*************************************************************************
 /// <summary>
 /// Starts battles. The server settles a boss attack when it accepts it, so a boss battle is its
 /// log (the assist boss and its clones against the player) handed to the finish handler.
 /// </summary>
-//*************************************************************************
 public static class BattleProxy
 {
     public static void StartBossBattle(int playerId, int bossId, int bossLv, AssistBossInfo info, Action<BattleLog> onFinish)

@@ -1,12 +1,10 @@
 using ProtoBuf;
 using CodeTitans.JSon;
 
-//*************************************************************************
 /// <summary>
 /// One round of a played battle: the unit on seat m_actor acts on the unit on seat m_target
 /// (E_BattleAction in m_action) and takes m_value off its health; a Pause round stops the view.
 /// </summary>
-//*************************************************************************
 [ProtoContract]
 [JSonSerializable]
 public class BattleRound

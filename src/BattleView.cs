@@ -1,12 +1,10 @@
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// Plays the battle's rounds on the battle menu, one every ROUND_TIME seconds (twice as fast when
 /// sped up): an action takes its value off its target's health, and a Pause round pauses the view
 /// until m_paused is cleared. When the rounds run out, the battle's finish handler runs.
 /// </summary>
-//*************************************************************************
 public class BattleView : MonoBehaviour
 {
     private const float ROUND_TIME = 0.5f;

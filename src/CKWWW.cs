@@ -1,11 +1,9 @@
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// A WWW download that gives up after a timeout (in seconds). Yielded inside a RadicalRoutine;
 /// WWWData is the finished download, or null after the timeout.
 /// </summary>
-//*************************************************************************
 public class CKWWW : CoroutineReturn
 {
     private WWW m_www;

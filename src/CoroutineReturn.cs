@@ -1,8 +1,6 @@
-//*************************************************************************
 /// <summary>
 /// Yielded inside a RadicalRoutine: the coroutine waits until finished is true.
 /// </summary>
-//*************************************************************************
 public class CoroutineReturn
 {
     private bool m_finished = false;

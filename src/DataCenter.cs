@@ -1,10 +1,8 @@
 using System;
 
-//*************************************************************************
 /// <summary>
 /// Reads over the design tables and the local player, reached as SingletonProvider&lt;DataCenter&gt;.Instance.
 /// </summary>
-//*************************************************************************
 public class DataCenter
 {
     public AlchemyLevelNeedExp[] AlchemyLevelNeedExp

@@ -3,11 +3,8 @@
 /// </summary>
 public enum EClickStatus
 {
-	/// <summary>
-	/// Numbering starts at 1; 0 is not a member.
-	/// </summary>
-	ClickProps = 1,		//	点击道具
-	ClickGold = 2,		//	点击金币
-	ClickPayMonth = 3,	//点击月卡
-	ClickVIP = 4,		//	点击VIP
+	ClickProps = 0,		//	点击道具
+	ClickGold = 1,		//	点击金币
+	ClickPayMonth = 2,	//点击月卡
+	ClickVIP = 3,		//	点击VIP
 }

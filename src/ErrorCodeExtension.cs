@@ -2,11 +2,9 @@ using System;
 using SimpleJson;
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// Reads the error code "_c" (200 is success) and typed values from a server reply.
 /// </summary>
-//*************************************************************************
 public static class ErrorCodeExtension
 {
     public const int SUCCESS = 200;

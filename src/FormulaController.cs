@@ -1,13 +1,11 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// The formula list of the alchemy menu: one SingleFormulaController row per formula of the
 /// design tables, named "Formula" + its id. A row's click fills the FormulaDetailController on the
 /// same panel; the back button returns to the main panel.
 /// </summary>
-//*************************************************************************
 public class FormulaController : BasePanelController
 {
     private static FormulaController mInstance = null;

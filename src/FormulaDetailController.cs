@@ -1,12 +1,10 @@
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// Detail of the formula picked in the list: name, description, what it requires (alchemy
 /// level, time, success chance, money), its materials with the amounts the player holds, and the
 /// items it can give with their chances. Initiate must run before ExpressData.
 /// </summary>
-//*************************************************************************
 public class FormulaDetailController : BasePanelController
 {
     private static FormulaDetailController mInstance = null;

@@ -1,9 +1,7 @@
-//*************************************************************************
 /// <summary>
 /// Game state GS_Startup: the login menu. With the setting LOCAL_MODE the game plays without a
 /// server: local mode with the default local player, straight to the lobby.
 /// </summary>
-//*************************************************************************
 public class GS_Startup : GameState
 {
     public override void OnEnter()

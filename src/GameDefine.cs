@@ -1,11 +1,9 @@
 using System;
 
-//*************************************************************************
 /// <summary>
 /// Server addresses and build switches. Each value comes from the environment variable of the same
 /// name, with a default on this machine.
 /// </summary>
-//*************************************************************************
 public class GameDefine : Singleton<GameDefine>
 {
     public string GATE_IP = Setting("GATE_IP", "127.0.0.1");

@@ -1,10 +1,8 @@
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// Start class of the game, carried by the first scene's GameObject.
 /// </summary>
-//*************************************************************************
 public class GameMain : MonoBehaviour
 {
     void Start()
@@ -13,10 +11,11 @@ public class GameMain : MonoBehaviour
     }
 
     /// <summary>
-    /// Goes back to the start, where the player logs in again.
+    /// Goes back to the start, where the player logs in again; the menus shown before are unloaded.
     /// </summary>
     public static void ReLogin()
     {
+        MonoSingleton<MenuManager>.ins.UnloadAllMenus();
         MonoSingleton<GameStateManager>.ins.ChangeToState(typeof(GS_Startup));
     }
 }

@@ -1,11 +1,9 @@
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// Process-wide values, reached as Global.Instance or SingletonProvider&lt;Global&gt;.Instance
 /// (one object).
 /// </summary>
-//*************************************************************************
 public class Global
 {
     public const int ALCHEMY_LEVEL_MAX = 10;

@@ -1,8 +1,6 @@
-//*************************************************************************
 /// <summary>
 /// What the player typed in before the role exists.
 /// </summary>
-//*************************************************************************
 public class GlobalPlayer
 {
     public string name;

@@ -1,11 +1,9 @@
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// The NPC of the "Prefabs/GuideNPC" prefab, set up from a GuideNPC: name, photo (a maid's from
 /// Maid512, else from NPC512), facing and dialogue frame side; it starts silent.
 /// </summary>
-//*************************************************************************
 public class GuideNPCController : NPCController
 {
     public void InitWithGuideNPC(GuideNPC npc)

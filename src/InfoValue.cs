@@ -1,12 +1,10 @@
 using System;
 using System.Reflection;
 
-//*************************************************************************
 /// <summary>
 /// A value watched by the CKDebug window: the field or property called name on obj (a static one
 /// when obj is a Type), read afresh on each Get. The same obj and name watch the same value.
 /// </summary>
-//*************************************************************************
 public class InfoValue
 {
     private const BindingFlags FLAGS = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;

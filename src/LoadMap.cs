@@ -1,8 +1,6 @@
-//*************************************************************************
 /// <summary>
 /// What the map scene loads: the stage picked on the world map, and the detail level.
 /// </summary>
-//*************************************************************************
 public class LoadMap : MonoSingleton<LoadMap>
 {
     public bool LowDetails { get; set; }

@@ -2,13 +2,11 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// First panel of the alchemy menu: the player's alchemy level and experience and one row per
 /// pot (idle, or its formula and the time left). A pot row's click opens the skill detail of the
 /// pot's maids; the formula button goes to the formula list, the exit button leaves alchemy.
 /// </summary>
-//*************************************************************************
 public class MainPanelController : BasePanelController
 {
     /// <summary>

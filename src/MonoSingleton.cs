@@ -1,11 +1,9 @@
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// Singleton living on a GameObject. The first instance that wakes up is kept; a later copy
 /// destroys its own object. ins creates the object on first access.
 /// </summary>
-//*************************************************************************
 public class MonoSingleton<T> : MonoBehaviour where T : MonoSingleton<T>
 {
     private static T m_instance = null;

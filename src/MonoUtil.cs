@@ -1,10 +1,8 @@
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// Unity helpers shared by the scripts.
 /// </summary>
-//*************************************************************************
 public static class MonoUtil
 {
     /// <summary>

@@ -1,11 +1,9 @@
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// A plot NPC on the dialogue stage: it enters and leaves, faces right (1) or left (2), and in the
 /// Talk state shows its line in its dialogue frame, typed out by the frame's ContentAppear.
 /// </summary>
-//*************************************************************************
 public class NPCController : MonoBehaviour
 {
     public UITexture m_photo;

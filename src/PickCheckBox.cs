@@ -1,10 +1,8 @@
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// A check box: a click flips Check, and the child "Checkmark" shows it.
 /// </summary>
-//*************************************************************************
 public class PickCheckBox : MonoBehaviour
 {
     public bool Check { get; set; }

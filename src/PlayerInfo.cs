@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using CodeTitans.JSon;
 
-//*************************************************************************
 /// <summary>
 /// The player's state as the server sends it with the "onPlayer" push.
 /// </summary>
-//*************************************************************************
 [JSonSerializable]
 public class PlayerInfo
 {

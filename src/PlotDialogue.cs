@@ -1,8 +1,6 @@
-//*************************************************************************
 /// <summary>
 /// The story dialogue, played in MenuPlot.
 /// </summary>
-//*************************************************************************
 public class PlotDialogue
 {
     public void Hide()

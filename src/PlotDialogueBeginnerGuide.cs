@@ -1,14 +1,12 @@
 using System;
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// Plays a plot section of the beginner guide (the BeginnerGuidePlot tables) in MenuPlot. Each
 /// line brings on the NPCs it names and sends the others off, and its speakers type the line out.
 /// A tap shows the whole line, the next tap goes on; after the last line the NPCs leave, the menu
 /// hides and onEnd runs.
 /// </summary>
-//*************************************************************************
 public class PlotDialogueBeginnerGuide
 {
     private SectionInfoConf m_section;
@@ -35,14 +33,17 @@ public class PlotDialogueBeginnerGuide
         factory.QuitDisplayNPC(factory.GetNPCSIdAccNPCSIdString(c.NPCId));
         NPCController[] npcs = factory.GetNPCSControllerAccNPCSIdString(c.NPCId, factory.GetNPCSIdAccNPCSIdString(c.NPCPositionIndex),
             factory.GetNPCSIdAccNPCSIdString(c.NPCTowardFlag), factory.GetNPCSIdAccNPCSIdString(c.DialogueFrameTowardFlag), factory.GetNPCSIdAccNPCSIdString(c.NPCNameFlag));
-        foreach (NPCController npc in npcs) {
-            if (!factory.AllDisplayNPC.Contains(npc)) {
+        foreach (NPCController npc in npcs)
+        {
+            if (!factory.AllDisplayNPC.Contains(npc))
+            {
                 factory.AddToDisplayNPC(npc);
                 npc.AppearOrQuit(false);
             }
         }
         factory.ChangeDisplayNPCState(factory.GetNPCSIdAccNPCSIdString(c.ParticipateNPCId));
-        foreach (NPCController npc in factory.TalkingNPCs) {
+        foreach (NPCController npc in factory.TalkingNPCs)
+        {
             npc.Talk(Localization.instance.Get(c.Content));
         }
         factory.ChangeTalkingNPCZValue();
@@ -51,24 +52,29 @@ public class PlotDialogueBeginnerGuide
     private void OnClick()
     {
         bool typing = false;
-        foreach (NPCController npc in NPCFactory.Instance().TalkingNPCs) {
+        foreach (NPCController npc in NPCFactory.Instance().TalkingNPCs)
+        {
             ContentAppear content = npc.m_lbContent.GetComponent<ContentAppear>();
-            if (content.LoopFlag) {
+            if (content.LoopFlag)
+            {
                 content.EndAppear();
                 typing = true;
             }
         }
-        if (typing) {
+        if (typing)
+        {
             return;
         }
-        if (++m_line < m_section.ContentCount) {
+        if (++m_line < m_section.ContentCount)
+        {
             ShowLine();
             return;
         }
         NPCFactory.Instance().QuitDisplayNPC(new int[0]);
         UIEventListener.Get(Singleton<MenuPlot>.ins.Controller.gameObject).onClick = null;
         Singleton<MenuPlot>.ins.Hide();
-        if (m_onEnd != null) {
+        if (m_onEnd != null)
+        {
             m_onEnd();
         }
     }

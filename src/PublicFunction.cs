@@ -1,8 +1,6 @@
-//*************************************************************************
 /// <summary>
 /// Helpers shared by the plot scripts.
 /// </summary>
-//*************************************************************************
 public static class PublicFunction
 {
     /// <summary>

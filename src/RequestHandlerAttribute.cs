@@ -1,10 +1,8 @@
 using System;
 
-//*************************************************************************
 /// <summary>
 /// Marks a WWWCallback method as the handler of the server push whose "_r" is m_route.
 /// </summary>
-//*************************************************************************
 [AttributeUsage(AttributeTargets.Method)]
 public class RequestHandlerAttribute : Attribute
 {

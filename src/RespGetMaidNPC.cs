@@ -1,10 +1,8 @@
 using CodeTitans.JSon;
 
-//*************************************************************************
 /// <summary>
 /// The login info's PVP guard report: the guarding maid and the defences it won and lost.
 /// </summary>
-//*************************************************************************
 [JSonSerializable]
 public class RespGetMaidNPC
 {

@@ -1,11 +1,9 @@
 using ProtoBuf;
 using CodeTitans.JSon;
 
-//*************************************************************************
 /// <summary>
 /// One entry of a change view: a config id and how many of it were gained.
 /// </summary>
-//*************************************************************************
 [JSonSerializable, ProtoContract]
 public class RespMaidIDCountPairs
 {

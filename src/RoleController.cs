@@ -1,11 +1,9 @@
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// One avatar on the create-role stage. It stands in one of the four slots; the avatar in slot 1
 /// is the lit, selected one.
 /// </summary>
-//*************************************************************************
 public class RoleController : MonoBehaviour
 {
     private int m_posIndex;

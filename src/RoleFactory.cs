@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// Makes the four avatars of the create-role stage (avatar i starts in slot i) and puts them
 /// back on their slots after they have turned.
 /// </summary>
-//*************************************************************************
 public class RoleFactory
 {
     private static RoleFactory mInstance;

@@ -1,12 +1,10 @@
 using System;
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// The server's clock. "CPP time" is whole seconds since 1970-01-01 (UTC); it is shown in the
 /// server's time zone, whose offset (seconds east of UTC) the gate sends as timeoffset.
 /// </summary>
-//*************************************************************************
 public class ServerTime : MonoSingleton<ServerTime>
 {
     public static readonly DateTime CPP_TIME_0 = new DateTime(1970, 1, 1);

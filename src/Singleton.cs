@@ -1,8 +1,6 @@
-//*************************************************************************
 /// <summary>
 /// Plain C# singleton: the instance is created on first access to ins.
 /// </summary>
-//*************************************************************************
 public class Singleton<T> where T : new()
 {
     private static T m_instance;

@@ -1,13 +1,11 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// Overlay listing the alchemy skills of some of the player's maids: a UISkillDescription for each
 /// maid's own skill, a UIComboDescription for each combo skill (once, however many of the maids
 /// share it). The close button hides it through MetallurgePanelManager.
 /// </summary>
-//*************************************************************************
 public class SkillDetailPanelController : BasePanelController
 {
     private static SkillDetailPanelController mInstance = null;

@@ -1,9 +1,7 @@
-//*************************************************************************
 /// <summary>
 /// A state of its owner's state machine: entered, run each frame, left, and asked to take a
 /// message.
 /// </summary>
-//*************************************************************************
 public abstract class State<T>
 {
     public abstract void Enter(T owner);

@@ -1,8 +1,6 @@
-//*************************************************************************
 /// <summary>
 /// A message sent to an owner's state (State.OnMessage); the NPC states take none.
 /// </summary>
-//*************************************************************************
 public class Telegraph
 {
 }

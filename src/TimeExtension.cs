@@ -1,11 +1,9 @@
 using System;
 
-//*************************************************************************
 /// <summary>
 /// Time helpers the menus use: CPP times (whole seconds, see ServerTime) as dates, and spans as
 /// the countdowns and notices show them.
 /// </summary>
-//*************************************************************************
 public static class TimeExtension
 {
     public static DateTime CPPTime2DateTime(this int cppTime)

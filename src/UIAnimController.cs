@@ -2,13 +2,11 @@ using System;
 using System.Collections;
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// Plays a menu's animation clip of m_length seconds and calls back when it ends; the widgets under
 /// it that start hidden (alpha 0) appear over the clip. A prefab with no clip (missing art is
 /// blank) has length 0 and ends as soon as it starts.
 /// </summary>
-//*************************************************************************
 public class UIAnimController : MonoBehaviour
 {
     public float m_length = 0f;

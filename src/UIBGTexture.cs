@@ -1,10 +1,8 @@
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// Shows a background (Background folder) on a UITexture once CKResCache has loaded it; the texture is returned at once.
 /// </summary>
-//*************************************************************************
 public static class UIBGTexture
 {
     public static UITexture SetTexture(UITexture tex, string name)

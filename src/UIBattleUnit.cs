@@ -1,10 +1,8 @@
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// A unit on the battle menu: its picture in its form and its health.
 /// </summary>
-//*************************************************************************
 public class UIBattleUnit : MonoBehaviour
 {
     public UITexture m_texture;

@@ -1,10 +1,8 @@
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// A lock mark on a lobby button (UIMenuLobby.ButtonLocks).
 /// </summary>
-//*************************************************************************
 public class UIButtonLock : MonoBehaviour
 {
 }

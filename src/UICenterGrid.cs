@@ -1,11 +1,9 @@
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// Centres a grid on its parent: the grid moves by half the span of its active children, so
 /// one button sits in the middle and two sit either side of it.
 /// </summary>
-//*************************************************************************
 public static class UICenterGrid
 {
     public static void CenterGrid(UIGrid grid)

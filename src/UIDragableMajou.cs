@@ -1,10 +1,8 @@
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// A maid's picture on a battle prepare seat, which the player drags to another seat.
 /// </summary>
-//*************************************************************************
 public class UIDragableMajou : MonoBehaviour
 {
     /// <summary>

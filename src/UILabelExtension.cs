@@ -2,11 +2,9 @@ using UnityEngine;
 
 namespace Extension
 {
-    //*************************************************************************
     /// <summary>
     /// UILabel helpers.
     /// </summary>
-    //*************************************************************************
     public static class UILabelExtension
     {
         /// <summary>

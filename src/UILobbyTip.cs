@@ -1,13 +1,11 @@
 using System;
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// The lobby's tip label: it tells the first hint the server flagged (GameHintManager), with
 /// the text "LOBBY_Tip" + the hint's name, and is empty when there is none. s_current is the
 /// tip of the lobby that is open.
 /// </summary>
-//*************************************************************************
 public class UILobbyTip : MonoBehaviour
 {
     public static UILobbyTip s_current = null;

@@ -1,10 +1,8 @@
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// A maid's card with its info panel.
 /// </summary>
-//*************************************************************************
 public class UIMaidInfo : MonoBehaviour
 {
     public Transform m_maidInfoTrans;

@@ -59,19 +59,23 @@ public class UIMenuCommonTutorial : MenuRootController
 
     void OnClick()
     {
-        if (m_data.m_type == E_TutorialType.ClickScreen || m_data.m_type == E_TutorialType.Highlight) {
+        if (m_data.m_type == E_TutorialType.ClickScreen || m_data.m_type == E_TutorialType.Highlight)
+        {
             End();
         }
     }
 
     void OnClickArea()
     {
-        if (m_data.m_type == E_TutorialType.ClickArea) {
+        if (m_data.m_type == E_TutorialType.ClickArea)
+        {
             End();
         }
-        else if (m_ready) {
+        else if (m_ready)
+        {
             m_pressed = true;
-            if (m_onPress != null) {
+            if (m_onPress != null)
+            {
                 m_onPress(true);
             }
         }
@@ -82,13 +86,16 @@ public class UIMenuCommonTutorial : MenuRootController
     /// </summary>
     void OnDropArea()
     {
-        if (!m_pressed) {
+        if (!m_pressed)
+        {
             return;
         }
-        if (m_onDrag != null) {
+        if (m_onDrag != null)
+        {
             m_onDrag();
         }
-        if (m_onPress != null) {
+        if (m_onPress != null)
+        {
             m_onPress(false);
         }
         End();
@@ -96,7 +103,8 @@ public class UIMenuCommonTutorial : MenuRootController
 
     void End()
     {
-        if (!m_ready || m_onClick == null) {
+        if (!m_ready || m_onClick == null)
+        {
             return;
         }
         Action action = m_onClick;

@@ -1,10 +1,8 @@
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// Shows the 128-pixel order event icon (Order128 folder) on a UITexture once CKResCache has loaded it; the texture is returned at once.
 /// </summary>
-//*************************************************************************
 public static class UIOrderIcon128
 {
     public static UITexture SetTexture(UITexture tex, string name)

@@ -2,13 +2,11 @@ using UnityEngine;
 using System;
 using System.Collections;
 
-//*************************************************************************
 /// <summary>
 /// A skill cut-in (the prefab "Prefabs/UISkillImage"): the maids' pictures one after another,
 /// tinted, each with its line of the spell, over a background fading between two colours, with the
 /// voice's subtitle; then it is destroyed and onEnd runs.
 /// </summary>
-//*************************************************************************
 public class UISkillImage : MonoBehaviour
 {
     private const float IMAGE_TIME = 0.6f;

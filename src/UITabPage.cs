@@ -1,10 +1,8 @@
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// One page of a tab group: the page shows while it is checked.
 /// </summary>
-//*************************************************************************
 public class UITabPage : MonoBehaviour
 {
     private bool m_isChecked;

@@ -1,10 +1,8 @@
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// An NGUI 2 widget's size is its local scale.
 /// </summary>
-//*************************************************************************
 public static class UITextureExtension
 {
     public static UITexture SetSize(this UITexture tex, Vector3 size)

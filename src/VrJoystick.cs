@@ -1,10 +1,8 @@
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// The on-screen joystick, kept on the side of the hand the player chose.
 /// </summary>
-//*************************************************************************
 public class VrJoystick : MonoBehaviour
 {
     private const float JOY_X = 380f;                   // distance of the joystick from the screen's middle

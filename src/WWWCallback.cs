@@ -4,18 +4,17 @@ using System.Reflection;
 using SimpleJson;
 using UnityEngine;
 
-//*************************************************************************
 /// <summary>
 /// Handlers of the server pushes, bound by WWWConnect to the route in "_r". Each updates
 /// PlayerInfoManager and fires the signal that the waiting request registered.
 /// </summary>
-//*************************************************************************
 public class WWWCallback : MonoSingleton<WWWCallback>
 {
     [RequestHandler("onPlayer")]
     public void OnPlayer(JsonObject data)
     {
-        if (!data.IsError()) {
+        if (!data.IsError())
+        {
             Singleton<PlayerInfoManager>.ins.LocalPlayer = data["player"].ToString().FromJSonString<PlayerInfo>();
         }
         Singleton<SignalSlot>.ins.Fire(E_SignalType.OnPlayer, data);
@@ -90,7 +89,8 @@ public class WWWCallback : MonoSingleton<WWWCallback>
 
     private static void FireChange(E_SignalType signal, JsonObject data)
     {
-        if (!data.IsError()) {
+        if (!data.IsError())
+        {
             ApplyChange(data.ToString().FromJSonString<RespPlayerChange>());
         }
         Singleton<SignalSlot>.ins.Fire(signal, data);
@@ -102,21 +102,26 @@ public class WWWCallback : MonoSingleton<WWWCallback>
     public static void ApplyChange(RespPlayerChange change)
     {
         PlayerInfo player = Singleton<PlayerInfoManager>.ins.LocalPlayer;
-        if (player == null) {
+        if (player == null)
+        {
             return;
         }
-        if (change.profile != null) {
+        if (change.profile != null)
+        {
             CopySetFields(change.profile, player.profile);
         }
         List<MaidInfo> maids = new List<MaidInfo>(player.maids);
-        foreach (RespMaidChange m in change.maids_add ?? new RespMaidChange[0]) {
+        foreach (RespMaidChange m in change.maids_add ?? new RespMaidChange[0])
+        {
             MaidInfo maid = new MaidInfo();
             CopySetFields(m, maid);
             maids.Add(maid);
         }
-        foreach (RespMaidChange m in change.maids_mod ?? new RespMaidChange[0]) {
+        foreach (RespMaidChange m in change.maids_mod ?? new RespMaidChange[0])
+        {
             MaidInfo maid = maids.Find(x => x.id == m.id);
-            if (maid != null) {
+            if (maid != null)
+            {
                 CopySetFields(m, maid);
                 maid.ClearCacheInfo();
             }
@@ -127,14 +132,17 @@ public class WWWCallback : MonoSingleton<WWWCallback>
         List<ItemInfo> items = new List<ItemInfo>(player.items);
         List<RespItemChange> itemChanges = new List<RespItemChange>(change.items_add ?? new RespItemChange[0]);
         itemChanges.AddRange(change.items_mod ?? new RespItemChange[0]);
-        foreach (RespItemChange c in itemChanges) {
+        foreach (RespItemChange c in itemChanges)
+        {
             ItemInfo item = items.Find(x => x.configid == c.configid);
-            if (item == null) {
+            if (item == null)
+            {
                 item = new ItemInfo();
                 item.configid = c.configid;
                 items.Add(item);
             }
-            if (c.amount != -1) {
+            if (c.amount != -1)
+            {
                 item.amount = c.amount;
             }
         }
@@ -142,14 +150,17 @@ public class WWWCallback : MonoSingleton<WWWCallback>
         player.items = items.ToArray();
 
         List<AlchemyPotInfo> pots = new List<AlchemyPotInfo>(player.pots);
-        foreach (RespPotChange p in change.pots ?? new RespPotChange[0]) {
+        foreach (RespPotChange p in change.pots ?? new RespPotChange[0])
+        {
             AlchemyPotInfo pot = pots.Find(x => x.id == p.id);
-            if (pot == null) {
+            if (pot == null)
+            {
                 pot = new AlchemyPotInfo();
                 pots.Add(pot);
             }
             CopySetFields(p, pot);
-            if (p.currentFormulation != -1) {
+            if (p.currentFormulation != -1)
+            {
                 pot.currentFormulation = p.currentFormulation;
             }
         }
@@ -159,17 +170,21 @@ public class WWWCallback : MonoSingleton<WWWCallback>
     // Copies each public field that the change set (not -1, null or empty) to the member of the same name.
     private static void CopySetFields(object from, object to)
     {
-        foreach (FieldInfo f in from.GetType().GetFields()) {
+        foreach (FieldInfo f in from.GetType().GetFields())
+        {
             object v = f.GetValue(from);
-            if (v == null || v.Equals(-1) || v.Equals(-1L) || v.Equals(string.Empty)) {
+            if (v == null || v.Equals(-1) || v.Equals(-1L) || v.Equals(string.Empty))
+            {
                 continue;
             }
             FieldInfo tf = to.GetType().GetField(f.Name);
             PropertyInfo tp = to.GetType().GetProperty(f.Name);
-            if (tf != null && tf.FieldType == f.FieldType) {
+            if (tf != null && tf.FieldType == f.FieldType)
+            {
                 tf.SetValue(to, v);
             }
-            else if (tp != null && tp.CanWrite && tp.PropertyType == f.FieldType) {
+            else if (tp != null && tp.CanWrite && tp.PropertyType == f.FieldType)
+            {
                 tp.SetValue(to, v, null);
             }
         }

@@ -50,7 +50,7 @@ namespace GameServer
         public static JsonObject GetSocBossList(Session session, JsonObject msg)
         {
             if (session.Player == null)
-                return Fail(session, ON_LIST, 500);
+                return Server.Refuse(session, ON_LIST, 500);
             JsonObject tables = session.Game.Tables();
             JsonArray list = new JsonArray();
             foreach (Player p in session.Game.Players.Values)
@@ -78,7 +78,7 @@ namespace GameServer
             Player owner = Find(session, Server.Int(msg, "nID"));
             long killerId;
             if (session.Player == null || owner == null || !Of(owner, session.Game.Tables()).Killers.TryGetValue(Server.Int(msg, "nLv"), out killerId))
-                return Fail(session, ON_KILLER, ERR_GONE);
+                return Server.Refuse(session, ON_KILLER, ERR_GONE);
             Player killer = Find(session, killerId);
             JsonObject captain = Captain(killer, session.Game.Tables());
             session.Push(ON_KILLER, new JsonObject
@@ -104,14 +104,14 @@ namespace GameServer
             JsonObject tables = session.Game.Tables();
             Boss boss = owner == null ? null : Of(owner, tables);
             if (player == null || boss == null || boss.State > 1 || boss.Lv != Server.Int(msg, "nBossLv"))
-                return Fail(session, ON_ATTACK, ERR_GONE);
+                return Server.Refuse(session, ON_ATTACK, ERR_GONE);
             int type = Server.Int(msg, "nType");
             JsonObject change = Change(player);
             if (type == 0 || type == 2)
             {
                 int cost = type == 0 ? 1 : 3;
                 if (player["SP"] < cost)
-                    return Fail(session, ON_ATTACK, ERR_SP);
+                    return Server.Refuse(session, ON_ATTACK, ERR_SP);
                 player["SP"] -= cost;
                 ((JsonObject)change["profile"])["SP"] = player["SP"];
             }
@@ -119,7 +119,7 @@ namespace GameServer
             {
                 JsonObject item = Item(player, tables, type == 1 ? ITEM_ATTACK : ITEM_CHARGE);
                 if (item == null)
-                    return Fail(session, ON_ATTACK, ERR_ITEM);
+                    return Server.Refuse(session, ON_ATTACK, ERR_ITEM);
                 item["amount"] = Server.Int(item, "amount") - 1;
                 change["items_mod"] = new JsonArray { item };
             }
@@ -150,7 +150,7 @@ namespace GameServer
             JsonObject tables = session.Game.Tables();
             Boss boss = player == null ? null : Of(player, tables);
             if (boss == null || Server.Int(msg, "nID") != player.Id || boss.Lv != Server.Int(msg, "nLv") || boss.State < 2)
-                return Fail(session, ON_REBIRTH, ERR_GONE);
+                return Server.Refuse(session, ON_REBIRTH, ERR_GONE);
             JsonObject attr = (JsonObject)tables["playerAttr"];
             JsonArray vips = (JsonArray)tables["vipConfigures"];
             int vip = Math.Min(player["vip"], vips.Count);
@@ -162,9 +162,9 @@ namespace GameServer
                 boss.ForcedCount = 0;
             }
             if (boss.ForcedCount >= limit)
-                return Fail(session, ON_REBIRTH, ERR_FORCED_TODAY);
+                return Server.Refuse(session, ON_REBIRTH, ERR_FORCED_TODAY);
             if (player["gold"] < cost)
-                return Fail(session, ON_REBIRTH, ERR_GOLD);
+                return Server.Refuse(session, ON_REBIRTH, ERR_GOLD);
             player["gold"] -= cost;
             boss.ForcedCount++;
             Appear(boss, tables);
@@ -176,7 +176,7 @@ namespace GameServer
 
         /// <summary>
         /// area.socbossHandler.getAttackReward {nID, nLv}: for nID's boss killed at nLv - 1, its
-        /// owner and each who hit it take the assistBossRewardConfigure row nLv once: the killer
+        /// owner and each who hit it take the assistBossRewardConfigure row nLv - 1 once: the killer
         /// its K reward, the rest its P reward. The owner taking it sets the boss reviving. The
         /// gain is pushed on "onSocBossReward".
         /// </summary>
@@ -190,13 +190,13 @@ namespace GameServer
             long killer;
             if (player == null || boss == null || !boss.Killers.TryGetValue(lv - 1, out killer)
                 || (owner != player && !Set(boss.Attackers, lv - 1).Contains(player.Id)))
-                return Fail(session, ON_REWARD, ERR_NO_REWARD);
+                return Server.Refuse(session, ON_REWARD, ERR_NO_REWARD);
             if (!Set(boss.Claimed, lv - 1).Add(player.Id))
-                return Fail(session, ON_REWARD, ERR_CLAIMED);
+                return Server.Refuse(session, ON_REWARD, ERR_CLAIMED);
             if (owner == player && boss.State == 2)
                 boss.State = 3;
 
-            JsonObject row = Server.Row(tables, "assistBossRewardConfigure", "id", lv);
+            JsonObject row = Server.Row(tables, "assistBossRewardConfigure", "id", lv - 1);
             string kind = killer == player.Id ? "k" : "p";
             int rewardType = row == null ? 0 : Server.Int(row, kind + "RewardType");
             int id = row == null ? 0 : Server.Int(row, kind + "RewardId");
@@ -281,16 +281,6 @@ namespace GameServer
                     return item;
             }
             return null;
-        }
-
-        /// <summary>
-        /// A refusal goes out on the route's push too, as the client waits for both before it
-        /// reads the ack's code.
-        /// </summary>
-        private static JsonObject Fail(Session session, string route, int code)
-        {
-            session.Push(route, Server.Error(code));
-            return Server.Error(code);
         }
 
         private static JsonObject Change(Player p)

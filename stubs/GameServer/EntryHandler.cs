@@ -11,8 +11,8 @@ namespace GameServer
 
         /// <summary>
         /// connector.entryHandler.entry {name, pwd, clientVersion, guid} -> "_s": 7002 for an
-        /// account with no role yet, 7009 for a role whose guideFlag is 0, else 7004. A wrong
-        /// password gives "_c" 401.
+        /// account with no role yet, 7009 for a role made in this run that has not reached the
+        /// lobby (Player.InGuide), else 7004, the stored stage. A wrong password gives "_c" 401.
         /// </summary>
         public static JsonObject Entry(Session session, JsonObject msg)
         {
@@ -25,7 +25,7 @@ namespace GameServer
             if (player != null && player.Pwd != pwd)
                 return Server.Error(401);
             session.Login(name, pwd, player);
-            int stage = player == null ? STAGE_CREATE_PLAYER : player["guideFlag"] == 0 ? STAGE_GUIDE_NOT_COMPLETED : STAGE_LOBBY;
+            int stage = player == null ? STAGE_CREATE_PLAYER : player.InGuide ? STAGE_GUIDE_NOT_COMPLETED : STAGE_LOBBY;
             return new JsonObject { { "_s", stage } };
         }
     }

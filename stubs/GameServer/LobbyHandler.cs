@@ -26,10 +26,12 @@ namespace GameServer
 
         /// <summary>
         /// connector.entryHandler.getBroadcast {uid} -> {content: the broadcasts of
-        /// Server.Broadcasts running now}.
+        /// Server.Broadcasts running now}. The lobby's first request: the role's guide is through.
         /// </summary>
         public static JsonObject GetBroadcast(Session session, JsonObject msg)
         {
+            if (session.Player != null)
+                session.Player.InGuide = false;
             int now = Server.Now;
             List<JsonObject> running = session.Game.Broadcasts.FindAll(b => Server.Int(b, "starttime") <= now && now < Server.Int(b, "starttime") + Server.Int(b, "duration"));
             JsonArray content = new JsonArray();

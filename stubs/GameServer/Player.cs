@@ -20,6 +20,7 @@ namespace GameServer
         public readonly JsonArray Purchases = new JsonArray();   // the store's history {id, lastPurchaseTime, dailyPurchaseAmount}
         public readonly JsonArray Pots = new JsonArray();
         public DateTime DailyClaimDay;   // the day whose daily achievement claims achievementFlag0 holds
+        public DateTime FreeDrawDay;     // the day of the free draw that bit 1 of lastMysteryGachaTime marks
 
         /// <summary>
         /// The player's assist boss (BossHandler), made with the first boss list.
@@ -32,6 +33,12 @@ namespace GameServer
         /// </summary>
         public int FpEx;
         public int GuardMaid, GuardWins, GuardLosses;
+
+        /// <summary>
+        /// Created in this server run and not yet in the lobby: its guide was broken off (entry 7009,
+        /// held in memory only).
+        /// </summary>
+        public bool InGuide;
 
         /// <summary>
         /// A new role: level 1 with the starting points (tickets for a single and a ten draw), no items or maids,
@@ -82,8 +89,19 @@ namespace GameServer
             return id;
         }
 
+        /// <summary>
+        /// lastMysteryGachaTime as of today: the free draw's bit 1 holds for the day of the draw only.
+        /// </summary>
+        public int LastMysteryGachaTime()
+        {
+            if (FreeDrawDay != DateTime.Now.Date)
+                this["lastMysteryGachaTime"] &= ~1;
+            return this["lastMysteryGachaTime"];
+        }
+
         public JsonObject ToJson()
         {
+            LastMysteryGachaTime();
             return new JsonObject { { "id", Id }, { "uid", Name }, { "profile", Profile }, { "items", Items }, { "maids", Maids } };
         }
     }

@@ -22,7 +22,7 @@ namespace GameServer
         public static JsonObject GetPlayerInfo(Session session, JsonObject msg)
         {
             if (session.Player == null)
-                return Fail(session, 500);
+                return Server.Refuse(session, ON_PLAYER, 500);
             session.Push(ON_PLAYER, new JsonObject { { "player", session.Player.ToJson() } });
             return new JsonObject();
         }
@@ -35,26 +35,18 @@ namespace GameServer
         public static JsonObject CreateRole(Session session, JsonObject msg)
         {
             if (session.Name == null)
-                return Fail(session, 500);
+                return Server.Refuse(session, ON_PLAYER, 500);
             if (session.Player != null || session.Game.Players.ContainsKey(session.Name))
-                return Fail(session, 409);
+                return Server.Refuse(session, ON_PLAYER, 409);
             string roleName = Server.Str(msg, "playername");
             if (string.IsNullOrEmpty(roleName))
-                return Fail(session, 400);
+                return Server.Refuse(session, ON_PLAYER, 400);
             Player player = new Player(10001 + session.Game.Players.Count, session.Name, session.Pwd, roleName, Server.Int(msg, "avatarid"));
+            player.InGuide = true;
             session.Game.Players.Add(player.Name, player);
             session.Player = player;
             session.Push(ON_PLAYER, new JsonObject { { "player", player.ToJson() } });
             return new JsonObject();
-        }
-
-        /// <summary>
-        /// An error is pushed on "onPlayer" as well as acked, so the request waiting for that push ends with it.
-        /// </summary>
-        private static JsonObject Fail(Session session, int code)
-        {
-            session.Push(ON_PLAYER, Server.Error(code));
-            return Server.Error(code);
         }
     }
 }

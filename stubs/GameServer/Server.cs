@@ -158,6 +158,16 @@ namespace GameServer
             return new JsonObject { { "_c", code } };
         }
 
+        /// <summary>
+        /// A refusal goes out on the route's push too, as the client waits for both before it
+        /// reads the ack's code.
+        /// </summary>
+        public static JsonObject Refuse(Session session, string route, int code)
+        {
+            session.Push(route, Error(code));
+            return Error(code);
+        }
+
         public static string Str(JsonObject msg, string key)
         {
             object value;

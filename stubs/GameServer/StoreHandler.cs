@@ -14,7 +14,7 @@ namespace GameServer
         public static JsonObject GetBuyHistory(Session session, JsonObject msg)
         {
             if (session.Player == null)
-                return Refuse(session, 500);
+                return Server.Refuse(session, PlayerHandler.ON_PLAYER_CHANGE, 500);
             session.Push(PlayerHandler.ON_PLAYER_CHANGE, Change(session.Player));
             return new JsonObject();
         }
@@ -29,21 +29,21 @@ namespace GameServer
         {
             Player player = session.Player;
             if (player == null)
-                return Refuse(session, 500);
+                return Server.Refuse(session, PlayerHandler.ON_PLAYER_CHANGE, 500);
             JsonObject tables = session.Game.Tables();
             JsonObject shop = Server.Row(tables, "Shops", "id", Server.Int(msg, "goodsid"));
             int amount = Server.Int(msg, "amount");
             if (shop == null || amount < 1)
-                return Refuse(session, 400);
+                return Server.Refuse(session, PlayerHandler.ON_PLAYER_CHANGE, 400);
             int itemId = Server.Int(shop, "ItemId");
             JsonObject item = Server.Row(tables, "items", "ItemId", itemId);
             JsonObject expansion = Server.Row(tables, "maidExpansion", "id", itemId);
             JsonObject history = History(player, Server.Int(shop, "id"));
             int cost = Server.Int(shop, "Cost") * amount;
             if (cost > player["gold"])
-                return Refuse(session, 402);
+                return Server.Refuse(session, PlayerHandler.ON_PLAYER_CHANGE, 402);
             if (Server.Int(shop, "buyLimit") == 1 && BoughtToday(history) + amount > VipLimit(tables, shop, player["vip"]))
-                return Refuse(session, 405);
+                return Server.Refuse(session, PlayerHandler.ON_PLAYER_CHANGE, 405);
 
             JsonObject profile = new JsonObject();
             JsonArray items = null;
@@ -52,7 +52,7 @@ namespace GameServer
                 JsonObject attr = (JsonObject)tables["playerAttr"];
                 int slots = Server.Int(expansion, "itemSum") * amount;
                 if (Server.Int(attr, "maxMaidCount") + Math.Max(0, player["additiveMaidSlot"]) + slots > Server.Int(attr, "expaMaidMax"))
-                    return Refuse(session, 406);
+                    return Server.Refuse(session, PlayerHandler.ON_PLAYER_CHANGE, 406);
                 player["additiveMaidSlot"] += slots;
                 profile["additiveMaidSlot"] = player["additiveMaidSlot"];
             }
@@ -62,7 +62,7 @@ namespace GameServer
                 int count = (owned == null ? 0 : Server.Int(owned, "amount")) + amount * Math.Max(1, Server.Int(shop, "ItemAmount"));
                 int carryLimit = item == null ? 0 : Server.Int(item, "CarryLimit");
                 if (carryLimit > 0 && count > carryLimit)
-                    return Refuse(session, 403);
+                    return Server.Refuse(session, PlayerHandler.ON_PLAYER_CHANGE, 403);
                 if (owned == null)
                 {
                     owned = new JsonObject { { "configid", itemId } };
@@ -94,15 +94,15 @@ namespace GameServer
         {
             Player player = session.Player;
             if (player == null)
-                return Refuse(session, 500);
+                return Server.Refuse(session, PlayerHandler.ON_PLAYER_CHANGE, 500);
             JsonObject tx = SimpleJson.SimpleJson.DeserializeObject(Server.Str(msg, "bankTransaction") ?? "null") as JsonObject;
             string id = tx == null ? null : Server.Str(tx, "id");
             if (id == null || !(tx["items"] is JsonArray))
-                return Refuse(session, 400);
+                return Server.Refuse(session, PlayerHandler.ON_PLAYER_CHANGE, 400);
             if (!session.Game.BillingPaid(id))
-                return Refuse(session, 402);
+                return Server.Refuse(session, PlayerHandler.ON_PLAYER_CHANGE, 402);
             if (session.Game.Billed.Contains(id))
-                return Refuse(session, 409);
+                return Server.Refuse(session, PlayerHandler.ON_PLAYER_CHANGE, 409);
             JsonObject tables = session.Game.Tables();
             int gold = 0;
             foreach (object o in (JsonArray)tx["items"])
@@ -111,7 +111,7 @@ namespace GameServer
                 JsonObject pack = bought == null || !(bought["item"] is JsonObject) ? null
                     : Server.Row(tables, "itemsInPurcase", "id", Convert.ToInt32(Server.Str((JsonObject)bought["item"], "id")));
                 if (pack == null)
-                    return Refuse(session, 400);
+                    return Server.Refuse(session, PlayerHandler.ON_PLAYER_CHANGE, 400);
                 gold += Server.Int(pack, "mCost") * Server.Int(bought, "quantity");
             }
             session.Game.Billed.Add(id);
@@ -121,15 +121,6 @@ namespace GameServer
             change["profile"] = new JsonObject { { "gold", player["gold"] }, { "goldrealin", player["goldrealin"] } };
             session.Push(PlayerHandler.ON_PLAYER_CHANGE, change);
             return new JsonObject();
-        }
-
-        /// <summary>
-        /// A refusal: the error goes in the push the request waits for as well as in the ack.
-        /// </summary>
-        private static JsonObject Refuse(Session session, int code)
-        {
-            session.Push(PlayerHandler.ON_PLAYER_CHANGE, Server.Error(code));
-            return Server.Error(code);
         }
 
         /// <summary>

@@ -222,7 +222,8 @@ public static class Player
         return found;
     }
 
-    // The shown menus, frontmost first, each with its inputs, the text of its active labels and its bars not full.
+    // The shown menus, frontmost first, each with its inputs, the text of its active labels and its bars not full;
+    // then the labels of the last OnGUI pass.
     private static string ShowScreen()
     {
         var menus = new List<MenuRootController>();
@@ -244,6 +245,9 @@ public static class Player
             foreach (UISprite bar in menu.GetComponentsInChildren<UISprite>())
                 if (bar.fillAmount < 1) sb.AppendLine("  " + bar.name + " [fill]: " + bar.fillAmount.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
         }
+        if (GUI.labels.Count > 0) sb.AppendLine("OnGUI");
+        foreach (string text in GUI.labels)
+            sb.AppendLine("  " + text.Replace('\n', ' '));
         return sb.ToString().TrimEnd();
     }
 

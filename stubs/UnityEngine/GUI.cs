@@ -1,10 +1,16 @@
 // Stand-in for the Unity engine's immediate-mode GUI (GUI, GUILayout, GUIStyle, GUIContent, GUISkin): nothing is
-// drawn on a screen; heights are measured in a fixed font of 8 by 20 pixels a character. No mouse: buttons are never pressed.
+// drawn on a screen; the labels' text of the last OnGUI pass is kept for the host's `screen`; heights are measured
+// in a fixed font of 8 by 20 pixels a character. No mouse: buttons are never pressed.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public static class GUI
     {
         public delegate void WindowFunction(int id);
+
+        // The text of the labels drawn in the last OnGUI pass, in drawing order.
+        public static readonly List<string> labels = new List<string>();
 
         public static Color color = Color.white;
         public static int depth;
@@ -13,6 +19,7 @@ namespace UnityEngine
 
         public static void Label(Rect position, string text)
         {
+            labels.Add(text);
         }
 
         public static bool Button(Rect position, string text)
@@ -44,6 +51,7 @@ namespace UnityEngine
     {
         public static void Label(string text, params GUILayoutOption[] options)
         {
+            GUI.labels.Add(text);
         }
     }
 

@@ -160,6 +160,7 @@ namespace UnityEngine
                     if (!mb.m_destroyed && mb.m_gameObject.activeInHierarchy) co.Step();
             foreach (MonoBehaviour mb in live)
                 if (IsLive(mb)) mb.CallMessage("LateUpdate", null);
+            GUI.labels.Clear();
             foreach (MonoBehaviour mb in live)
                 if (IsLive(mb)) mb.CallMessage("OnGUI", null);
             int due;

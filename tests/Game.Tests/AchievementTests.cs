@@ -104,12 +104,12 @@ public class AchievementTests : IDisposable
     }
 
     [Fact]
-    public void MonthlyRowSendsNonSubscriberToStoreGoldTab()
+    public void MonthlyRowSendsNonSubscriberToStoreMonthCardTab()
     {
         string screen = Open();
         Assert.Contains("ButtonLabel: Buy", screen);
         Player.Run("click " + Slot + "1/ButtonTigger");
         Assert.True(MenuStore.ins.IsShown);
-        Assert.Equal(2, MenuStore.ins.m_menuCtrl.SelectedPanel);
+        Assert.Equal(EClickStatus.ClickPayMonth, MenuStore.ins.m_menuCtrl.CurrClickStatus);
     }
 }

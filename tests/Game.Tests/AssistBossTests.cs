@@ -102,7 +102,7 @@ public class AssistBossTests : IDisposable
 
         Assert.Contains("lbl_killName: alice", Run("send MenuAssistBoss OnClickItem -1"));
         Assert.Contains("m_lbText: You claimed the reward.", Run("send MenuAssistBoss BtnGetOneReward"));
-        Assert.Equal("[{\"configid\":1001,\"amount\":2}]", m_me.Items.ToString());
+        Assert.Equal("[{\"configid\":1001,\"amount\":1}]", m_me.Items.ToString());
 
         int cost = (m_me.Boss.RebirthTime - server::GameServer.Server.Now) / 60 * 2;
         string screen = Run("send MenuMessageBox OnOK", "send MenuAssistBoss BtnRewardBack", "send MenuAssistBoss BtnRecallTimes");

@@ -40,7 +40,11 @@ public sealed class GameRun : IDisposable
             psi.Environment["BUNDLE_SERVER"] = "http://127.0.0.1:" + Server.ContentPort + "/";
             psi.Environment["DMP_HOST"] = "127.0.0.1:" + Server.ContentPort;
         }
-        else psi.Environment["GATE_PORT"] = "1";
+        else
+        {
+            psi.Environment["GATE_PORT"] = "1";
+            psi.Environment["BUNDLE_SERVER"] = "http://127.0.0.1:1/";
+        }
         foreach (string kv in env) psi.Environment[kv.Split('=')[0]] = kv.Substring(kv.IndexOf('=') + 1);
         m_game = Process.Start(psi);
         m_game.OutputDataReceived += (s, e) => { if (e.Data != null) lock (m_out) m_out.AppendLine(e.Data); };

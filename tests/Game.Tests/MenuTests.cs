@@ -147,6 +147,17 @@ public class MenuTests
     }
 
     [Fact]
+    public void DynamicMessageLoadsItsPrefabAndOkCloses()
+    {
+        MenuDynamicMessage.ins.Show("GachaBanner_Normal");
+        Transform root = MenuDynamicMessage.ins.m_menuCtrl.m_dynUIRoot;
+        GameRun.Until(() => root.childCount > 0);
+        Assert.Equal("GachaBanner_Normal", root.GetChild(0).name);
+        Player.Run("send MenuDynamicMessage OnOK");
+        Assert.False(MenuDynamicMessage.ins.IsShown);
+    }
+
+    [Fact]
     public void PopupWheelTurnsAndReportsThePick()
     {
         string picked = null;
