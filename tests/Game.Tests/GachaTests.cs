@@ -57,6 +57,12 @@ public class GachaTests : IDisposable
             for (int i = 0; i < 11; i++) run.Send("send MenuGachaAnim OnNext");
             run.Send("frames 40").Send("send MenuGetMaid OnExit").Send("send MenuGacha PickButtonLeft");
             run.Shows("MenuMessageBox\n  m_lbText: " + Localization.instance.Get("GACHA_PayTips"));
+
+            // the day's free draw once; the server's refusal of a second reaches the menu
+            run.Send("send MenuMessageBox OnCancel").Send("send MenuGacha SelectPage3").Send("send MenuGacha PickButton");
+            run.Shows("MenuGetMaid");
+            run.Send("send MenuGachaAnim OnNext").Send("frames 40").Send("send MenuGetMaid OnExit").Send("send MenuGacha PickButton");
+            run.Shows("m_lbText: " + Localization.instance.Get("ERR_903"));
         }
     }
 
@@ -96,6 +102,7 @@ public class GachaTests : IDisposable
         Assert.Contains(Localization.instance.Get("GACHA_PayTips"), GameRun.PlayerScreen());
         Player.Run("send MenuMessageBox OnOK");
         Assert.True(MenuStore.ins.IsShown);
+        Assert.Equal(EClickStatus.ClickGold, MenuStore.ins.m_menuCtrl.CurrClickStatus);
     }
 
     [Fact]

@@ -37,6 +37,8 @@ public class LoginTests
             run.PlayOpeningBattle().WaitFor("Enter game state GS_Lobby");
             run.Shows("m_lbPlayerName: Bobby");
             Assert.Equal("Bobby", run.Server.Players["bob"].Profile["name"]);
+            // a later login of the made role is a known player's: the announcement first
+            run.Send("quit").Start().LogIn("bob").CloseAnnouncement();
         }
     }
 
@@ -132,6 +134,7 @@ public class ConnectionTests : IDisposable
     [Fact]
     public void ErrorAckDisconnectsShowsTheErrorAndLogsInAgain()
     {
+        Singleton<MenuCommonTip>.ins.Show("open before", null, null);
         JsonObject reply = Request("area.playerHandler.createRole", new JsonObject { { "playername", "again" } });
         Assert.Equal(409, reply.GetErrorCode());
         Assert.Equal(E_ConnectionState.Offline, MonoSingleton<WWWConnect>.ins.State);
@@ -140,6 +143,7 @@ public class ConnectionTests : IDisposable
         Player.Run("send MenuMessageBox OnOK");
         Assert.NotSame(before, MonoSingleton<GameStateManager>.ins.CurState);
         Assert.IsType<GS_Startup>(MonoSingleton<GameStateManager>.ins.CurState);
+        Assert.DoesNotContain("MenuCommonTip", GameRun.PlayerScreen());
     }
 
     [Fact]
