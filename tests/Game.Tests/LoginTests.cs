@@ -15,11 +15,18 @@ public class LoginTests
         {
             server::GameServer.Player alice = run.Server.AddPlayer("alice", "pw");
             alice.FpEx = 3;
+            alice.GuardMaid = 201;
+            alice.GuardWins = 3;
+            alice.GuardLosses = 1;
             alice["monthly"] = server::GameServer.Server.Now + 2 * 86400;
             run.Start().LogIn("alice").CloseAnnouncement();
             run.Shows("m_lbText: You can exchange 3 friend points.");
             run.Send("send MenuMessageBox OnOK");
+            run.Shows("m_lbText: Your guard Dana was challenged 4 times and won 3.");
+            run.Send("send MenuMessageBox OnOK");
             run.Shows("m_lbText: Your monthly card ends in");
+            run.Send("send MenuMessageBox OnOK");
+            run.Shows("m_labMonthly: Month card: 1 days left");
         }
     }
 
