@@ -254,9 +254,10 @@ public static class BattleUnitExtension
     public static BattleFormation GetFormation(this List<BattleUnit> units)
     {
         BattleFormation fmt = new BattleFormation();
-        // Sized to every unit, but controlled units leave their slot null, so the array can hold
-        // null entries.
+        // Sized to every unit, then cut to the nodes written, as controlled units take no node;
+        // pos stays -1 while no unit is controlled.
         fmt.formation = new BattleFormation.Node[units.Count];
+        fmt.pos = -1;
         int i = 0;
         foreach (var u in units)
         {
@@ -270,12 +271,13 @@ public static class BattleUnitExtension
             else
             {
                 // NPCs are stored by card id and other units by guid; TryApplyFormation matches
-                // nodes only against m_guid.
+                // nodes by the same key.
                 long maidId = u.HasAttribute(E_BattleUnitType.NPC) ? (long)u.m_cardID: u.m_guid;
                 fmt.formation[i] = new BattleFormation.Node() { maidid = maidId, pos = u.m_position };
+                ++i;
             }
-            ++i;
         }
+        Array.Resize(ref fmt.formation, i);
         return fmt;
     }
 
@@ -298,8 +300,9 @@ public static class BattleUnitExtension
         }
         List<BattleFormation.Node> nodes = new List<BattleFormation.Node>();
         nodes.AddRange(formation.formation);
-        // The controlled slot is added back as a node with maidid -1, so it only applies if some
-        // unit has m_guid -1.
+        // The controlled slot is added back as a node with maidid -1, which the key below gives
+        // the controlled unit; NPCs are keyed by card id as GetFormation stores them.
+        Func<BattleUnit, long> key = x => x.m_playerID != x.m_ownerID ? -1 : x.HasAttribute(E_BattleUnitType.NPC) ? (long)x.m_cardID : x.m_guid;
         if (formation.pos != -1)
         {
             nodes.Add(new BattleFormation.Node() { maidid = -1, pos = formation.pos });
@@ -312,14 +315,14 @@ public static class BattleUnitExtension
         // as they were.
         foreach (var node in nodes)
         {
-            if (!units.Exists(x => x.m_guid == node.maidid))
+            if (!units.Exists(x => key(x) == node.maidid))
             {
                 return false;
             }
         }
         foreach (var node in nodes)
         {
-            units.Find(x => x.m_guid == node.maidid).m_position = node.pos;
+            units.Find(x => key(x) == node.maidid).m_position = node.pos;
         }
         return true;
     }

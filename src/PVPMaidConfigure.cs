@@ -301,9 +301,9 @@ public class MaidConfigure
 				break;
 			case E_MaidGrowth.Late:
 				delta = (maxVal - initVal) / (((maxLv + 1f) * maxLv) / 2f);
-				// Late gains are small at low levels and grow later. With the same numbers, level
-				// 2 gives 100 + 16.36*1 ≈ 116, and level 9 gives 100 + 16.36*36 ≈ 689.
-				attrValue = initVal + delta * ((1f + curLv) * curLv / 2f - 1 - (curLv - 1f));
+				// Late gains are small at low levels and grow later, mirroring Early. With the same
+				// numbers, level 2 gives 100 + 16.36*2 ≈ 132, and level 9 gives 100 + 16.36*44 ≈ 820.
+				attrValue = initVal + delta * ((1f + curLv) * curLv / 2f - 1);
 				break;
 			default:
 				// Any growth value other than the three handled ones throws, so every table entry

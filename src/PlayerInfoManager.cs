@@ -594,10 +594,10 @@ public class ProfileInfo
 		}
 	}
 	
-	// form 0-3
+	// form 0-2
 	public void SetCollection(MaidConfigure maidConf, int form)
 	{
-		if (maidConf == null || maidConf.collectId <= 0)
+		if (maidConf == null || maidConf.collectId <= 0 || form > 2)
 			return;
 		
 		uint memForm;
@@ -609,9 +609,8 @@ public class ProfileInfo
 			
 		EnsureCollectionLength(arrayIndex);
 		
-		// The 2-bit slot stores form+1, so 0 means not collected and 1 to 3 are collected forms. A
-		// form of 3 would write 4, which is 0b100 and spills into the next slot's low bit after
-		// the mask is applied.
+		// The 2-bit slot stores form+1, so 0 means not collected and 1 to 3 are collected forms; a
+		// higher form would not fit and is not stored.
 		memForm = (collection[arrayIndex] & (0x3U<<bitIndex)) >> bitIndex;
 		
 		// Only raises the stored form and never lowers it, so collecting a lesser form after a
@@ -623,7 +622,7 @@ public class ProfileInfo
 		}
 	}
 	
-	// form 0-3
+	// form 0-2
 	public uint GetCollection(MaidConfigure maidConf)
 	{
 		// A missing config or a collectId of 0 or less reports 3, so IsCollected is true for forms

@@ -39,18 +39,22 @@ public class BattleAndPlayerTests
     [Fact]
     public void FormationIsSavedAndAppliedAllOrNothing()
     {
+        List<BattleUnit> plain = Log(0).m_init.Team1Units;
+        Assert.True(plain.TryApplyFormation(plain.GetFormation()));
         List<BattleUnit> units = Log(0).m_init.Team1Units;
-        BattleFormation saved = units.GetFormation();
-        Assert.Equal(new long[] { 11, 12 }, Array.ConvertAll(saved.formation, n => n.maidid));
+        units.Add(new BattleUnit { m_guid = 13, m_cardID = 7, m_attribute = (int)E_BattleUnitType.NPC, m_position = 3 });
+        units.Add(new BattleUnit { m_guid = 14, m_ownerID = 1, m_position = 4 });     // controlled
+        BattleFormation saved = Serializer.DeepClone(units.GetFormation());
+        Assert.Equal(new long[] { 11, 12, 7 }, Array.ConvertAll(saved.formation, n => n.maidid));
         saved.formation[0].pos = 2;
         saved.formation[1].pos = 1;
-        saved.pos = -1;     // no controlled slot
+        saved.pos = 5;
         Assert.True(units.TryApplyFormation(saved));
-        Assert.Equal(new[] { 2, 1 }, units.ConvertAll(u => u.m_position));
+        Assert.Equal(new[] { 2, 1, 3, 5 }, units.ConvertAll(u => u.m_position));
         saved.formation[1].maidid = 99;
         saved.formation[0].pos = 1;
         Assert.False(units.TryApplyFormation(saved));
-        Assert.Equal(new[] { 2, 1 }, units.ConvertAll(u => u.m_position));
+        Assert.Equal(new[] { 2, 1, 3, 5 }, units.ConvertAll(u => u.m_position));
     }
 
     [Fact]
@@ -78,5 +82,19 @@ public class BattleAndPlayerTests
         profile.vip = 99;
         Assert.Equal(10, profile.vipLv);
         Assert.Equal(40, profile.MaxAP);
+    }
+
+    [Fact]
+    public void CollectionKeepsEachMaidsHighestForm()
+    {
+        var profile = new ProfileInfo();
+        MaidConfigure first = new MaidConfigure { collectId = 1 }, second = new MaidConfigure { collectId = 2 };
+        profile.SetCollection(first, 1);
+        profile.SetCollection(first, 0);
+        Assert.True(profile.IsCollected(first, 1));
+        Assert.False(profile.IsCollected(first, 2));
+        profile.SetCollection(first, 3);
+        Assert.Equal(2u, profile.GetCollection(first));
+        Assert.False(profile.IsCollected(second, 0));
     }
 }

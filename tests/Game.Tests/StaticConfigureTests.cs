@@ -56,6 +56,16 @@ public class StaticConfigureTests : IDisposable
         Assert.ThrowsAny<Exception>(() => StaticConfigure.CreateByBytes(new byte[] { 0x20, 0x00 }));
     }
 
+    [Fact]
+    public void LateGrowthMirrorsEarlyUpToTheMax()
+    {
+        var late = new MaidConfigure { alcType = (int)E_MaidGrowth.Late, startALC = 20, maxALC = 130, maxLV = 10 };
+        var early = new MaidConfigure { alcType = (int)E_MaidGrowth.Early, startALC = 20, maxALC = 130, maxLV = 10 };
+        // 110 in 55 shares of 2: Early climbs 10, 9, ... 2 shares a level, Late 2, 3, ... 10; the max adds the last share.
+        Assert.Equal(new[] { 20, 40, 124, 130 }, new[] { 1, 2, 9, 10 }.Select(lv => early.GetCardAlchemyValue(lv)));
+        Assert.Equal(new[] { 20, 24, 108, 130 }, new[] { 1, 2, 9, 10 }.Select(lv => late.GetCardAlchemyValue(lv)));
+    }
+
     static void Reset()
     {
         typeof(StaticConfigure).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
