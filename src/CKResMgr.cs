@@ -490,7 +490,10 @@ public class CKResMgr : MonoSingleton<CKResMgr>
         if (ckres.m_willBeUnloaded)
         {
             ckres.m_willBeUnloaded = false;
-            Resources.UnloadAsset(ckres.m_obj);
+            if (!(ckres.m_obj is GameObject))
+            {
+                Resources.UnloadAsset(ckres.m_obj);
+            }
             ckres.m_obj = null;
             ckres.m_state = E_CKResState.UnloadedInBundle;
         }
@@ -532,6 +535,7 @@ public class CKResMgr : MonoSingleton<CKResMgr>
                 ckres.m_retry++;
             }
             ckres.m_obj = null;
+            ckres.m_willBeUnloaded = false;
             ckres.FireOnLoaded();
             yield break;
         }
@@ -592,7 +596,10 @@ public class CKResMgr : MonoSingleton<CKResMgr>
         if (ckres.m_willBeUnloaded)
         {
             ckres.m_willBeUnloaded = false;
-            Resources.UnloadAsset(ckres.m_obj);
+            if (!(ckres.m_obj is GameObject))
+            {
+                Resources.UnloadAsset(ckres.m_obj);
+            }
             ckres.m_obj = null;
             ckres.m_state = E_CKResState.UnloadedInBundle;
         }

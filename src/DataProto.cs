@@ -49,11 +49,11 @@ public class BundleMeta {
 	public static byte[] GetMD5HashFromFile(string fileName)
 	{
 		// FileMode.Open throws if the file does not exist.
-		System.IO.FileStream file=new System.IO.FileStream(fileName,System.IO.FileMode.Open);
-		System.Security.Cryptography.MD5 md5=new System.Security.Cryptography.MD5CryptoServiceProvider();
-		byte[] retVal=md5.ComputeHash(file);
-		file.Close();
-		return retVal;
+		using (System.IO.FileStream file=new System.IO.FileStream(fileName,System.IO.FileMode.Open))
+		using (System.Security.Cryptography.MD5 md5=new System.Security.Cryptography.MD5CryptoServiceProvider())
+		{
+			return md5.ComputeHash(file);
+		}
 	}
 
 	#endregion
