@@ -112,9 +112,8 @@ public class AssistBossDetail
 			return;
 		}
 		Singleton<PlayerInfoManager>.ins.AssistBossData.m_assistBossInfoList = SerializerExtension.FromJSonString<AssistBossInfoList>(data.ToString());
-		// Unlike AssistBossData, this path does not check bossInfo for null, so an empty list
-		// response throws here.
-		if (Singleton<PlayerInfoManager>.ins.AssistBossData.m_assistBossInfoList.bossInfo.Length > 1)
+		// A reply with no boss array leaves bossInfo null; the list then shows no rows.
+		if (Singleton<PlayerInfoManager>.ins.AssistBossData.m_assistBossInfoList.bossInfo != null && Singleton<PlayerInfoManager>.ins.AssistBossData.m_assistBossInfoList.bossInfo.Length > 1)
 		{
 			Singleton<PlayerInfoManager>.ins.AssistBossData.SwitchArr12(Singleton<PlayerInfoManager>.ins.AssistBossData.m_assistBossInfoList.bossInfo);
 		}

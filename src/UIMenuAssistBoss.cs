@@ -160,7 +160,7 @@ public class UIMenuAssistBoss : MenuRootController {
 		m_lblReliveTime = null;
 
 		m_tipsPoint.text = Singleton<PlayerInfoManager>.ins.LocalPlayer.profile.SP+"/"+StaticConfigure.ins.playerAttr.maxASP;
-        int count = m_assistBossData.m_assistBossInfoList.bossInfo.Length;
+        int count = null == m_assistBossData.m_assistBossInfoList.bossInfo ? 0 : m_assistBossData.m_assistBossInfoList.bossInfo.Length;
         m_listItems = new GameObject[count];
 
 		for (int i=0; i<count; ++i) {
@@ -512,15 +512,12 @@ public class UIMenuAssistBoss : MenuRootController {
 		// The list is reordered only when it has more than one entry, so a single-boss list is
 		// left as it is. The reorder has to run before RefreshList, which assumes the own boss
 		// sits at index 0.
-		if(Singleton<PlayerInfoManager>.ins.AssistBossData.m_assistBossInfoList.bossInfo.Length > 1){
+		if(null != m_assistBossData.m_assistBossInfoList.bossInfo && Singleton<PlayerInfoManager>.ins.AssistBossData.m_assistBossInfoList.bossInfo.Length > 1){
 			Singleton<PlayerInfoManager>.ins.AssistBossData.SwitchArr12(Singleton<PlayerInfoManager>.ins.AssistBossData.m_assistBossInfoList.bossInfo);
 		}
 
-		// The rows are rebuilt only when the server returned a boss array. A null array would make
-		// RefreshList fail when it reads the array's Length.
-		if(null != m_assistBossData.m_assistBossInfoList.bossInfo){
-			RefreshList();
-		}
+		// A reply with no boss array rebuilds the list with no rows.
+		RefreshList();
 	}
 
 	//Simple Button

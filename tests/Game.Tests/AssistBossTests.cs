@@ -32,6 +32,12 @@ public class AssistBossTests : IDisposable
         m_menu = (UIMenuAssistBoss)Singleton<MenuAssistBoss>.ins.Controller;
     }
 
+    // From now on the server's list replies carry no boss array.
+    private void NoBossArray()
+    {
+        m_server.Routes["area.socbossHandler.getSocBossList"] = (s, m) => { s.Push("onSocBossList", new server::SimpleJson.JsonObject()); return new server::SimpleJson.JsonObject(); };
+    }
+
     private string Run(params string[] commands)
     {
         foreach (string c in commands) Player.Run(c);
@@ -87,9 +93,12 @@ public class AssistBossTests : IDisposable
         m_me["SP"] = 3;
         Run("send MenuAssistBoss BtnCharge");
         Assert.True(m_menu.m_chargeOkPoint.activeSelf);
+        NoBossArray();
         Run("send MenuAssistBoss BtnOkPoint");
         Assert.Equal(0, m_me["SP"]);
         Assert.Equal(5000 - 3300, m_server.Players["bob"].Boss.Hp);
+        Assert.False(m_menu.m_objDetailABMgr.activeSelf);
+        Assert.True(m_menu.m_objListABMgr.activeSelf);
     }
 
     [Fact]
@@ -109,5 +118,11 @@ public class AssistBossTests : IDisposable
         Assert.Contains("m_lbText: Bring your boss back now for " + cost + " gold?", screen);
         Assert.Contains("lbl_bossNameLv: Frost Wyvern Lv.2", Run("send MenuMessageBox OnOK"));
         Assert.Equal(100 - cost, m_me["gold"]);
+
+        m_me.Boss.Hp = 1;
+        m_me["gold"] = 100;
+        Assert.Contains("lbl_reliveTime", Run("send MenuAssistBoss OnClickItem -1", "send MenuAssistBoss BtnAttack"));
+        NoBossArray();
+        Assert.DoesNotContain("lbl_reliveTime", Run("send MenuAssistBoss BtnRecallTimes", "send MenuMessageBox OnOK"));
     }
 }
