@@ -132,6 +132,19 @@ public class UIMenuStore : MenuRootController
 			ListObject = null;
 		}
 
+		// delete gold items a gold tab left
+		if (m_goldItemList != null)
+		{
+			for (int i = 0; i < m_goldItemList.Length; i ++)
+			{
+				if (m_goldItemList[i] != null)
+				{
+					DestroyImmediate(m_goldItemList[i]);
+				}
+			}
+			m_goldItemList = null;
+		}
+
 		
 		UINPCIcon512.SetTexture(PlayerImage, "npc_dealer_1");
 
@@ -195,6 +208,7 @@ public class UIMenuStore : MenuRootController
 		}
 		
 		LobbyIn = true;
+		m_currState = (byte)EMoneyState._props;
 
 		// reset drag panel pos
 		ItemPanel.ResetPosition();
@@ -388,7 +402,7 @@ public class UIMenuStore : MenuRootController
 		GoldCount.text = PlayerInfoManager.ins.LocalPlayer.profile.gold.ToString();
 
 		// Item settings
-		m_goldItemList = new GameObject[StaticConfigure.ins.itemsInPurcase.Length - 2];
+		m_goldItemList = new GameObject[StaticConfigure.ins.itemsInPurcase.Length];
 		for (int i = 0; i < m_goldItemList.Length; i ++)
 		{
 			// Packages 1101 and 1102 are never listed here. Their array slot stays null, which is
@@ -476,7 +490,7 @@ public class UIMenuStore : MenuRootController
 		GoldCount.text = PlayerInfoManager.ins.LocalPlayer.profile.gold.ToString();
 		
 		// Item settings
-		m_goldItemList = new GameObject[StaticConfigure.ins.itemsInPurcase.Length - 2];
+		m_goldItemList = new GameObject[StaticConfigure.ins.itemsInPurcase.Length];
 		for (int i = 0; i < m_goldItemList.Length; i ++)
 		{
 			if (StaticConfigure.ins.itemsInPurcase[i].id == 1101 || StaticConfigure.ins.itemsInPurcase[i].id == 1102){
@@ -688,7 +702,10 @@ public class UIMenuStore : MenuRootController
 		// make items for sold default
 		for (int i = 0; i < m_goldItemList.Length; i ++)
 		{
-			m_goldItemList[i].transform.FindChild("BuyMoney").gameObject.SetActive(false);
+			if (m_goldItemList[i] != null)
+			{
+				m_goldItemList[i].transform.FindChild("BuyMoney").gameObject.SetActive(false);
+			}
 			
 			ItemDesPanel.SetActive(false);
 			ItemName.text = Localization.instance.Get(string.Empty);
@@ -716,7 +733,10 @@ public class UIMenuStore : MenuRootController
 		// make items for sold default
 		for (int i = 0; i < m_goldItemList.Length; i ++)
 		{
-			m_goldItemList[i].transform.FindChild("BuyMoney").gameObject.SetActive(false);
+			if (m_goldItemList[i] != null)
+			{
+				m_goldItemList[i].transform.FindChild("BuyMoney").gameObject.SetActive(false);
+			}
 			
 			ItemDesPanel.SetActive(false);
 			ItemName.text = Localization.instance.Get(string.Empty);

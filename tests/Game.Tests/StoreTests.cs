@@ -140,6 +140,10 @@ public class StoreTests : IDisposable
         Assert.Contains("m_lbText: You have bought as many as your VIP level allows today.", GameRun.PlayerScreen());
         Player.Run("send MenuMessageBox OnOK");
         Assert.Contains("Desc: 100 Gold", GameRun.PlayerScreen());
+        MenuStore.ins.Show(null);
+        Assert.DoesNotContain("Desc: 100 Gold", GameRun.PlayerScreen());
+        Player.Run("send MenuStore OnBuyGold");
+        Assert.Contains("Desc: 100 Gold", GameRun.PlayerScreen());
     }
 
     [Fact]
@@ -169,9 +173,16 @@ public class StoreTests : IDisposable
     [Fact]
     public void RealMoneyOnlyWithMobageAndItsErrorsAnswered()
     {
+        // the packs never listed (1101, 1102) first and last
+        var packs = StaticConfigure.ins.itemsInPurcase;
+        StaticConfigure.ins.itemsInPurcase = new[] { packs[4], packs[0], packs[1], packs[2], packs[3], packs[5] };
         OpenStore();
         Player.Run("send MenuStore OnBuyGold");
         Player.Run("click 1");
+        string screen = GameRun.PlayerScreen();
+        StaticConfigure.ins.itemsInPurcase = packs;
+        Assert.Contains("Desc: 1000 Gold", screen);
+        Assert.Contains("Label: Buy\n", screen);
         Player.Run("click 1/BuyMoney");
         Player.Run("send MenuMessageBox OnOK");
         Assert.Contains("m_lbText: mobage close", GameRun.PlayerScreen());
