@@ -459,6 +459,7 @@ public class UIMenuAssistBoss : MenuRootController {
 
 	private void OnKillerInfoAB(SimpleJson.JsonObject data){
 		if(data.StandardErrorHandler()){
+			BtnRewardBack();
 			return;
 		}
 
@@ -466,8 +467,8 @@ public class UIMenuAssistBoss : MenuRootController {
 		// its name, level and maid picture without a null check.
 		m_killInfo = data.ToString().FromJSonString<FriendInfo>();
 
-		// The reward panel opens only on a successful reply. For a friend's killed boss,
-		// ClickItemFriend has already hidden the list, so an error leaves neither panel showing.
+		// The reward panel opens only on a successful reply; an error goes back to the list, which
+		// ClickItemFriend has already hidden for a friend's killed boss.
 		m_objRewardABMgr.SetActive(true);
 		m_currState = StateAB.Reward;
 
@@ -708,9 +709,9 @@ public class UIMenuAssistBoss : MenuRootController {
 	}
 
 	private void BtnGetOneReward(){
-		// A request is skipped when no boss is selected, or when the level is 0 and a reward was
-		// already claimed. m_isGetRewarded is reset each time the reward view is filled.
-		if(m_currPlayerId==0 || (m_currBossLv == 0 && m_isGetRewarded)){
+		// A request is skipped when no boss is selected, or when a reward was already claimed.
+		// m_isGetRewarded is reset each time the reward view is filled.
+		if(m_currPlayerId==0 || m_isGetRewarded){
 			return;
 		}
 
@@ -944,31 +945,30 @@ public class UIMenuAssistBoss : MenuRootController {
 
 	private int KillRewardNextLv(){
 		// The scan starts at index level-1 and compares each reward entry with the next one. It
-		// returns the first index whose kReward differs, or -1 at the last level or when no later
-		// entry differs. This assumes the reward table is ordered by level, starting at level 1.
+		// returns the level (id) of the first entry whose kReward differs, or -1 at the last level
+		// or when no later entry differs. This assumes the reward table is ordered by level,
+		// starting at level 1.
 		for(int i=m_currBossLv-1; (i+1)<StaticConfigure.ins.assistBossRewardConfigure.Length; ++i){
 			if(m_currBossLv == StaticConfigure.ins.assistBossRewardConfigure.Length){
 				return -1;
 			}
 
 			if(StaticConfigure.ins.assistBossRewardConfigure[i+1].kReward!= StaticConfigure.ins.assistBossRewardConfigure[i].kReward){
-				return i+1;
+				return StaticConfigure.ins.assistBossRewardConfigure[i+1].id;
 			}
 		}
 		return -1;
 	}
 
 	private int InRewardNextLv(){
-		// This uses the same scan as KillRewardNextLv but compares pReward. When a later change is
-		// found, it returns the current level plus one rather than the index where the change
-		// happened.
+		// This uses the same scan as KillRewardNextLv but compares pReward.
 		for(int i=m_currBossLv-1; (i+1)<StaticConfigure.ins.assistBossRewardConfigure.Length; ++i){
 			if(m_currBossLv == StaticConfigure.ins.assistBossRewardConfigure.Length){
 				return -1;
 			}
 			
 			if(StaticConfigure.ins.assistBossRewardConfigure[i+1].pReward!= StaticConfigure.ins.assistBossRewardConfigure[i].pReward){
-				return m_currBossLv+1;
+				return StaticConfigure.ins.assistBossRewardConfigure[i+1].id;
 			}
 		}
 		return -1;

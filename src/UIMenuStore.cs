@@ -959,9 +959,11 @@ public class UIMenuStore : MenuRootController
 			}
             ItemInfo item = PlayerInfoManager.ins.LocalPlayer.items.Find(x => x.configid == StaticConfigure.ins.Shops[SelectID].ItemId);
             if (item != null){
-                // Checks that room for ten fits under the carry limit. For example, a limit of 99
-                // requires fewer than 90 owned. A CarryLimit of zero or less means no limit.
-                if (item.amount < item.CachedConf.CarryLimit - 9 || item.CachedConf.CarryLimit <= 0){
+                // Checks that room for the amount sent fits under the carry limit. For example, ten
+                // under a limit of 99 requires at most 89 owned. A CarryLimit of zero or less means
+                // no limit.
+                int buyCount = StaticConfigure.ins.Shops[SelectID].buyLimit == 1 ? m_buyMoreCount : 10;
+                if (item.amount + buyCount <= item.CachedConf.CarryLimit || item.CachedConf.CarryLimit <= 0){
                     SimpleJson.JsonObject obj_ = new SimpleJson.JsonObject();
                     obj_.Add("goodsid", StaticConfigure.ins.Shops[SelectID].id);
                     // The amount sent matches the gold check above: the remaining daily count for
@@ -1074,16 +1076,16 @@ public class UIMenuStore : MenuRootController
 
 	private void SetItemShowPos(int id_){
 		// all items fit in the view, no scrolling needed.
-		if (StaticConfigure.ins.Shops.Length < ItemPanel.transform.GetComponent<UIPanel>().clipRange.z / ItemGrid.cellHeight){
+		if (StaticConfigure.ins.Shops.Length <= ItemPanel.transform.GetComponent<UIPanel>().clipRange.z / ItemGrid.cellHeight){
 			return;
 		}
 
 		for (int i = 0; i < StaticConfigure.ins.Shops.Length; i ++){
 			if (StaticConfigure.ins.Shops[i].ItemId == id_){
-				// The scroll value is the item's row divided by the visible rows. For example, row
-				// 2 with 4 visible rows gives 0.5. Only the first shop entry with this item id is
-				// used.
-				shopScrollBar.scrollValue = (i/(float)(ItemPanel.transform.GetComponent<UIPanel>().clipRange.z / ItemGrid.cellHeight));
+				// The scroll value is the item's row divided by the rows that scroll out of view. For
+				// example, row 2 of 10 with 6 visible rows gives 0.5. Only the first shop entry with
+				// this item id is used.
+				shopScrollBar.scrollValue = (i/(float)(StaticConfigure.ins.Shops.Length - ItemPanel.transform.GetComponent<UIPanel>().clipRange.z / ItemGrid.cellHeight));
 				return;
 			}
 		}
