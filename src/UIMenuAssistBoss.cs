@@ -160,7 +160,7 @@ public class UIMenuAssistBoss : MenuRootController {
 		m_lblReliveTime = null;
 
 		m_tipsPoint.text = Singleton<PlayerInfoManager>.ins.LocalPlayer.profile.SP+"/"+StaticConfigure.ins.playerAttr.maxASP;
-        int count = m_assistBossData.m_assistBossInfoList.bossInfo.Length;
+        int count = null == m_assistBossData.m_assistBossInfoList.bossInfo ? 0 : m_assistBossData.m_assistBossInfoList.bossInfo.Length;
         m_listItems = new GameObject[count];
 
 		for (int i=0; i<count; ++i) {
@@ -459,6 +459,7 @@ public class UIMenuAssistBoss : MenuRootController {
 
 	private void OnKillerInfoAB(SimpleJson.JsonObject data){
 		if(data.StandardErrorHandler()){
+			BtnRewardBack();
 			return;
 		}
 
@@ -466,8 +467,8 @@ public class UIMenuAssistBoss : MenuRootController {
 		// its name, level and maid picture without a null check.
 		m_killInfo = data.ToString().FromJSonString<FriendInfo>();
 
-		// The reward panel opens only on a successful reply. For a friend's killed boss,
-		// ClickItemFriend has already hidden the list, so an error leaves neither panel showing.
+		// The reward panel opens only on a successful reply; an error goes back to the list, which
+		// ClickItemFriend has already hidden for a friend's killed boss.
 		m_objRewardABMgr.SetActive(true);
 		m_currState = StateAB.Reward;
 
@@ -512,15 +513,12 @@ public class UIMenuAssistBoss : MenuRootController {
 		// The list is reordered only when it has more than one entry, so a single-boss list is
 		// left as it is. The reorder has to run before RefreshList, which assumes the own boss
 		// sits at index 0.
-		if(Singleton<PlayerInfoManager>.ins.AssistBossData.m_assistBossInfoList.bossInfo.Length > 1){
+		if(null != m_assistBossData.m_assistBossInfoList.bossInfo && Singleton<PlayerInfoManager>.ins.AssistBossData.m_assistBossInfoList.bossInfo.Length > 1){
 			Singleton<PlayerInfoManager>.ins.AssistBossData.SwitchArr12(Singleton<PlayerInfoManager>.ins.AssistBossData.m_assistBossInfoList.bossInfo);
 		}
 
-		// The rows are rebuilt only when the server returned a boss array. A null array would make
-		// RefreshList fail when it reads the array's Length.
-		if(null != m_assistBossData.m_assistBossInfoList.bossInfo){
-			RefreshList();
-		}
+		// A reply with no boss array rebuilds the list with no rows.
+		RefreshList();
 	}
 
 	//Simple Button
@@ -711,9 +709,9 @@ public class UIMenuAssistBoss : MenuRootController {
 	}
 
 	private void BtnGetOneReward(){
-		// A request is skipped when no boss is selected, or when the level is 0 and a reward was
-		// already claimed. m_isGetRewarded is reset each time the reward view is filled.
-		if(m_currPlayerId==0 || (m_currBossLv == 0 && m_isGetRewarded)){
+		// A request is skipped when no boss is selected, or when a reward was already claimed.
+		// m_isGetRewarded is reset each time the reward view is filled.
+		if(m_currPlayerId==0 || m_isGetRewarded){
 			return;
 		}
 
@@ -947,31 +945,30 @@ public class UIMenuAssistBoss : MenuRootController {
 
 	private int KillRewardNextLv(){
 		// The scan starts at index level-1 and compares each reward entry with the next one. It
-		// returns the first index whose kReward differs, or -1 at the last level or when no later
-		// entry differs. This assumes the reward table is ordered by level, starting at level 1.
+		// returns the level (id) of the first entry whose kReward differs, or -1 at the last level
+		// or when no later entry differs. This assumes the reward table is ordered by level,
+		// starting at level 1.
 		for(int i=m_currBossLv-1; (i+1)<StaticConfigure.ins.assistBossRewardConfigure.Length; ++i){
 			if(m_currBossLv == StaticConfigure.ins.assistBossRewardConfigure.Length){
 				return -1;
 			}
 
 			if(StaticConfigure.ins.assistBossRewardConfigure[i+1].kReward!= StaticConfigure.ins.assistBossRewardConfigure[i].kReward){
-				return i+1;
+				return StaticConfigure.ins.assistBossRewardConfigure[i+1].id;
 			}
 		}
 		return -1;
 	}
 
 	private int InRewardNextLv(){
-		// This uses the same scan as KillRewardNextLv but compares pReward. When a later change is
-		// found, it returns the current level plus one rather than the index where the change
-		// happened.
+		// This uses the same scan as KillRewardNextLv but compares pReward.
 		for(int i=m_currBossLv-1; (i+1)<StaticConfigure.ins.assistBossRewardConfigure.Length; ++i){
 			if(m_currBossLv == StaticConfigure.ins.assistBossRewardConfigure.Length){
 				return -1;
 			}
 			
 			if(StaticConfigure.ins.assistBossRewardConfigure[i+1].pReward!= StaticConfigure.ins.assistBossRewardConfigure[i].pReward){
-				return m_currBossLv+1;
+				return StaticConfigure.ins.assistBossRewardConfigure[i+1].id;
 			}
 		}
 		return -1;

@@ -132,6 +132,19 @@ public class UIMenuStore : MenuRootController
 			ListObject = null;
 		}
 
+		// delete gold items a gold tab left
+		if (m_goldItemList != null)
+		{
+			for (int i = 0; i < m_goldItemList.Length; i ++)
+			{
+				if (m_goldItemList[i] != null)
+				{
+					DestroyImmediate(m_goldItemList[i]);
+				}
+			}
+			m_goldItemList = null;
+		}
+
 		
 		UINPCIcon512.SetTexture(PlayerImage, "npc_dealer_1");
 
@@ -195,6 +208,7 @@ public class UIMenuStore : MenuRootController
 		}
 		
 		LobbyIn = true;
+		m_currState = (byte)EMoneyState._props;
 
 		// reset drag panel pos
 		ItemPanel.ResetPosition();
@@ -388,7 +402,7 @@ public class UIMenuStore : MenuRootController
 		GoldCount.text = PlayerInfoManager.ins.LocalPlayer.profile.gold.ToString();
 
 		// Item settings
-		m_goldItemList = new GameObject[StaticConfigure.ins.itemsInPurcase.Length - 2];
+		m_goldItemList = new GameObject[StaticConfigure.ins.itemsInPurcase.Length];
 		for (int i = 0; i < m_goldItemList.Length; i ++)
 		{
 			// Packages 1101 and 1102 are never listed here. Their array slot stays null, which is
@@ -476,7 +490,7 @@ public class UIMenuStore : MenuRootController
 		GoldCount.text = PlayerInfoManager.ins.LocalPlayer.profile.gold.ToString();
 		
 		// Item settings
-		m_goldItemList = new GameObject[StaticConfigure.ins.itemsInPurcase.Length - 2];
+		m_goldItemList = new GameObject[StaticConfigure.ins.itemsInPurcase.Length];
 		for (int i = 0; i < m_goldItemList.Length; i ++)
 		{
 			if (StaticConfigure.ins.itemsInPurcase[i].id == 1101 || StaticConfigure.ins.itemsInPurcase[i].id == 1102){
@@ -688,7 +702,10 @@ public class UIMenuStore : MenuRootController
 		// make items for sold default
 		for (int i = 0; i < m_goldItemList.Length; i ++)
 		{
-			m_goldItemList[i].transform.FindChild("BuyMoney").gameObject.SetActive(false);
+			if (m_goldItemList[i] != null)
+			{
+				m_goldItemList[i].transform.FindChild("BuyMoney").gameObject.SetActive(false);
+			}
 			
 			ItemDesPanel.SetActive(false);
 			ItemName.text = Localization.instance.Get(string.Empty);
@@ -716,7 +733,10 @@ public class UIMenuStore : MenuRootController
 		// make items for sold default
 		for (int i = 0; i < m_goldItemList.Length; i ++)
 		{
-			m_goldItemList[i].transform.FindChild("BuyMoney").gameObject.SetActive(false);
+			if (m_goldItemList[i] != null)
+			{
+				m_goldItemList[i].transform.FindChild("BuyMoney").gameObject.SetActive(false);
+			}
 			
 			ItemDesPanel.SetActive(false);
 			ItemName.text = Localization.instance.Get(string.Empty);
@@ -939,9 +959,11 @@ public class UIMenuStore : MenuRootController
 			}
             ItemInfo item = PlayerInfoManager.ins.LocalPlayer.items.Find(x => x.configid == StaticConfigure.ins.Shops[SelectID].ItemId);
             if (item != null){
-                // Checks that room for ten fits under the carry limit. For example, a limit of 99
-                // requires fewer than 90 owned. A CarryLimit of zero or less means no limit.
-                if (item.amount < item.CachedConf.CarryLimit - 9 || item.CachedConf.CarryLimit <= 0){
+                // Checks that room for the amount sent fits under the carry limit. For example, ten
+                // under a limit of 99 requires at most 89 owned. A CarryLimit of zero or less means
+                // no limit.
+                int buyCount = StaticConfigure.ins.Shops[SelectID].buyLimit == 1 ? m_buyMoreCount : 10;
+                if (item.amount + buyCount <= item.CachedConf.CarryLimit || item.CachedConf.CarryLimit <= 0){
                     SimpleJson.JsonObject obj_ = new SimpleJson.JsonObject();
                     obj_.Add("goodsid", StaticConfigure.ins.Shops[SelectID].id);
                     // The amount sent matches the gold check above: the remaining daily count for
@@ -1054,16 +1076,16 @@ public class UIMenuStore : MenuRootController
 
 	private void SetItemShowPos(int id_){
 		// all items fit in the view, no scrolling needed.
-		if (StaticConfigure.ins.Shops.Length < ItemPanel.transform.GetComponent<UIPanel>().clipRange.z / ItemGrid.cellHeight){
+		if (StaticConfigure.ins.Shops.Length <= ItemPanel.transform.GetComponent<UIPanel>().clipRange.z / ItemGrid.cellHeight){
 			return;
 		}
 
 		for (int i = 0; i < StaticConfigure.ins.Shops.Length; i ++){
 			if (StaticConfigure.ins.Shops[i].ItemId == id_){
-				// The scroll value is the item's row divided by the visible rows. For example, row
-				// 2 with 4 visible rows gives 0.5. Only the first shop entry with this item id is
-				// used.
-				shopScrollBar.scrollValue = (i/(float)(ItemPanel.transform.GetComponent<UIPanel>().clipRange.z / ItemGrid.cellHeight));
+				// The scroll value is the item's row divided by the rows that scroll out of view. For
+				// example, row 2 of 10 with 6 visible rows gives 0.5. Only the first shop entry with
+				// this item id is used.
+				shopScrollBar.scrollValue = (i/(float)(StaticConfigure.ins.Shops.Length - ItemPanel.transform.GetComponent<UIPanel>().clipRange.z / ItemGrid.cellHeight));
 				return;
 			}
 		}
