@@ -351,6 +351,8 @@ public class MobageClient : MonoBehaviour
 
   public void StartConnect(System.Action onConnectEnd)
   {
+    // The waiters of an earlier attempt that failed or stalled would run again on this one's success.
+    StopAllCoroutines();
     m_connectFlag = false;
     m_RequestTemporaryCredentialCompleteFlag = false;
     m_authSuccessFlag = false;

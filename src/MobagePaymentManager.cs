@@ -117,7 +117,7 @@ public class RequestTokenCredentialResp
 			if(m_serverList == null)
 			{
 				// The string is decoded only while the cache is empty, so later reads return the
-				// same array instance.
+				// same array instance until a new list is assigned.
 				m_serverList = serverlist.FromJSonString<ServerInfo[]>();
 			}
 			
@@ -125,8 +125,10 @@ public class RequestTokenCredentialResp
 		}
 		set
 		{
-			// Only the JSON string is rewritten here, and the cached array is left as it was.
+			// The JSON string is rewritten and the cached array dropped, so the next read decodes
+			// the new list.
 			serverlist = value.ToJSonString<ServerInfo[]>();
+			m_serverList = null;
 		}
 	}
 	

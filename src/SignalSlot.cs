@@ -23,11 +23,12 @@ public class SignalSlot : Singleton<SignalSlot>
 
         public void Fire(object obj)
         {
-            // Index-based loop so an entry can be removed mid-pass; each removal is followed by
-            // i-- so the next entry is not skipped.
-            for (int i = 0; i < m_objectHandlerList.Count; ++i)
+            // Loops over a copy, as a handler may unregister itself or another one while the slot
+            // fires; a handler unregistered before its turn is not called.
+            foreach (ObjEvtHandler evth in m_objectHandlerList.ToArray())
             {
-                ObjEvtHandler evth = m_objectHandlerList[i];
+                if (!m_objectHandlerList.Contains(evth))
+                    continue;
 
                 if (evth != null && evth.m_objectHandler != null)
                 {
@@ -37,16 +38,14 @@ public class SignalSlot : Singleton<SignalSlot>
                     // one Fire.
                     if (evth.m_isOneShot)
                     {
-                        m_objectHandlerList.RemoveAt(i);
-                        i--;
+                        m_objectHandlerList.Remove(evth);
                     }
                 }
                 else
                 {
                     // Null entries or entries with no delegate are pruned the first time the slot
                     // fires.
-                    m_objectHandlerList.RemoveAt(i);
-                    i--;
+                    m_objectHandlerList.Remove(evth);
                 }
             }
         }

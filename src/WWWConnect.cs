@@ -365,25 +365,32 @@ public class WWWConnect : MonoSingleton<WWWConnect>
         private void OnAck(JsonObject data)
         {
             Debug.Log("<<<Ack: " + data.ToString());
-            m_ack = true;
-            m_ackData = data;
-
             // The request is done only when both the ack and the response signal have arrived, in
-            // either order. OnAck and OnResp each check the other's flag.
-            if (m_resp)
+            // either order. OnAck (network thread) and OnResp each check the other's flag under one
+            // lock, so the later of the two always sees the first.
+            lock (this)
             {
-                m_state = E_State.Done;
+                m_ack = true;
+                m_ackData = data;
+
+                if (m_resp)
+                {
+                    m_state = E_State.Done;
+                }
             }
         }
 
         private void OnResp(object obj)
         {
-            m_resp = true;
-            m_respData = obj as JsonObject;
-
-            if (m_ack)
+            lock (this)
             {
-                m_state = E_State.Done;
+                m_resp = true;
+                m_respData = obj as JsonObject;
+
+                if (m_ack)
+                {
+                    m_state = E_State.Done;
+                }
             }
         }
 
@@ -697,9 +704,8 @@ public class WWWConnect : MonoSingleton<WWWConnect>
 			int timeoffset;
 			try
 			{
-                // All four fields must read, or the attempt fails as a whole. host is written
-                // first, so a failure partway leaves host set and the next attempt skips the
-                // gateway.
+                // All four fields must read, or the attempt fails as a whole, and host is cleared
+                // again so the next attempt asks the gateway.
                 host = (string)result.data["host"];
                 port = Convert.ToInt32(result.data["port"]);
                 timeoffset = Convert.ToInt32(result.data["timeoffset"]);
@@ -708,6 +714,7 @@ public class WWWConnect : MonoSingleton<WWWConnect>
 			catch (Exception ex)
 			{
                 Debug.LogWarning(ex.ToString());
+                host = string.Empty;
                 Singleton<MenuConnecting>.ins.Hide();
                 if (onFail != null)
                 {
@@ -758,7 +765,7 @@ public class WWWConnect : MonoSingleton<WWWConnect>
 		//出错
 		if (result.data == null || result.data.IsError())
 		{
-			Debug.LogWarning("Error: " + result.data.ToString());
+			Debug.LogWarning("Error: " + result.data);
 
             Singleton<MenuConnecting>.ins.Hide();
             if (onFail != null)
@@ -854,7 +861,8 @@ public class WWWConnect : MonoSingleton<WWWConnect>
             Action<JsonObject> onlogin = (x) =>
             {
                 isdone = true;
-                result = 1;
+                // The player info request gives null on a timeout and the ack on an error.
+                result = x == null || x.IsError() ? 3 : 1;
             };
             Action<JsonObject> onregister = (x) =>
             {
@@ -967,7 +975,8 @@ public class WWWConnect : MonoSingleton<WWWConnect>
 					discard = false;
 					if (callback != null)
 					{
-						m_callbackQueue.Enqueue(new ActionDataPair(callback, data));
+						lock (m_callbackQueue)
+							m_callbackQueue.Enqueue(new ActionDataPair(callback, data));
 					}
 				}
 			}
@@ -992,7 +1001,9 @@ public class WWWConnect : MonoSingleton<WWWConnect>
 		// handler still gets the data.
 		while (m_callbackQueue.Count > 0)
 		{
-			ActionDataPair pair = MonoSingleton<WWWConnect>.ins.m_callbackQueue.Dequeue();
+			ActionDataPair pair;
+			lock (m_callbackQueue)
+				pair = MonoSingleton<WWWConnect>.ins.m_callbackQueue.Dequeue();
 			if (pair != null && pair.m_action != null)
 			{
 				if (pair.m_data != null)
@@ -1107,14 +1118,14 @@ public class WWWConnect : MonoSingleton<WWWConnect>
 
         str_sign = REG_URL_ENCODING.Replace(str_sign, delegate(Match m) { return m.Value.ToUpperInvariant(); });
 
-        string param_sign = "sign=" + HmacSha1Sign(str_sign, DMPKey);
+        string param_sign = "sign=" + WWW.EscapeURL(HmacSha1Sign(str_sign, DMPKey));
 
         string[] str_all_params = { str_timestamp, param_app_id, param_app_ver, param_client, param_mbgid, param_nonce, param_time, param_sign };
 
         string str_request_params = String.Join("&", str_all_params);
 
-        // The query values are sent unescaped. The sign is raw Base64 and can contain '+', '/' or
-        // '='.
+        // The other query values are plain; the sign is Base64 and its '+', '/' and '=' are
+        // escaped, so the server reads it back as it was made.
         string url = "http://" + DMPHost + DMPPath + "?" + str_request_params;
         Debug.Log("GetDMPUrl URL = " + url);
         return url;

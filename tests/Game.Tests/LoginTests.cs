@@ -1,6 +1,8 @@
 extern alias server;
 using System;
+using System.Text.RegularExpressions;
 using System.Threading;
+using System.Web;
 using SimpleJson;
 using UnityEngine;
 using Xunit;
@@ -43,6 +45,11 @@ public class LoginTests
             run.Send("send MenuCommonTip OnOK");
             run.PlayOpeningBattle().WaitFor("Enter game state GS_Lobby");
             run.Shows("m_lbPlayerName: Bobby");
+            // each analytics POST's signature reads back, form-decoded, as the 20 bytes it was made of
+            MatchCollection urls = Regex.Matches(run.Output, @"GetDMPUrl URL = (\S+)");
+            Assert.NotEmpty(urls);
+            foreach (Match url in urls)
+                Assert.Equal(20, Convert.FromBase64String(HttpUtility.ParseQueryString(new Uri(url.Groups[1].Value).Query)["sign"]).Length);
             Assert.Equal("Bobby", run.Server.Players["bob"].Profile["name"]);
             // a later login of the made role is a known player's: the announcement first
             run.Send("quit").Start().LogIn("bob").CloseAnnouncement();
@@ -88,10 +95,24 @@ public class LoginTests
         using (var run = new GameRun())
         {
             run.Server.AddPlayer("10001", "1234");
+            // the first temporary token is refused; the second try's steps then run once each
+            var temp = run.Server.Routes["auth.mobageHandler.requestTempToken"];
+            run.Server.Routes["auth.mobageHandler.requestTempToken"] = (s, m) =>
+            {
+                run.Server.Routes["auth.mobageHandler.requestTempToken"] = temp;
+                return server::GameServer.Server.Error(500);
+            };
             run.Start("MOBAGE=1", "MOBAGE_USER=10001");
             run.Send("frames 10");
             run.Send("send MenuLogin OnBGClicked");
+            run.Shows("m_lbText: The connection has ended.");
+            run.Send("send MenuMessageBox OnOK");
+            // the request's time limit then ends the try
+            run.Shows("m_lbText: Mobage sign-in failed.");
+            run.Send("send MenuMessageBox OnOK");
+            run.Send("send MenuLogin OnBGClicked");
             run.WaitFor("after FromJsonString");
+            Assert.Single(Regex.Matches(run.Output, "CALL >>> RequestTokenCredential"));
             Assert.Single(run.Server.AccessTokens);
             run.Shows("m_lbServerName: Local");
             run.Send("send MenuLogin OnLogin");

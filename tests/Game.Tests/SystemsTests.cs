@@ -38,7 +38,14 @@ public class SystemsTests
         slot.Unregister(E_SignalType.OnPlayer, c);
         slot.Fire(E_SignalType.OnPlayer, 3);
         slot.Fire(E_SignalType.OnPlayerChange, 4);
-        Assert.Equal(new[] { "a1", "b1", "c1", "a2", "c2", "a3" }, log);
+        // a handler that unregisters itself while the slot fires: the next one still runs
+        Action<object> d = null;
+        d = o => { log.Add("d" + o); slot.Unregister(E_SignalType.OnPlayerChange, d); };
+        slot.Register(E_SignalType.OnPlayerChange, d, false);
+        slot.Register(E_SignalType.OnPlayerChange, c, false);
+        slot.Fire(E_SignalType.OnPlayerChange, 5);
+        slot.Fire(E_SignalType.OnPlayerChange, 6);
+        Assert.Equal(new[] { "a1", "b1", "c1", "a2", "c2", "a3", "d5", "c5", "c6" }, log);
     }
 
     [Fact]
