@@ -59,8 +59,8 @@ public class AnimatedTexture : MonoBehaviour {
 		}
 		
 		Vector2 size = new Vector2(1.0f / m_colCount,1.0f / m_rowCount);
-		// V is measured from the top of the sheet, so row 0 offsets by 1.0.
-		Vector2 offset = new Vector2((m_curIndex % m_colCount) * size.x, 1.0f - (m_curIndex/m_colCount) * size.y);
+		// V is measured from the bottom of the sheet, so row 0, the top row, offsets by 1.0 less one row.
+		Vector2 offset = new Vector2((m_curIndex % m_colCount) * size.x, 1.0f - (m_curIndex/m_colCount + 1) * size.y);
 		renderer.material.SetTextureOffset ("_MainTex", offset );
 	}
 

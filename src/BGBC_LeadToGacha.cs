@@ -26,7 +26,7 @@ public class BGBC_LeadToGacha : TutorialInClient
         }
 
         // ◆step2.提示点击左上角【抽卡按钮】
-        tuCommand = MonoSingleton<TutorialLib>.ins.Find("ep5_1");
+        tuCommand = MonoSingleton<TutorialLib>.ins.Find("ep5_2");
         Singleton<MenuCommonTutorial>.ins.Show(tuCommand, () =>
         {
             Singleton<MenuCommonTutorial>.ins.Unload();

@@ -142,10 +142,12 @@ public class CKDebug : MonoBehaviour
             totalHeight += h;
         }
         
-        // Shifts the stack down by the height added since the last call, scaled by the remaining
+        // Shifts the stack down by the height added since the scroll began, scaled by the remaining
         // scroll fraction. For example, 0.15 of 0.3 seconds with 40 new pixels gives 20 pixels.
         Rect r = new Rect(2f, Screen.height - 2f - totalHeight+ m_lastTime / m_scrollTime * (totalHeight - m_lastHight) - 20f, w, 20f);
-        m_lastHight = totalHeight;
+        if(m_lastTime <= 0) {
+            m_lastHight = totalHeight;
+        }
 
         
         Color lastColor = GUI.color;

@@ -247,11 +247,12 @@ public class MenuManager : MonoSingleton<MenuManager>
     /// </summary>
     public void ShowMenu( Transform menuTrans, bool isModal, E_ModalLayer layer )
     {
-        // Modal menus are appended again here. Showing one that is still registered adds a
-        // duplicate entry.
+        // Modal menus are appended again here; one still registered is taken out first, so it
+        // is listed once, on top.
         menuTrans.gameObject.SetActive(true);
 
         if( isModal ) {
+            RemoveModalMenu(menuTrans);
             AddModalMenu(menuTrans, (int)layer);
 
             // Child panels are re-enabled so a menu hidden earlier draws again.

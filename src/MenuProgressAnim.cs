@@ -13,12 +13,12 @@ public class MenuProgressAnim : MenuBase<MenuProgressAnim>
 
     public void Play(int id, Action onEnd = null, bool canSkip = true)
     {
+        // m_onEnd is set before Play starts, so an animation that ends inside Play runs this
+        // callback.
+        this.m_onEnd = onEnd;
         this.Show(true);
         this.m_menuCtrl = base.Controller as UIMenuProgressAnim;
         this.m_menuCtrl.Initiate(id, canSkip);
         this.m_menuCtrl.Play();
-        // m_onEnd is set after Play starts; an animation that ends inside Play would see the
-        // previous callback.
-        this.m_onEnd = onEnd;
     }
 }

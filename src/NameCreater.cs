@@ -90,10 +90,6 @@ public class NameCreater : BasePanelController
 	{
 		Debug.Log("OnSubmit");
 
-		// The player name is stored before trimming and truncation, so it may still hold outer
-		// spaces or more than eight characters.
-		SingletonProvider<Global>.Instance.mPlayer.name = mLabelNameInput.text;
-
 		string tmp = LabelNameInput.text;
 		int beginKey = -1;
 		int endKey = -1;
@@ -143,6 +139,7 @@ public class NameCreater : BasePanelController
 		}
 		
 		m_input.text = tmp;
+		SingletonProvider<Global>.Instance.mPlayer.name = tmp;
 	}
 	
 	/// <summary>

@@ -29,9 +29,9 @@ public class SingleFormulaController : BasePanelController
         string atlasName = mFormulaInfo.AtlasName;
 
         // The atlas prefab is looked up by the recipe's AtlasName under Resources/Atlases; if it
-        // is missing, goAtlas is null and GetComponent throws before the null check.
+        // is missing, mAtlas stays null and the error is logged.
         GameObject goAtlas = Resources.Load("Atlases/" + atlasName, typeof(GameObject)) as GameObject;
-        mAtlas = goAtlas.GetComponent<UIAtlas>();
+        mAtlas = goAtlas != null ? goAtlas.GetComponent<UIAtlas>() : null;
         if(mAtlas == null)
         {
             Debug.LogError("load atlas error");

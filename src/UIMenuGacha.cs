@@ -79,8 +79,9 @@ public class UIMenuGacha : MenuRootController
                 Singleton<CKResCache>.ins.LoadDynUI(conf.prefabName, delegate(CKResMgr.CKRes res)
                 {
                     // The load is asynchronous. A failed load leaves the previous children in
-                    // place, because clearing happens only after a prefab is in hand.
-                    if (res.m_obj == null) return;
+                    // place, because clearing happens only after a prefab is in hand; a load for
+                    // a page left meanwhile is dropped.
+                    if (res.m_obj == null || m_currentSelectPanel != value) return;
                     GameObject prefab = res.m_obj as GameObject;
                     MonoUtil.SetChildCount(m_dynUIRoot, null, 0);
                     MonoUtil.CreatePrefab(prefab, conf.prefabName, m_dynUIRoot);

@@ -39,8 +39,9 @@ public class UIMenuInputBox : MenuRootController
             {
                 result = result.Substring( 0, m_maxChars );
             }
-            m_onClick( result );
+            Action<string> onClick = m_onClick;
             m_onClick = null;
+            onClick( result );
         }
     }
 }

@@ -21,11 +21,13 @@ public class UIMenuLOMO : MenuRootController
     /// </summary>
     public void FadeIn( Action onFadeIn )
     {
-        // While a fade runs, only the callback is replaced.
+        // While a fade-in runs, only the callback is replaced; a fade-out is cut short by the
+        // fade-in, whose tween takes its place.
         m_onFadeIn = onFadeIn;
 
-        if( !m_isFadingIn && !m_isFadingOut ) {
+        if( !m_isFadingIn ) {
             m_isFadingIn = true;
+            m_isFadingOut = false;
 
             m_texLOMO.color = Singleton<MenuLOMO>.ins.m_color;
             m_texLOMO.alpha = 0.0f;

@@ -29,7 +29,8 @@ public class UIMenuProgressAnim : MenuRootController
         this.m_canSkip = canSkip;
         // Prefab path is built from the id, e.g. id 3 gives "Prefabs/ProgressAnim/ProgressAnim3".
         this.mAnimPrefab = (Resources.Load("Prefabs/ProgressAnim/ProgressAnim" + id) as GameObject);
-        // On a load failure only an error box and a log follow; mAnimPrefab stays null for Play.
+        // On a load failure an error box and a log follow; mAnimPrefab stays null, and Play ends
+        // at once.
         if (this.mAnimPrefab == null)
         {
             string text = "load animation prefab error";
@@ -40,6 +41,11 @@ public class UIMenuProgressAnim : MenuRootController
 
     public void Play()
     {
+        if (this.mAnimPrefab == null)
+        {
+            this.OnAnimEnd();
+            return;
+        }
         GameObject gameObject = UnityEngine.Object.Instantiate(this.mAnimPrefab) as GameObject;
         Transform transform = gameObject.transform;
         transform.parent = this.mCachedTrans;

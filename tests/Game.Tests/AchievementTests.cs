@@ -17,7 +17,7 @@ public class AchievementRunTests
             run.LogIn("alice").CloseAnnouncement();
             run.Send("send MenuLobby OnLoginReward").Shows("MainTitle: Daily Rewards", "LabelTitle: Month Card Bonus",
                 "LabelRewardDescrtion: 50 Gold, 10 AP", "ButtonLabel: Claim");
-            run.Send("click " + AchievementTests.Slot + "1/ButtonTigger").Shows("m_lbText: Reward claimed.", "LabelTitle: Month Card Bonus",
+            run.Send("click " + AchievementTests.Slot + "001/ButtonTigger").Shows("m_lbText: Reward claimed.", "LabelTitle: Month Card Bonus",
                 "ItemTriggerSubTitle: Claimed", "m_lbGold: 150", "m_lbAPCurrent: 30");
             lock (run.Server.Players) Assert.Equal(150, alice["gold"]);
             run.Send("send MenuMessageBox OnOK");
@@ -63,7 +63,7 @@ public class AchievementTests : IDisposable
     // Claims the row in the slot through its button.
     private static string Claim(int slot)
     {
-        Player.Run("click " + Slot + slot + "/ButtonTigger");
+        Player.Run("click " + Slot + slot.ToString("D3") + "/ButtonTigger");
         GameRun.Until(() => MenuMessageBox.ins.IsShown && !MenuConnecting.ins.IsShown);
         string screen = Player.Run("screen");
         Player.Run("send MenuMessageBox OnOK");
@@ -77,7 +77,7 @@ public class AchievementTests : IDisposable
         Open();
         Claim(1);
         GameRun.Until(() => !MenuConnecting.ins.IsShown);
-        Assert.Contains("no object", Player.Run("click " + Slot + "1/ButtonTigger"));
+        Assert.Contains("no object", Player.Run("click " + Slot + "001/ButtonTigger"));
     }
 
     // Only shown rows are listed, one level row at a time: the next once it is claimed, then the "all done" row.
@@ -108,7 +108,7 @@ public class AchievementTests : IDisposable
     {
         string screen = Open();
         Assert.Contains("ButtonLabel: Buy", screen);
-        Player.Run("click " + Slot + "1/ButtonTigger");
+        Player.Run("click " + Slot + "001/ButtonTigger");
         Assert.True(MenuStore.ins.IsShown);
         Assert.Equal(EClickStatus.ClickPayMonth, MenuStore.ins.m_menuCtrl.CurrClickStatus);
     }

@@ -142,6 +142,13 @@ public class MenuTests
         Player.Frames(20);
         Assert.True(faded);
         MenuLOMO.ins.FadeOut();
+        Player.Frames(5);
+        faded = false;
+        MenuLOMO.ins.FadeIn(Color.white, 0.5f, () => faded = true);
+        Player.Frames(35);
+        Assert.True(faded);
+        Assert.True(MenuLOMO.ins.IsShown);
+        MenuLOMO.ins.FadeOut();
         Player.Frames(35);
         Assert.False(MenuLOMO.ins.IsShown);
     }

@@ -96,7 +96,7 @@ public class TutorialTests
         Singleton<TutorialManager>.ins.StartInClient(1000);
         When("Your AP is back", "click MenuCommonTutorial/m_clickArea");
         Assert.True(MenuTutorial.ins.IsShown);
-        When("Your AP is back", "click MenuCommonTutorial/m_clickArea");
+        When("Gacha button at the top left", "click MenuCommonTutorial/m_clickArea");
         Player.Frames(2);
         Assert.False(MenuCommonTutorial.ins.IsShown);
         Assert.Contains("\"tutorials\":[25,19,21,1000]", PlayerPrefs.GetString("CLIENT_TUTORIAL"));

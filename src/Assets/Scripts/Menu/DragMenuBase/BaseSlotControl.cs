@@ -54,9 +54,9 @@ namespace Assets.Scripts.Menu.DragMenuBase
             // filled.
             gameObject.SetActive(false);
             CurrentIndex = slotIndex;
-            // The name gets the index as a suffix, e.g. "UIAchievementSlot4"; the grid sorts on
-            // names when sorted is set.
-            name = GetType().ToString() + slotIndex;
+            // The name gets the index padded to three digits as a suffix, e.g. "UIAchievementSlot004",
+            // so the grid, which sorts on names when sorted is set, keeps slot 10 after slot 9.
+            name = GetType().ToString() + slotIndex.ToString("D3");
         }
 
         /// <summary>

@@ -168,6 +168,8 @@ namespace Assets.Scripts.Menu.DragMenuBase
                     }
                 }
 
+                // The grid is shown again here, as an earlier Init with an empty list hid it.
+                AllSlotsPackageGrid.gameObject.SetActive(true);
                 AllSlotsPackageGrid.enabled = true;
                 AllSlotsPackageGrid.sorted = true;
                 AllSlotsPackageGrid.repositionNow = true;

@@ -145,8 +145,8 @@ namespace Assets.Scripts.Menu.MenuAchievement {
                 source.Add(-4, 2);
             }
             // Dictionary enumeration order is not guaranteed, so a key-ordered copy is built to
-            // set slot order; at two entries or fewer the insertion order is kept as is.
-            if (source.Count > 2) {
+            // set slot order; a single entry is kept as is.
+            if (source.Count > 1) {
                 source = (from key in source
                     orderby key.Key
                     select key).ToDictionary<KeyValuePair<int, int>, int, int>((Func<KeyValuePair<int, int>, int>) (keyItem => keyItem.Key), (Func<KeyValuePair<int, int>, int>) (valueItem => valueItem.Value));
@@ -208,7 +208,7 @@ namespace Assets.Scripts.Menu.MenuAchievement {
                 // first.
                 source.Add(-1, 2);
             }
-            if (source.Count > 2) {
+            if (source.Count > 1) {
                 source = (from key in source
                     orderby key.Key
                     select key).ToDictionary<KeyValuePair<int, int>, int, int>((Func<KeyValuePair<int, int>, int>) (keyItem => keyItem.Key), (Func<KeyValuePair<int, int>, int>) (valueItem => valueItem.Value));

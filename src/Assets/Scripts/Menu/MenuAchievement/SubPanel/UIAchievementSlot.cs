@@ -163,19 +163,18 @@ namespace Assets.Scripts.Menu.MenuAchievement.SubPanel
                                     isRewardShown = true;
                                     var tmpAllRewardDescription = Localization.instance.Get(string.Format("Achievement_REWARDID{0:000}_DESCRIPTION", rewardConfigure.Reward0Type));
                                     tmpAllRewardDescription = string.Format(tmpAllRewardDescription, rewardConfigure.Reward0Value);
-                                    tmpRewardDescription += Localization.instance.Get("Achievement_REWARD_COMMON_DESCRIPTION") + tmpAllRewardDescription;
+                                    tmpRewardDescription += tmpAllRewardDescription;
                                 }
                                 if (rewardConfigure.Reward1Type != -1)
                                 {
-                                    // isRewardShown is set only by Reward0, so when Reward0 is
-                                    // absent no separator is placed between Reward1 and Reward2.
                                     if (isRewardShown)
                                     {
                                         tmpRewardDescription += ", ";
                                     }
+                                    isRewardShown = true;
                                     var tmpAllRewardDescription = Localization.instance.Get(string.Format("Achievement_REWARDID{0:000}_DESCRIPTION", rewardConfigure.Reward1Type));
                                     tmpAllRewardDescription = string.Format(tmpAllRewardDescription, rewardConfigure.Reward1Value);
-                                    tmpRewardDescription += Localization.instance.Get("Achievement_REWARD_COMMON_DESCRIPTION") + tmpAllRewardDescription;
+                                    tmpRewardDescription += tmpAllRewardDescription;
                                 }
                                 if (rewardConfigure.Reward2Type != -1)
                                 {
@@ -185,7 +184,7 @@ namespace Assets.Scripts.Menu.MenuAchievement.SubPanel
                                     }
                                     var tmpAllRewardDescription = Localization.instance.Get(string.Format("Achievement_REWARDID{0:000}_DESCRIPTION", rewardConfigure.Reward2Type));
                                     tmpAllRewardDescription = string.Format(tmpAllRewardDescription, rewardConfigure.Reward2Value);
-                                    tmpRewardDescription += Localization.instance.Get("Achievement_REWARD_COMMON_DESCRIPTION") + tmpAllRewardDescription;
+                                    tmpRewardDescription += tmpAllRewardDescription;
                                 }
                                 // Only the first matching reward row is used.
                                 break;
