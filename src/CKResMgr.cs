@@ -75,9 +75,9 @@ public class CKResMgr : MonoSingleton<CKResMgr>
         {
             return;
         }
-        int trget = UnityEngine.Random.Range(0, GameDefine.ins.BUNDLE_SERVER_PATH_ROOT_LIST.Length - 1);
+        int target = UnityEngine.Random.Range(0, GameDefine.ins.BUNDLE_SERVER_PATH_ROOT_LIST.Length - 1);
         int prev = BUNDLE_SERVER_INDEX;
-        BUNDLE_SERVER_INDEX = trget < BUNDLE_SERVER_INDEX ? trget : trget + 1;
+        BUNDLE_SERVER_INDEX = target < BUNDLE_SERVER_INDEX ? target : target + 1;
         Debug.LogWarning(string.Format("Bundle server switched from {0} to {1}.", GameDefine.ins.BUNDLE_SERVER_PATH_ROOT_LIST[prev], GameDefine.ins.BUNDLE_SERVER_PATH_ROOT_LIST[BUNDLE_SERVER_INDEX]));
     }
 
