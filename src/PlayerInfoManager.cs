@@ -694,8 +694,8 @@ public class ProfileInfo
 	
 	static bool TryUseAP(ref int curAP, int maxAP, ref DateTime useAPTime, int recoverAPTime, int consume)
 	{
-		int diffAP = GetCurAP(curAP, maxAP, useAPTime, recoverAPTime);
-		if (diffAP < consume)
+		int recoveredAP = GetCurAP(curAP, maxAP, useAPTime, recoverAPTime);
+		if (recoveredAP < consume)
 		{
 			return false;
 		}
@@ -703,7 +703,7 @@ public class ProfileInfo
 		// At full, the refill clock starts now. Otherwise the clock moves forward by whole
 		// periods, so the partial progress toward the next point is kept. For example, with a 300
 		// s period and 700 s elapsed, useAPTime becomes now minus 100 s.
-		if (diffAP == maxAP)
+		if (recoveredAP == maxAP)
 		{
 			useAPTime = ServerTime.Now;
 		}
@@ -711,12 +711,12 @@ public class ProfileInfo
 		{
 			DateTime now = ServerTime.Now;
 			double diff = (now - useAPTime).TotalSeconds;
-			double diff2 = diff % recoverAPTime;
-			useAPTime = now.AddSeconds(-diff2);
+			double partialPeriod = diff % recoverAPTime;
+			useAPTime = now.AddSeconds(-partialPeriod);
 		}
 		// The stored value is the recovered amount minus the cost. Recovery is folded into curAP
 		// at the same moment the clock is rebased, so points are never counted twice.
-		curAP = diffAP - consume;
+		curAP = recoveredAP - consume;
 		
 		return true;
 	}
