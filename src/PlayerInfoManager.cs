@@ -523,7 +523,7 @@ public class ProfileInfo
 		} else {
 			// alchemyformation holds 4 maid slots per pot, so index 9 maps to pot 2. Returns -1
 			// when the maid is not placed.
-			return index / 4;
+			return index / MainPanelController.POT_MAID_COUNT;
 		}
 	}
 	
