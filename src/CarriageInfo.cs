@@ -50,11 +50,11 @@ public class CarriageInfo
     {
         get
         {
-            return (CarriageInfo.E_State)(state == 0
-                ? (int)E_State.Idle
+            return state == 0
+                ? E_State.Idle
                 : ServerTime.Now < HarvestTime
-                ? (int)E_State.Collecting
-                : (int)E_State.ToHarvest);
+                ? E_State.Collecting
+                : E_State.ToHarvest;
         }
     }
     public DateTime HarvestTime
