@@ -41,9 +41,8 @@ public class StaticConfigure
                     // false.
                     return null;
                 }
-                byte[] dataBytes = data.bytes;
                 // Assigns _instance as a side effect; the getter then returns that field.
-                CreateByBytes(dataBytes);
+                CreateByBytes(data.bytes);
             }
             return _instance;
         }
