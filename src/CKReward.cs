@@ -177,14 +177,13 @@ public class CKReward
     /// </summary>
     public static ProfileInfo ProfileBackup(ProfileInfo profile)
     {
-        ProfileInfo origin = new ProfileInfo()
+        return new ProfileInfo()
         {
             money = profile.money,
             gold = profile.gold,
             FP = profile.FP,
             gachaticket = profile.gachaticket
         };
-        return origin;
     }
 
     /// <summary>
