@@ -196,13 +196,13 @@ public class CKReward
 
         // The same JSON is parsed twice into two shapes; a field missing from either shape just
         // leaves that part null.
-        RespPlayerViewChange origin = playerChangeData.ToString().FromJSonString<RespPlayerViewChange>();
-        if (origin != null)
+        RespPlayerViewChange viewChange = playerChangeData.ToString().FromJSonString<RespPlayerViewChange>();
+        if (viewChange != null)
         {
             // items
-            if (origin.itemView != null)
+            if (viewChange.itemView != null)
             {
-                foreach (RespMaidIDCountPairs item in origin.itemView)
+                foreach (RespMaidIDCountPairs item in viewChange.itemView)
                 {
                     items.Add(new CKReward()
                     {
@@ -214,9 +214,9 @@ public class CKReward
             }
 
             // maids
-            if (origin.maidView != null)
+            if (viewChange.maidView != null)
             {
-                foreach (RespMaidIDCountPairs maid in origin.maidView)
+                foreach (RespMaidIDCountPairs maid in viewChange.maidView)
                 {
                     items.Add(new CKReward()
                     {
