@@ -99,9 +99,9 @@ public class AssistBossDetail
 
 	private void MsgReqBossInfo()
 	{
-		JsonObject pWWWForm = new JsonObject();
+		JsonObject json = new JsonObject();
 
-		MonoSingleton<WWWConnect>.ins.Request("area.socbossHandler.getSocBossList", pWWWForm, E_SignalType.OnListAB, OnBossInfo);
+		MonoSingleton<WWWConnect>.ins.Request("area.socbossHandler.getSocBossList", json, E_SignalType.OnListAB, OnBossInfo);
 	}
 
 
