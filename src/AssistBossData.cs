@@ -43,7 +43,7 @@ public class AssistBossData
 			// The local player's boss is moved to index 0 so the list shows it first.
 			if (m_assistBossInfoList.bossInfo.Length > 1)
             {
-				SwitchArr12(m_assistBossInfoList.bossInfo);
+				MoveLocalPlayerFirst(m_assistBossInfoList.bossInfo);
             }
 			
 			Singleton<MenuAssistBoss>.ins.OpenAssistBoss();
@@ -72,7 +72,7 @@ public class AssistBossData
 	    {
 	        if (m_assistBossInfoList.bossInfo.Length > 1)
 	        {
-	            SwitchArr12(m_assistBossInfoList.bossInfo);
+	            MoveLocalPlayerFirst(m_assistBossInfoList.bossInfo);
 	        }
 	        var myData = StaticConfigureExtension.Find<AssistBossInfo>(m_assistBossInfoList.bossInfo,
 	            x => x.nPlayerID == Singleton<PlayerInfoManager>.ins.LocalPlayer.id);
@@ -88,7 +88,7 @@ public class AssistBossData
 	/// Swaps the local player's entry into slot 0, keeping the old first entry at the swapped
 	/// position. Nothing changes if the player already leads or is absent.
 	/// </summary>
-	public void SwitchArr12(AssistBossInfo[] info_)
+	public void MoveLocalPlayerFirst(AssistBossInfo[] info_)
 	{
 		if (info_[0].nPlayerID != Singleton<PlayerInfoManager>.ins.LocalPlayer.id)
 		{

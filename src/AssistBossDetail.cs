@@ -115,7 +115,7 @@ public class AssistBossDetail
 		// A reply with no boss array leaves bossInfo null; the list then shows no rows.
 		if (Singleton<PlayerInfoManager>.ins.AssistBossData.m_assistBossInfoList.bossInfo != null && Singleton<PlayerInfoManager>.ins.AssistBossData.m_assistBossInfoList.bossInfo.Length > 1)
 		{
-			Singleton<PlayerInfoManager>.ins.AssistBossData.SwitchArr12(Singleton<PlayerInfoManager>.ins.AssistBossData.m_assistBossInfoList.bossInfo);
+			Singleton<PlayerInfoManager>.ins.AssistBossData.MoveLocalPlayerFirst(Singleton<PlayerInfoManager>.ins.AssistBossData.m_assistBossInfoList.bossInfo);
 		}
 		// After the battle, the refreshed list is written into the shared AssistBossData before
 		// the detail view goes back, so the list shows the updated values.

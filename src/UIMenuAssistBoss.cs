@@ -514,7 +514,7 @@ public class UIMenuAssistBoss : MenuRootController {
 		// left as it is. The reorder has to run before RefreshList, which assumes the own boss
 		// sits at index 0.
 		if(null != m_assistBossData.m_assistBossInfoList.bossInfo && Singleton<PlayerInfoManager>.ins.AssistBossData.m_assistBossInfoList.bossInfo.Length > 1){
-			Singleton<PlayerInfoManager>.ins.AssistBossData.SwitchArr12(Singleton<PlayerInfoManager>.ins.AssistBossData.m_assistBossInfoList.bossInfo);
+			Singleton<PlayerInfoManager>.ins.AssistBossData.MoveLocalPlayerFirst(Singleton<PlayerInfoManager>.ins.AssistBossData.m_assistBossInfoList.bossInfo);
 		}
 
 		// A reply with no boss array rebuilds the list with no rows.
