@@ -156,12 +156,12 @@ public class MaidConfigure
 	{
 		get
 		{
-			string l1 = Localization.instance.Get(this.title);
+			string localizedTitle = Localization.instance.Get(this.title);
 			// When the title localizes to null or empty, only the name is shown, without the
 			// separator.
-			return (string.IsNullOrEmpty(l1)) ?
+			return (string.IsNullOrEmpty(localizedTitle)) ?
 					Localization.instance.Get(this.name) :
-					l1 + "・" + Localization.instance.Get(this.name);
+					localizedTitle + "・" + Localization.instance.Get(this.name);
 		}
 	}
 
