@@ -72,8 +72,7 @@ public class AlchemyPotInfo
     {
         int leftTime = this.GetLeftTime();
         // Rounds up, so any time left costs at least 1 gold.
-        int needGold = (int)Math.Ceiling((float)this.GetLeftTime() / StaticConfigure.ins.playerAttr.alchemyAccelarateGold);
-        return needGold;
+        return (int)Math.Ceiling((float)leftTime / StaticConfigure.ins.playerAttr.alchemyAccelarateGold);
     }
     public AlchemyPotState PotState
     {
