@@ -140,8 +140,8 @@ public class MaidEnhanceItemFormulaConfigure
 	/// </summary>
 	public int GetItemCount(int rarity, int targetLevel)
 	{
-		float f = (rareSqrtFactor * rarity * rarity + rareLinrFactor * rarity + rareConst) *
+		float count = (rareSqrtFactor * rarity * rarity + rareLinrFactor * rarity + rareConst) *
 			(lvSqrtFactor * targetLevel * targetLevel + lvLinrFactor * targetLevel + lvConst);
-		return Mathf.FloorToInt(f);
+		return Mathf.FloorToInt(count);
 	}
 }
