@@ -95,8 +95,8 @@ public class RequestGetBroadcastResp
 					}
 				}
 			}
-			foreach (string n in contents) {
-				result += n;
+			foreach (string segment in contents) {
+				result += segment;
 			}
 			return result;
 		}
