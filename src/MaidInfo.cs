@@ -450,44 +450,44 @@ public class MaidInfo
 
     public static List<MaidInfo> GetMaidsByID(List<MaidInfo> maidList, long[] maidIDs)
     {
-        List<MaidInfo> rtrnList = new List<MaidInfo>();
+        List<MaidInfo> result = new List<MaidInfo>();
         // Null or empty inputs return an empty list, never null.
-        if (maidList == null || maidIDs == null || maidIDs.Length < 1) return rtrnList;
+        if (maidList == null || maidIDs == null || maidIDs.Length < 1) return result;
         for (int i = 0; i < maidIDs.Length; i++)
         {
             MaidInfo maid = maidList.Find(x => x.id == maidIDs[i]);
             if (maid != null)
-                rtrnList.Add(maid);
+                result.Add(maid);
         }
-        return rtrnList;
+        return result;
     }
 
     public static List<MaidInfo> GetMaidsByConfigID(List<MaidInfo> maidList, int[] confIDs)
     {
-        List<MaidInfo> rtrnList = new List<MaidInfo>();
-        if (maidList == null || confIDs == null || confIDs.Length < 1) return rtrnList;
+        List<MaidInfo> result = new List<MaidInfo>();
+        if (maidList == null || confIDs == null || confIDs.Length < 1) return result;
         for (int i = 0; i < confIDs.Length; i++)
         {
             // Only the first card per config id is taken, so duplicates in the owned list are not
             // all returned.
             MaidInfo maid = maidList.Find(x => x.configid == confIDs[i]);
             if (maid != null)
-                rtrnList.Add(maid);
+                result.Add(maid);
         }
-        return rtrnList;
+        return result;
     }
 
     public static List<MaidInfo> GetMaidsByConfigID(List<MaidInfo> maidList, MaidConfigure[] confs)
     {
-        List<MaidInfo> rtrnList = new List<MaidInfo>();
-        if (maidList == null || confs == null || confs.Length < 1) return rtrnList;
+        List<MaidInfo> result = new List<MaidInfo>();
+        if (maidList == null || confs == null || confs.Length < 1) return result;
         for (int i = 0; i < confs.Length; i++)
         {
             MaidInfo maid = maidList.Find(x => x.configid == confs[i].id);
             if (maid != null)
-                rtrnList.Add(maid);
+                result.Add(maid);
         }
-        return rtrnList;
+        return result;
     }
 
     public static List<long> GetMaidIDList(List<MaidInfo> maidList)
