@@ -384,8 +384,7 @@ public class MaidInfo
     /// </summary>
     public static LevelExpAnimData GetLevelExpAnimData(int rarity, int curLevel, int curMaxLevel, int curExp, int gainedExp)
     {
-        int nextLevel = GetLevelByExp(rarity, curExp);
-        curLevel = nextLevel;
+        curLevel = GetLevelByExp(rarity, curExp);
         LevelExpAnimData levelExpAnimData = new LevelExpAnimData()
         {
             initLevel = curLevel,
