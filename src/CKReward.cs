@@ -192,7 +192,7 @@ public class CKReward
     /// </summary>
     public static List<CKReward> GetRewards(ProfileInfo oldPlayerProfile, JsonObject playerChangeData)
     {
-        List<CKReward> items = new List<CKReward>();
+        List<CKReward> rewards = new List<CKReward>();
 
         // The same JSON is parsed twice into two shapes; a field missing from either shape just
         // leaves that part null.
@@ -204,7 +204,7 @@ public class CKReward
             {
                 foreach (RespMaidIDCountPairs item in viewChange.itemView)
                 {
-                    items.Add(new CKReward()
+                    rewards.Add(new CKReward()
                     {
                         Type = CKReward.E_Type.Item,
                         id = item.id,
@@ -218,7 +218,7 @@ public class CKReward
             {
                 foreach (RespMaidIDCountPairs maid in viewChange.maidView)
                 {
-                    items.Add(new CKReward()
+                    rewards.Add(new CKReward()
                     {
                         Type = CKReward.E_Type.Maid,
                         id = maid.id,
@@ -236,7 +236,7 @@ public class CKReward
                 // carriage(money)
                 if (profileData.profile.money != -1 && (profileData.profile.money - oldPlayerProfile.money) > 0)
                 {
-                    items.Add(new CKReward()
+                    rewards.Add(new CKReward()
                     {
                         Type = CKReward.E_Type.Money,
                         count = profileData.profile.money - oldPlayerProfile.money
@@ -246,7 +246,7 @@ public class CKReward
                 // gold(dia)
                 if (profileData.profile.gold != -1 && (profileData.profile.gold - oldPlayerProfile.gold) > 0)
                 {
-                    items.Add(new CKReward()
+                    rewards.Add(new CKReward()
                     {
                         Type = CKReward.E_Type.Gold,
                         count = profileData.profile.gold - oldPlayerProfile.gold
@@ -256,7 +256,7 @@ public class CKReward
                 // friendPoint
                 if (profileData.profile.FP != -1 && (profileData.profile.FP - oldPlayerProfile.FP) > 0)
                 {
-                    items.Add(new CKReward()
+                    rewards.Add(new CKReward()
                     {
                         Type = CKReward.E_Type.FriendPoint,
                         count = profileData.profile.FP - oldPlayerProfile.FP
@@ -266,7 +266,7 @@ public class CKReward
                 // ticket
                 if (profileData.profile.gachaticket != -1 && (profileData.profile.gachaticket - oldPlayerProfile.gachaticket) > 0)
                 {
-                    items.Add(new CKReward()
+                    rewards.Add(new CKReward()
                     {
                         Type = CKReward.E_Type.Ticket,
                         count = profileData.profile.gachaticket - oldPlayerProfile.gachaticket
@@ -280,7 +280,7 @@ public class CKReward
             {
                 foreach (RespChipChange chip in profileData.chips_add)
                 {
-                    items.Add(new CKReward()
+                    rewards.Add(new CKReward()
                     {
                         Type = CKReward.E_Type.Chip,
                         id = chip.configid,
@@ -289,6 +289,6 @@ public class CKReward
                 }
             }
         }
-        return items;
+        return rewards;
     }
 }
