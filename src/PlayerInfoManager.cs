@@ -428,8 +428,8 @@ public class ProfileInfo
 			else
 			{
 				VIPConfigure conf = GetVIPConfigure();
-				int curAP = StaticConfigure.ins.playerAttr.maxAP;
-				return conf == null ? curAP : curAP + conf.AdditiveAP;
+				int baseMaxAP = StaticConfigure.ins.playerAttr.maxAP;
+				return conf == null ? baseMaxAP : baseMaxAP + conf.AdditiveAP;
 			}
 		}
 	}
