@@ -413,17 +413,17 @@ public class ProfileInfo
 		{
 			if (StaticConfigure.APP_REAGION == "CN")
 			{
-				int addapPlus = 0;
+				int apPlus = 0;
 				// Scans from the last entry back and takes the first tier unlocked by either VIP
 				// level or player level. This assumes playerAPs is ordered with apPlus rising.
 				for (int i = StaticConfigure.ins.playerAPs.Length- 1;i >= 0;i--) {
 					PlayerAPConfigure confAP = StaticConfigure.ins.playerAPs[i];					
 					if (vipLv >= confAP.unlockVIPLv || lv >= confAP.unlockLv) {
-						addapPlus = confAP.apPlus;
+						apPlus = confAP.apPlus;
 						break;
 					}
 				}
-				return StaticConfigure.ins.playerAttr.maxAP + addapPlus; 
+				return StaticConfigure.ins.playerAttr.maxAP + apPlus; 
 			}
 			else
 			{
