@@ -96,13 +96,13 @@ public class PVPInfo
         {
             // Excludes the previous pick so two picks in a row differ; with entries all sharing
             // that id the list is empty and Next(0) returns 0, which throws.
-            List<PVPEntity> tempList = m_pvpEntityList.FindAll(x => x.nDBID != m_lastUsedPVPID);
+            List<PVPEntity> candidates = m_pvpEntityList.FindAll(x => x.nDBID != m_lastUsedPVPID);
             if (s_rand == null)
             {
                 // Seeded from the millisecond part only, so there are at most 1000 distinct seeds.
                 s_rand = new System.Random(System.DateTime.Now.Millisecond);
             }
-            PVPEntity pvpEntity = tempList[s_rand.Next(tempList.Count)];
+            PVPEntity pvpEntity = candidates[s_rand.Next(candidates.Count)];
             m_lastUsedPVPID = pvpEntity.nDBID;
             return pvpEntity;
         }
