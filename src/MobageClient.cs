@@ -141,31 +141,31 @@ public class MobageClient : MonoBehaviour
     int scrH = Screen.height;
 
     // ボタンサイズを計算
-    double btsta;
+    double buttonSize;
     if (scrW > scrH)
     {
-      btsta = scrH;
+      buttonSize = scrH;
     }
     else
     {
-      btsta = scrW;
+      buttonSize = scrW;
     }
 
     // Button side is 11.875 percent of the shorter screen edge, clamped to 40..80 pixels; a
     // 640x1136 screen gives 640 * 0.11875 = 76.
-    btsta = btsta * (double)0.11875;
-    if (btsta > 80)
+    buttonSize = buttonSize * (double)0.11875;
+    if (buttonSize > 80)
     {
-      btsta = 80;
+      buttonSize = 80;
     }
 
-    if (btsta < 40)
+    if (buttonSize < 40)
     {
-      btsta = 40;
+      buttonSize = 40;
     }
 
-    MBGbuttonW = (int)btsta;
-    MBGbuttonH = (int)btsta;
+    MBGbuttonW = (int)buttonSize;
+    MBGbuttonH = (int)buttonSize;
 
     /*****************add login listener********************/
     Debug.Log("CALL >>> addLoginListener");
