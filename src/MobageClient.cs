@@ -748,12 +748,12 @@ public class MobageClient : MonoBehaviour
     m_transactionSuccessAction = action;
 
     List<MobageBillingItem> billingItems = new List<MobageBillingItem>();
-    MobageBillingItem eachItem;
-    eachItem = new MobageBillingItem();
-    eachItem.quantity = 1;
-    MobageItemData itemId = eachItem.item;
+    MobageBillingItem billingItem;
+    billingItem = new MobageBillingItem();
+    billingItem.quantity = 1;
+    MobageItemData itemData = billingItem.item;
 
-    itemId.id = item_id.ToString();
+    itemData.id = item_id.ToString();
 
     foreach (ItemInPurcaseConfigure itemconfigure in m_itemsInPurcase) 
     {
@@ -764,13 +764,13 @@ public class MobageClient : MonoBehaviour
     ItemInPurcaseConfigure configure
       = System.Array.Find(m_itemsInPurcase, x => x.id == item_id);
 
-    itemId.price = configure.mCost;
-    itemId.name = configure.name;
-    itemId.description = configure.description;
-    itemId.imageUrl = configure.iconUrl;
-    eachItem.item = itemId;
+    itemData.price = configure.mCost;
+    itemData.name = configure.name;
+    itemData.description = configure.description;
+    itemData.imageUrl = configure.iconUrl;
+    billingItem.item = itemData;
       
-    billingItems.Add(eachItem);
+    billingItems.Add(billingItem);
     
     string greetText = "hogehoge";
     MobageBankDebit.createTransaction(billingItems,
