@@ -1026,7 +1026,7 @@ public class MobageClient : MonoBehaviour
     {
       foreach (ServerInfo si in ServersInfo)
       {
-        if (si.status == 1)
+        if (si.status == (int)SERVER_STATUS.LATEST)
         {
           serverInfo = si;
         }
