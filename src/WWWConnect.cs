@@ -797,7 +797,7 @@ public class WWWConnect : MonoSingleton<WWWConnect>
 			yield break;
 		}
 
-        if (nextStage == 7004)
+        if (nextStage == (int)E_PlayerStage.Lobby)
         {
             m_stage = E_PlayerStage.Lobby;
 
@@ -810,7 +810,7 @@ public class WWWConnect : MonoSingleton<WWWConnect>
             yield return new CR_Request("area.playerHandler.getPlayerInfo", message, E_SignalType.OnPlayer, onLogIn);
         }
         else
-            if (nextStage == 7002)
+            if (nextStage == (int)E_PlayerStage.CreatePlayer)
             {
                 m_stage = E_PlayerStage.CreatePlayer;
                 if (onRegister != null)
@@ -820,7 +820,7 @@ public class WWWConnect : MonoSingleton<WWWConnect>
                     onRegister(result.data);
                 }
             }
-            else if (nextStage == 7009)
+            else if (nextStage == (int)E_PlayerStage.GuideNotCompleted)
             {
                 m_stage = E_PlayerStage.GuideNotCompleted;
 
