@@ -447,7 +447,7 @@ public class WWWConnect : MonoSingleton<WWWConnect>
                                 if (m_ackData.GetErrorCode() == 503
                                     && MonoSingleton<GameStateManager>.ins.CurState is GS_Startup)
                                 {
-                                    m_ackData["_c"] = 200;
+                                    m_ackData["_c"] = ErrorCodeExtension.SUCCESS;
                                 }
 
                                 if (m_ackData.IsError())
