@@ -66,7 +66,6 @@ public class WWWConnect : MonoSingleton<WWWConnect>
     private static System.Random DMPRandom = new System.Random((int)(DateTime.Now.Ticks & 0xFFFFFFFF) | (int)(DateTime.Now.Ticks >> 32));
 
     public static Regex REG_URL_ENCODING = new Regex("%[a-f0-9]{2}");
-    private static MatchEvaluator amc;
     public E_ConnectionState State
 	{
 		get
