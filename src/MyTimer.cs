@@ -11,7 +11,7 @@ public class MyTimer : MonoBehaviour
     
     private float mInterval;
     
-    private bool mFlag;
+    private bool mIsRunning;
 
     private bool mThreadFlag;//此变量没被使用过
 
@@ -25,7 +25,7 @@ public class MyTimer : MonoBehaviour
 
     IEnumerator OnTimedEvent()
     {
-        while (mFlag)
+        while (mIsRunning)
         {
             if (mTimedEvent != null)
             {
@@ -38,7 +38,7 @@ public class MyTimer : MonoBehaviour
 
     public void StartRun()
     {
-        mFlag = true;
+        mIsRunning = true;
         StartCoroutine(OnTimedEvent());
     }
 
@@ -46,11 +46,11 @@ public class MyTimer : MonoBehaviour
     {
         // The loop ends only after its current wait; calling StartRun again before then leaves two
         // loops running.
-        mFlag = false;
+        mIsRunning = false;
     }
 
     public bool IsRun()
     {
-        return mFlag;
+        return mIsRunning;
     }
 }
