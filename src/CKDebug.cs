@@ -30,7 +30,7 @@ public class CKDebug : MonoBehaviour
     private ArrayList m_colors = new ArrayList();
     private ArrayList m_infos = new ArrayList();
     private Hashtable m_maps = new Hashtable();
-    private float m_lastTime = 0f;
+    private float m_scrollTimeLeft = 0f;
     private int m_lastHight = 0;
     private Vector2 m_infoListScrollPos = Vector2.zero;
     private Rect m_scrollViewRect;
@@ -91,7 +91,7 @@ public class CKDebug : MonoBehaviour
         // m_times holds the remaining seconds, counting down from m_messageTime.
         this.m_times.Add(this.m_messageTime);
         this.m_colors.Add(c);
-        this.m_lastTime = this.m_scrollTime;
+        this.m_scrollTimeLeft = this.m_scrollTime;
     }
 
     private void UpdateMessages(){
@@ -108,9 +108,9 @@ public class CKDebug : MonoBehaviour
             m_colors.RemoveAt(0);
         }
 
-        m_lastTime -= deltaTime;
-        if(m_lastTime < 0){
-            m_lastTime = 0;
+        m_scrollTimeLeft -= deltaTime;
+        if(m_scrollTimeLeft < 0){
+            m_scrollTimeLeft = 0;
         }
     }
 
@@ -144,8 +144,8 @@ public class CKDebug : MonoBehaviour
         
         // Shifts the stack down by the height added since the scroll began, scaled by the remaining
         // scroll fraction. For example, 0.15 of 0.3 seconds with 40 new pixels gives 20 pixels.
-        Rect r = new Rect(2f, Screen.height - 2f - totalHeight+ m_lastTime / m_scrollTime * (totalHeight - m_lastHight) - 20f, w, 20f);
-        if(m_lastTime <= 0) {
+        Rect r = new Rect(2f, Screen.height - 2f - totalHeight+ m_scrollTimeLeft / m_scrollTime * (totalHeight - m_lastHight) - 20f, w, 20f);
+        if(m_scrollTimeLeft <= 0) {
             m_lastHight = totalHeight;
         }
 
