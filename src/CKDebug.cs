@@ -31,7 +31,7 @@ public class CKDebug : MonoBehaviour
     private ArrayList m_infos = new ArrayList();
     private Hashtable m_maps = new Hashtable();
     private float m_scrollTimeLeft = 0f;
-    private int m_lastHight = 0;
+    private int m_lastHeight = 0;
     private Vector2 m_infoListScrollPos = Vector2.zero;
     private Rect m_scrollViewRect;
     private Rect m_scrollCanvasRect;
@@ -144,9 +144,9 @@ public class CKDebug : MonoBehaviour
         
         // Shifts the stack down by the height added since the scroll began, scaled by the remaining
         // scroll fraction. For example, 0.15 of 0.3 seconds with 40 new pixels gives 20 pixels.
-        Rect r = new Rect(2f, Screen.height - 2f - totalHeight+ m_scrollTimeLeft / m_scrollTime * (totalHeight - m_lastHight) - 20f, w, 20f);
+        Rect r = new Rect(2f, Screen.height - 2f - totalHeight+ m_scrollTimeLeft / m_scrollTime * (totalHeight - m_lastHeight) - 20f, w, 20f);
         if(m_scrollTimeLeft <= 0) {
-            m_lastHight = totalHeight;
+            m_lastHeight = totalHeight;
         }
 
         
