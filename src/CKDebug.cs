@@ -86,11 +86,11 @@ public class CKDebug : MonoBehaviour
         ins.m_maps[name] = value;
     }
 
-    private void AddMessage(string t, Color c){
-        this.m_messages.Add(t);
+    private void AddMessage(string text, Color color){
+        this.m_messages.Add(text);
         // m_times holds the remaining seconds, counting down from m_messageTime.
         this.m_times.Add(this.m_messageTime);
-        this.m_colors.Add(c);
+        this.m_colors.Add(color);
         this.m_scrollTimeLeft = this.m_scrollTime;
     }
 
