@@ -170,22 +170,22 @@ public class WWWCallback : MonoSingleton<WWWCallback>
     // Copies each public field that the change set (not -1, null or empty) to the member of the same name.
     private static void CopySetFields(object from, object to)
     {
-        foreach (FieldInfo f in from.GetType().GetFields())
+        foreach (FieldInfo field in from.GetType().GetFields())
         {
-            object v = f.GetValue(from);
-            if (v == null || v.Equals(-1) || v.Equals(-1L) || v.Equals(string.Empty))
+            object value = field.GetValue(from);
+            if (value == null || value.Equals(-1) || value.Equals(-1L) || value.Equals(string.Empty))
             {
                 continue;
             }
-            FieldInfo tf = to.GetType().GetField(f.Name);
-            PropertyInfo tp = to.GetType().GetProperty(f.Name);
-            if (tf != null && tf.FieldType == f.FieldType)
+            FieldInfo toField = to.GetType().GetField(field.Name);
+            PropertyInfo toProperty = to.GetType().GetProperty(field.Name);
+            if (toField != null && toField.FieldType == field.FieldType)
             {
-                tf.SetValue(to, v);
+                toField.SetValue(to, value);
             }
-            else if (tp != null && tp.CanWrite && tp.PropertyType == f.FieldType)
+            else if (toProperty != null && toProperty.CanWrite && toProperty.PropertyType == field.FieldType)
             {
-                tp.SetValue(to, v, null);
+                toProperty.SetValue(to, value, null);
             }
         }
     }
