@@ -48,29 +48,29 @@ public static class MonoUtil
     /// <summary>
     /// x, y, z of each vector in turn.
     /// </summary>
-    public static float[] Vector3ToArray(Vector3[] v)
+    public static float[] Vector3ToArray(Vector3[] vectors)
     {
-        float[] a = new float[v.Length * 3];
-        for (int i = 0; i < v.Length; i++) {
-            a[i * 3] = v[i].x;
-            a[i * 3 + 1] = v[i].y;
-            a[i * 3 + 2] = v[i].z;
+        float[] values = new float[vectors.Length * 3];
+        for (int i = 0; i < vectors.Length; i++) {
+            values[i * 3] = vectors[i].x;
+            values[i * 3 + 1] = vectors[i].y;
+            values[i * 3 + 2] = vectors[i].z;
         }
-        return a;
+        return values;
     }
 
     /// <summary>
     /// The vectors of Vector3ToArray's layout; a trailing part short of three is dropped, null stays null.
     /// </summary>
-    public static Vector3[] ArrayToVector3(float[] a)
+    public static Vector3[] ArrayToVector3(float[] values)
     {
-        if (a == null) {
+        if (values == null) {
             return null;
         }
-        Vector3[] v = new Vector3[a.Length / 3];
-        for (int i = 0; i < v.Length; i++) {
-            v[i] = new Vector3(a[i * 3], a[i * 3 + 1], a[i * 3 + 2]);
+        Vector3[] vectors = new Vector3[values.Length / 3];
+        for (int i = 0; i < vectors.Length; i++) {
+            vectors[i] = new Vector3(values[i * 3], values[i * 3 + 1], values[i * 3 + 2]);
         }
-        return v;
+        return vectors;
     }
 }
