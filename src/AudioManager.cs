@@ -48,19 +48,19 @@ public class AudioManager : MonoSingleton<AudioManager>
         StartCoroutine(PlayLater(E_AudioType.VOX, name, delay, null));
     }
 
-    public void SetBGMVolume(float v)
+    public void SetBGMVolume(float volume)
     {
-        m_volumes[(int)E_AudioType.BGM] = v;
+        m_volumes[(int)E_AudioType.BGM] = volume;
     }
 
-    public void SetSFXVolume(float v)
+    public void SetSFXVolume(float volume)
     {
-        m_volumes[(int)E_AudioType.SFX] = v;
+        m_volumes[(int)E_AudioType.SFX] = volume;
     }
 
-    public void SetVOXVolume(float v)
+    public void SetVOXVolume(float volume)
     {
-        m_volumes[(int)E_AudioType.VOX] = v;
+        m_volumes[(int)E_AudioType.VOX] = volume;
     }
 
     private IEnumerator PlayLater(E_AudioType type, string name, float delay, Action onEnd)
