@@ -358,7 +358,7 @@ public class MobageClient : MonoBehaviour
     m_authSuccessFlag = false;
     m_runCompleteFlag = false;
 
-    DoWaitConnetComplete();
+    DoWaitConnectComplete();
 
     DoMyAuthToken();
 
@@ -469,7 +469,7 @@ public class MobageClient : MonoBehaviour
     m_connectFlag = true;
   }
 
-  public void DoWaitConnetComplete()
+  public void DoWaitConnectComplete()
   {
     StartCoroutine(IETWaitConnectComplete());
   }
