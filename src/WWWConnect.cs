@@ -1133,16 +1133,16 @@ public class WWWConnect : MonoSingleton<WWWConnect>
     public void LogDMPTutorialSkipAction(string type, int section_id, int step = -1, int extra = -1)
     {
         string url = GetDMPUrl();
-        JsonObject str_data = new JsonObject();
+        JsonObject actionData = new JsonObject();
         if (Singleton<PlayerInfoManager>.ins.LocalPlayer != null)
         {
-            str_data["a_usr"] = DMPServerId + "@" + Singleton<PlayerInfoManager>.ins.LocalPlayer.uid;
+            actionData["a_usr"] = DMPServerId + "@" + Singleton<PlayerInfoManager>.ins.LocalPlayer.uid;
         }
         else
         {
-            str_data["a_usr"] = DMPServerId + "@" + 0;
+            actionData["a_usr"] = DMPServerId + "@" + 0;
         }
-        str_data["a_typ"] = "Dmp101003";
+        actionData["a_typ"] = "Dmp101003";
         JsonObject a_tar = new JsonObject();
         a_tar["obj"] = type + "@" + section_id;
         if (step >= 0)
@@ -1154,8 +1154,8 @@ public class WWWConnect : MonoSingleton<WWWConnect>
             a_tar["extra"] = extra;
         }
         a_tar["skip"] = true;
-        str_data["a_tar"] = a_tar;
-        string text = str_data.ToString();
+        actionData["a_tar"] = a_tar;
+        string text = actionData.ToString();
         byte[] bytes = Encoding.UTF8.GetBytes(text);
         Hashtable headers = new Hashtable ();
 		headers ["Content-Type"] = "text/plain;charset=utf-8";
@@ -1170,16 +1170,16 @@ public class WWWConnect : MonoSingleton<WWWConnect>
     public void LogDMPTutorialCompleteAction(string type, int section_id, int step = -1, int extra = -1)
     {
         string url = GetDMPUrl();
-        JsonObject str_data = new JsonObject();
+        JsonObject actionData = new JsonObject();
 		if (Singleton<PlayerInfoManager>.ins.LocalPlayer != null)
 		{
-			str_data["a_usr"] = DMPServerId + "@" + Singleton<PlayerInfoManager>.ins.LocalPlayer.uid;
+			actionData["a_usr"] = DMPServerId + "@" + Singleton<PlayerInfoManager>.ins.LocalPlayer.uid;
 		}
 		else
 		{
-			str_data["a_usr"] = DMPServerId + "@" + 0;
+			actionData["a_usr"] = DMPServerId + "@" + 0;
 		}
-		str_data["a_typ"] = "Dmp101003";
+		actionData["a_typ"] = "Dmp101003";
 		JsonObject a_tar = new JsonObject();
         a_tar["obj"] = type + "@" + section_id;
         if (step >= 0)
@@ -1191,8 +1191,8 @@ public class WWWConnect : MonoSingleton<WWWConnect>
             a_tar["extra"] = extra;
         }
         a_tar["win"] = true;
-        str_data["a_tar"] = a_tar;
-        string text = str_data.ToString();
+        actionData["a_tar"] = a_tar;
+        string text = actionData.ToString();
         byte[] bytes = Encoding.UTF8.GetBytes(text);
         Hashtable headers = new Hashtable ();
 		headers ["Content-Type"] = "text/plain;charset=utf-8";
@@ -1207,16 +1207,16 @@ public class WWWConnect : MonoSingleton<WWWConnect>
     public void LogDMPButtonClicked(string button_id, string sub_id = null, int step = -1, int extra = -1)
     {
         string url = GetDMPUrl();
-        JsonObject str_data = new JsonObject();
+        JsonObject actionData = new JsonObject();
 		if (Singleton<PlayerInfoManager>.ins.LocalPlayer != null)
 		{
-			str_data["a_usr"] = DMPServerId + "@" + Singleton<PlayerInfoManager>.ins.LocalPlayer.uid;
+			actionData["a_usr"] = DMPServerId + "@" + Singleton<PlayerInfoManager>.ins.LocalPlayer.uid;
 		}
 		else
 		{
-			str_data["a_usr"] = DMPServerId + "@" + 0;
+			actionData["a_usr"] = DMPServerId + "@" + 0;
 		}
-		str_data["a_typ"] = "CkButtonClicked";
+		actionData["a_typ"] = "CkButtonClicked";
 		JsonObject a_tar = new JsonObject();
         string target = "Ck:Button@" + button_id;
         if (sub_id != null)
@@ -1232,8 +1232,8 @@ public class WWWConnect : MonoSingleton<WWWConnect>
         {
             a_tar["extra"] = extra;
         }
-        str_data["a_tar"] = a_tar;
-        string text = str_data.ToString();
+        actionData["a_tar"] = a_tar;
+        string text = actionData.ToString();
         byte[] bytes = Encoding.UTF8.GetBytes(text);
         Hashtable headers = new Hashtable ();
 		headers ["Content-Type"] = "text/plain;charset=utf-8";
