@@ -95,7 +95,7 @@ namespace UnityEngine
     // Kept as "key=value" lines (values escaped) in persistentDataPath/PlayerPrefs.txt, written at once.
     public static class PlayerPrefs
     {
-        private static string File_
+        private static string FilePath
         {
             get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); }
         }
@@ -103,8 +103,8 @@ namespace UnityEngine
         private static Dictionary<string, string> Read()
         {
             var d = new Dictionary<string, string>();
-            if (!File.Exists(File_)) return d;
-            foreach (string line in File.ReadAllLines(File_))
+            if (!File.Exists(FilePath)) return d;
+            foreach (string line in File.ReadAllLines(FilePath))
             {
                 int i = line.IndexOf('=');
                 if (i > 0) d[Uri.UnescapeDataString(line.Substring(0, i))] = Uri.UnescapeDataString(line.Substring(i + 1));
@@ -128,7 +128,7 @@ namespace UnityEngine
             d[key] = value ?? "";
             var lines = new List<string>();
             foreach (var p in d) lines.Add(Uri.EscapeDataString(p.Key) + "=" + Uri.EscapeDataString(p.Value));
-            File.WriteAllLines(File_, lines);
+            File.WriteAllLines(FilePath, lines);
         }
     }
 
