@@ -30,8 +30,8 @@ public class CKDebug : MonoBehaviour
     private ArrayList m_colors = new ArrayList();
     private ArrayList m_infos = new ArrayList();
     private Hashtable m_maps = new Hashtable();
-    private float m_lastTime = 0f;
-    private int m_lastHight = 0;
+    private float m_scrollTimeLeft = 0f;
+    private int m_lastHeight = 0;
     private Vector2 m_infoListScrollPos = Vector2.zero;
     private Rect m_scrollViewRect;
     private Rect m_scrollCanvasRect;
@@ -86,12 +86,12 @@ public class CKDebug : MonoBehaviour
         ins.m_maps[name] = value;
     }
 
-    private void AddMessage(string t, Color c){
-        this.m_messages.Add(t);
+    private void AddMessage(string text, Color color){
+        this.m_messages.Add(text);
         // m_times holds the remaining seconds, counting down from m_messageTime.
         this.m_times.Add(this.m_messageTime);
-        this.m_colors.Add(c);
-        this.m_lastTime = this.m_scrollTime;
+        this.m_colors.Add(color);
+        this.m_scrollTimeLeft = this.m_scrollTime;
     }
 
     private void UpdateMessages(){
@@ -108,9 +108,9 @@ public class CKDebug : MonoBehaviour
             m_colors.RemoveAt(0);
         }
 
-        m_lastTime -= deltaTime;
-        if(m_lastTime < 0){
-            m_lastTime = 0;
+        m_scrollTimeLeft -= deltaTime;
+        if(m_scrollTimeLeft < 0){
+            m_scrollTimeLeft = 0;
         }
     }
 
@@ -144,9 +144,9 @@ public class CKDebug : MonoBehaviour
         
         // Shifts the stack down by the height added since the scroll began, scaled by the remaining
         // scroll fraction. For example, 0.15 of 0.3 seconds with 40 new pixels gives 20 pixels.
-        Rect r = new Rect(2f, Screen.height - 2f - totalHeight+ m_lastTime / m_scrollTime * (totalHeight - m_lastHight) - 20f, w, 20f);
-        if(m_lastTime <= 0) {
-            m_lastHight = totalHeight;
+        Rect r = new Rect(2f, Screen.height - 2f - totalHeight+ m_scrollTimeLeft / m_scrollTime * (totalHeight - m_lastHeight) - 20f, w, 20f);
+        if(m_scrollTimeLeft <= 0) {
+            m_lastHeight = totalHeight;
         }
 
         

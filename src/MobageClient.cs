@@ -141,31 +141,31 @@ public class MobageClient : MonoBehaviour
     int scrH = Screen.height;
 
     // ボタンサイズを計算
-    double btsta;
+    double buttonSize;
     if (scrW > scrH)
     {
-      btsta = scrH;
+      buttonSize = scrH;
     }
     else
     {
-      btsta = scrW;
+      buttonSize = scrW;
     }
 
     // Button side is 11.875 percent of the shorter screen edge, clamped to 40..80 pixels; a
     // 640x1136 screen gives 640 * 0.11875 = 76.
-    btsta = btsta * (double)0.11875;
-    if (btsta > 80)
+    buttonSize = buttonSize * (double)0.11875;
+    if (buttonSize > 80)
     {
-      btsta = 80;
+      buttonSize = 80;
     }
 
-    if (btsta < 40)
+    if (buttonSize < 40)
     {
-      btsta = 40;
+      buttonSize = 40;
     }
 
-    MBGbuttonW = (int)btsta;
-    MBGbuttonH = (int)btsta;
+    MBGbuttonW = (int)buttonSize;
+    MBGbuttonH = (int)buttonSize;
 
     /*****************add login listener********************/
     Debug.Log("CALL >>> addLoginListener");
@@ -358,7 +358,7 @@ public class MobageClient : MonoBehaviour
     m_authSuccessFlag = false;
     m_runCompleteFlag = false;
 
-    DoWaitConnetComplete();
+    DoWaitConnectComplete();
 
     DoMyAuthToken();
 
@@ -469,7 +469,7 @@ public class MobageClient : MonoBehaviour
     m_connectFlag = true;
   }
 
-  public void DoWaitConnetComplete()
+  public void DoWaitConnectComplete()
   {
     StartCoroutine(IETWaitConnectComplete());
   }
@@ -748,12 +748,12 @@ public class MobageClient : MonoBehaviour
     m_transactionSuccessAction = action;
 
     List<MobageBillingItem> billingItems = new List<MobageBillingItem>();
-    MobageBillingItem eachItem;
-    eachItem = new MobageBillingItem();
-    eachItem.quantity = 1;
-    MobageItemData itemId = eachItem.item;
+    MobageBillingItem billingItem;
+    billingItem = new MobageBillingItem();
+    billingItem.quantity = 1;
+    MobageItemData itemData = billingItem.item;
 
-    itemId.id = item_id.ToString();
+    itemData.id = item_id.ToString();
 
     foreach (ItemInPurcaseConfigure itemconfigure in m_itemsInPurcase) 
     {
@@ -764,13 +764,13 @@ public class MobageClient : MonoBehaviour
     ItemInPurcaseConfigure configure
       = System.Array.Find(m_itemsInPurcase, x => x.id == item_id);
 
-    itemId.price = configure.mCost;
-    itemId.name = configure.name;
-    itemId.description = configure.description;
-    itemId.imageUrl = configure.iconUrl;
-    eachItem.item = itemId;
+    itemData.price = configure.mCost;
+    itemData.name = configure.name;
+    itemData.description = configure.description;
+    itemData.imageUrl = configure.iconUrl;
+    billingItem.item = itemData;
       
-    billingItems.Add(eachItem);
+    billingItems.Add(billingItem);
     
     string greetText = "hogehoge";
     MobageBankDebit.createTransaction(billingItems,
@@ -1026,7 +1026,7 @@ public class MobageClient : MonoBehaviour
     {
       foreach (ServerInfo si in ServersInfo)
       {
-        if (si.status == 1)
+        if (si.status == (int)SERVER_STATUS.LATEST)
         {
           serverInfo = si;
         }

@@ -66,7 +66,6 @@ public class WWWConnect : MonoSingleton<WWWConnect>
     private static System.Random DMPRandom = new System.Random((int)(DateTime.Now.Ticks & 0xFFFFFFFF) | (int)(DateTime.Now.Ticks >> 32));
 
     public static Regex REG_URL_ENCODING = new Regex("%[a-f0-9]{2}");
-    private static MatchEvaluator amc;
     public E_ConnectionState State
 	{
 		get
@@ -447,7 +446,7 @@ public class WWWConnect : MonoSingleton<WWWConnect>
                                 if (m_ackData.GetErrorCode() == 503
                                     && MonoSingleton<GameStateManager>.ins.CurState is GS_Startup)
                                 {
-                                    m_ackData["_c"] = 200;
+                                    m_ackData["_c"] = ErrorCodeExtension.SUCCESS;
                                 }
 
                                 if (m_ackData.IsError())
@@ -797,7 +796,7 @@ public class WWWConnect : MonoSingleton<WWWConnect>
 			yield break;
 		}
 
-        if (nextStage == 7004)
+        if (nextStage == (int)E_PlayerStage.Lobby)
         {
             m_stage = E_PlayerStage.Lobby;
 
@@ -810,7 +809,7 @@ public class WWWConnect : MonoSingleton<WWWConnect>
             yield return new CR_Request("area.playerHandler.getPlayerInfo", message, E_SignalType.OnPlayer, onLogIn);
         }
         else
-            if (nextStage == 7002)
+            if (nextStage == (int)E_PlayerStage.CreatePlayer)
             {
                 m_stage = E_PlayerStage.CreatePlayer;
                 if (onRegister != null)
@@ -820,7 +819,7 @@ public class WWWConnect : MonoSingleton<WWWConnect>
                     onRegister(result.data);
                 }
             }
-            else if (nextStage == 7009)
+            else if (nextStage == (int)E_PlayerStage.GuideNotCompleted)
             {
                 m_stage = E_PlayerStage.GuideNotCompleted;
 
@@ -1134,16 +1133,16 @@ public class WWWConnect : MonoSingleton<WWWConnect>
     public void LogDMPTutorialSkipAction(string type, int section_id, int step = -1, int extra = -1)
     {
         string url = GetDMPUrl();
-        JsonObject str_data = new JsonObject();
+        JsonObject actionData = new JsonObject();
         if (Singleton<PlayerInfoManager>.ins.LocalPlayer != null)
         {
-            str_data["a_usr"] = DMPServerId + "@" + Singleton<PlayerInfoManager>.ins.LocalPlayer.uid;
+            actionData["a_usr"] = DMPServerId + "@" + Singleton<PlayerInfoManager>.ins.LocalPlayer.uid;
         }
         else
         {
-            str_data["a_usr"] = DMPServerId + "@" + 0;
+            actionData["a_usr"] = DMPServerId + "@" + 0;
         }
-        str_data["a_typ"] = "Dmp101003";
+        actionData["a_typ"] = "Dmp101003";
         JsonObject a_tar = new JsonObject();
         a_tar["obj"] = type + "@" + section_id;
         if (step >= 0)
@@ -1155,8 +1154,8 @@ public class WWWConnect : MonoSingleton<WWWConnect>
             a_tar["extra"] = extra;
         }
         a_tar["skip"] = true;
-        str_data["a_tar"] = a_tar;
-        string text = str_data.ToString();
+        actionData["a_tar"] = a_tar;
+        string text = actionData.ToString();
         byte[] bytes = Encoding.UTF8.GetBytes(text);
         Hashtable headers = new Hashtable ();
 		headers ["Content-Type"] = "text/plain;charset=utf-8";
@@ -1171,16 +1170,16 @@ public class WWWConnect : MonoSingleton<WWWConnect>
     public void LogDMPTutorialCompleteAction(string type, int section_id, int step = -1, int extra = -1)
     {
         string url = GetDMPUrl();
-        JsonObject str_data = new JsonObject();
+        JsonObject actionData = new JsonObject();
 		if (Singleton<PlayerInfoManager>.ins.LocalPlayer != null)
 		{
-			str_data["a_usr"] = DMPServerId + "@" + Singleton<PlayerInfoManager>.ins.LocalPlayer.uid;
+			actionData["a_usr"] = DMPServerId + "@" + Singleton<PlayerInfoManager>.ins.LocalPlayer.uid;
 		}
 		else
 		{
-			str_data["a_usr"] = DMPServerId + "@" + 0;
+			actionData["a_usr"] = DMPServerId + "@" + 0;
 		}
-		str_data["a_typ"] = "Dmp101003";
+		actionData["a_typ"] = "Dmp101003";
 		JsonObject a_tar = new JsonObject();
         a_tar["obj"] = type + "@" + section_id;
         if (step >= 0)
@@ -1192,8 +1191,8 @@ public class WWWConnect : MonoSingleton<WWWConnect>
             a_tar["extra"] = extra;
         }
         a_tar["win"] = true;
-        str_data["a_tar"] = a_tar;
-        string text = str_data.ToString();
+        actionData["a_tar"] = a_tar;
+        string text = actionData.ToString();
         byte[] bytes = Encoding.UTF8.GetBytes(text);
         Hashtable headers = new Hashtable ();
 		headers ["Content-Type"] = "text/plain;charset=utf-8";
@@ -1208,16 +1207,16 @@ public class WWWConnect : MonoSingleton<WWWConnect>
     public void LogDMPButtonClicked(string button_id, string sub_id = null, int step = -1, int extra = -1)
     {
         string url = GetDMPUrl();
-        JsonObject str_data = new JsonObject();
+        JsonObject actionData = new JsonObject();
 		if (Singleton<PlayerInfoManager>.ins.LocalPlayer != null)
 		{
-			str_data["a_usr"] = DMPServerId + "@" + Singleton<PlayerInfoManager>.ins.LocalPlayer.uid;
+			actionData["a_usr"] = DMPServerId + "@" + Singleton<PlayerInfoManager>.ins.LocalPlayer.uid;
 		}
 		else
 		{
-			str_data["a_usr"] = DMPServerId + "@" + 0;
+			actionData["a_usr"] = DMPServerId + "@" + 0;
 		}
-		str_data["a_typ"] = "CkButtonClicked";
+		actionData["a_typ"] = "CkButtonClicked";
 		JsonObject a_tar = new JsonObject();
         string target = "Ck:Button@" + button_id;
         if (sub_id != null)
@@ -1233,8 +1232,8 @@ public class WWWConnect : MonoSingleton<WWWConnect>
         {
             a_tar["extra"] = extra;
         }
-        str_data["a_tar"] = a_tar;
-        string text = str_data.ToString();
+        actionData["a_tar"] = a_tar;
+        string text = actionData.ToString();
         byte[] bytes = Encoding.UTF8.GetBytes(text);
         Hashtable headers = new Hashtable ();
 		headers ["Content-Type"] = "text/plain;charset=utf-8";
