@@ -155,7 +155,7 @@ public class NPCFactory
 			switch(npc_conf.NPCType)
 			{
 				//old one
-				case 0:
+				case (int)NPCType.Guide:
 				int pos_in = pos_index;
 				Debug.Log("CALL >>> CreatGuideNPC");
 				npc = CreatGuideNPC(npc_conf,mNPCPositions[pos_in-1],toward,dialogue_frame_toward,name_flag);
