@@ -156,9 +156,8 @@ public class NPCFactory
 			{
 				//old one
 				case (int)NPCType.Guide:
-				int pos_in = pos_index;
 				Debug.Log("CALL >>> CreatGuideNPC");
-				npc = CreatGuideNPC(npc_conf,mNPCPositions[pos_in-1],toward,dialogue_frame_toward,name_flag);
+				npc = CreatGuideNPC(npc_conf,mNPCPositions[pos_index-1],toward,dialogue_frame_toward,name_flag);
 				mAllNPC.Add(npc);
 				break;
 			}
