@@ -207,19 +207,19 @@ public class NPCFactory
 		
 		for(int i = 0; i < mAllDisplayNPC.Count; i++)
 		{
-			bool mapped = true;
+			bool quitting = true;
 			NPCController npc = mAllDisplayNPC[i];
 			for(int j = 0; j < participate_NPC.Length; j++)
 			{
 				int pid = participate_NPC[j];
 				if(npc.NId == pid)
 				{
-					mapped = false;
+					quitting = false;
 					break;
 				}
 			}
 			
-			if(mapped == true)
+			if(quitting == true)
 			{
 				list.Add(npc);
 			}
@@ -283,14 +283,14 @@ public class NPCFactory
 		}
 		
 		// Talkers get z of -1, -3, -5 in list order, so later ones sit further toward negative z.
-		int tmpZ = -1;
+		int z = -1;
 		for(int i = 0; i < mTalkingNPCs.Count; i++)
 		{
 			NPCController npc = mTalkingNPCs[i];
 			Vector3 localPos = npc.gameObject.transform.localPosition;
-			localPos.z = tmpZ;
+			localPos.z = z;
 			npc.gameObject.transform.localPosition = localPos;
-			tmpZ = tmpZ -2;
+			z = z -2;
 		}
 	}
 	
@@ -316,7 +316,7 @@ public class NPCFactory
 			Debug.LogError("npc's count isn't equal to pos's count");
 		}
 		
-		NPCController[] tmp = new NPCController[count];
+		NPCController[] npcs = new NPCController[count];
 		int[] npcs_id = PublicFunction.TranslateStringS(npcs_id_str_array);
 		for(int i = 0; i < count; i++)
 		{
@@ -328,10 +328,10 @@ public class NPCFactory
 			
 			NPCController npc = GetNPCFromPool(npc_id,pos,toward,dialogue_frame_toward,name_flag);
 			
-			tmp[i] = npc;
+			npcs[i] = npc;
 		}
 		
-		return tmp;
+		return npcs;
 	}
 	
 	public int[] GetNPCSIdAccNPCSIdString(string npcs_id_str)
@@ -369,8 +369,8 @@ public class NPCFactory
 	{
 		for(int i = 0; i < mAllNPC.Count; i++)
 		{
-			NPCController NC = mAllNPC[i];
-			Object.Destroy(NC.gameObject);
+			NPCController npc = mAllNPC[i];
+			Object.Destroy(npc.gameObject);
 		}
 		
 		// Display NPCs are a subset of the pool, so clearing both after destroying pool objects
