@@ -10,9 +10,9 @@ public class TutorialManager : Singleton<TutorialManager>
 	public bool IsInTutorial { get { return m_isInTutorial; } }
 	private string m_curTutorialName = string.Empty;
 
-	public void SetTutorialState(bool flag, string tutorialName = "")
+	public void SetTutorialState(bool isInTutorial, string tutorialName = "")
 	{
-		m_isInTutorial = flag;
+		m_isInTutorial = isInTutorial;
 		m_curTutorialName = tutorialName;
 	}
 
