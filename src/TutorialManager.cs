@@ -144,11 +144,11 @@ public class TutorialManager : Singleton<TutorialManager>
 
 	public TutorialInMission RecallInMission(int tutorialID, Action onEnd)
 	{
-		var tmp = StartInMission(tutorialID, onEnd);
+		var tutor = StartInMission(tutorialID, onEnd);
 		// Set right after creation so Start, which runs later, sees the flag and plays the recall
 		// path.
-		tmp.m_isRecall = true;
-		return tmp;
+		tutor.m_isRecall = true;
+		return tutor;
 	}
 	#endregion
 
