@@ -186,7 +186,7 @@ public class BattleLog
                             m_maidID = 3020,
                             m_maidLV = 35,
                             m_form = 2,
-                            m_type = 4
+                            m_type = (int)E_BattleUnitType.Leader
                         },
                     new BattleInitFighter()
                         {
@@ -219,7 +219,7 @@ public class BattleLog
                         m_maidLV = 32,
                         m_form = 2,
                         m_pos = 5,
-                        m_type = 4
+                        m_type = (int)E_BattleUnitType.Leader
                     },
                     new BattleInitFighter()
                     {
