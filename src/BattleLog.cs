@@ -157,8 +157,7 @@ public class BattleLog
     
     public static BattleLog Load(string path)
     {
-        BattleLog result = null;
-        return result;
+        return null;
     }
 
     /// <summary>
