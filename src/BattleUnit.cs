@@ -272,7 +272,7 @@ public static class BattleUnitExtension
             {
                 // NPCs are stored by card id and other units by guid; TryApplyFormation matches
                 // nodes by the same key.
-                long maidId = u.HasAttribute(E_BattleUnitType.NPC) ? (long)u.m_cardID: u.m_guid;
+                long maidId = u.HasAttribute(E_BattleUnitType.NPC) ? u.m_cardID: u.m_guid;
                 fmt.formation[i] = new BattleFormation.Node() { maidid = maidId, pos = u.m_position };
                 ++i;
             }
@@ -302,7 +302,7 @@ public static class BattleUnitExtension
         nodes.AddRange(formation.formation);
         // The controlled slot is added back as a node with maidid -1, which the key below gives
         // the controlled unit; NPCs are keyed by card id as GetFormation stores them.
-        Func<BattleUnit, long> key = x => x.m_playerID != x.m_ownerID ? -1 : x.HasAttribute(E_BattleUnitType.NPC) ? (long)x.m_cardID : x.m_guid;
+        Func<BattleUnit, long> key = x => x.m_playerID != x.m_ownerID ? -1 : x.HasAttribute(E_BattleUnitType.NPC) ? x.m_cardID : x.m_guid;
         if (formation.pos != -1)
         {
             nodes.Add(new BattleFormation.Node() { maidid = -1, pos = formation.pos });
