@@ -28,11 +28,11 @@ public class PlotDialogueBeginnerGuide
 
     private void ShowLine()
     {
-        SectionContentConf c = StaticConfigure.ins.sectionContents.Find(x => x.SectionId == m_section.SectionId && x.ContentId == m_section.StartContentId + m_line);
+        SectionContentConf content = StaticConfigure.ins.sectionContents.Find(x => x.SectionId == m_section.SectionId && x.ContentId == m_section.StartContentId + m_line);
         NPCFactory factory = NPCFactory.Instance();
-        factory.QuitDisplayNPC(factory.GetNPCSIdAccNPCSIdString(c.NPCId));
-        NPCController[] npcs = factory.GetNPCSControllerAccNPCSIdString(c.NPCId, factory.GetNPCSIdAccNPCSIdString(c.NPCPositionIndex),
-            factory.GetNPCSIdAccNPCSIdString(c.NPCTowardFlag), factory.GetNPCSIdAccNPCSIdString(c.DialogueFrameTowardFlag), factory.GetNPCSIdAccNPCSIdString(c.NPCNameFlag));
+        factory.QuitDisplayNPC(factory.GetNPCSIdAccNPCSIdString(content.NPCId));
+        NPCController[] npcs = factory.GetNPCSControllerAccNPCSIdString(content.NPCId, factory.GetNPCSIdAccNPCSIdString(content.NPCPositionIndex),
+            factory.GetNPCSIdAccNPCSIdString(content.NPCTowardFlag), factory.GetNPCSIdAccNPCSIdString(content.DialogueFrameTowardFlag), factory.GetNPCSIdAccNPCSIdString(content.NPCNameFlag));
         foreach (NPCController npc in npcs)
         {
             if (!factory.AllDisplayNPC.Contains(npc))
@@ -41,10 +41,10 @@ public class PlotDialogueBeginnerGuide
                 npc.AppearOrQuit(false);
             }
         }
-        factory.ChangeDisplayNPCState(factory.GetNPCSIdAccNPCSIdString(c.ParticipateNPCId));
+        factory.ChangeDisplayNPCState(factory.GetNPCSIdAccNPCSIdString(content.ParticipateNPCId));
         foreach (NPCController npc in factory.TalkingNPCs)
         {
-            npc.Talk(Localization.instance.Get(c.Content));
+            npc.Talk(Localization.instance.Get(content.Content));
         }
         factory.ChangeTalkingNPCZValue();
     }
