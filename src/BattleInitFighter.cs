@@ -52,13 +52,13 @@ public class BattleInitFighter
         };
     }
 
-    public BattleUnit GetBattleUnit(int playerID, int teamID)
+    public BattleUnit GetBattleUnit(int playerID, int ownerID)
     {
         return new BattleUnit()
         {
             m_guid = m_guid,
             m_playerID = playerID,
-            m_ownerID = teamID,
+            m_ownerID = ownerID,
             m_cardID = m_maidID,
             m_level = m_maidLV,
             m_attribute = m_type,
