@@ -25,11 +25,11 @@ public abstract class TutorialBeforeMission : TutorialBehaviour
         // the progress stays on the device.
         if (MonoSingleton<WWWConnect>.ins.State != E_ConnectionState.Local)
         {
-            JsonObject obj = new JsonObject();
-            obj.Add("guideFlag", Singleton<PlayerInfoManager>.ins.LocalPlayer.profile.guideFlag);
+            JsonObject msg = new JsonObject();
+            msg.Add("guideFlag", Singleton<PlayerInfoManager>.ins.LocalPlayer.profile.guideFlag);
             MonoSingleton<WWWConnect>.ins.Request(
                 "area.playerHandler.setGuideFlag",
-                obj,
+                msg,
                 E_SignalType.OnPlayerChange,
                 OnSetGuideFlag);
         }
