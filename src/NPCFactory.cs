@@ -187,10 +187,10 @@ public class NPCFactory
 		NPCInfoConf npc = null;
 		for(int i = 0; i < mNPCs.Length; i++)
 		{
-			NPCInfoConf tmp = mNPCs[i];
-			if(npc_id == tmp.NPCId)
+			NPCInfoConf info = mNPCs[i];
+			if(npc_id == info.NPCId)
 			{
-				npc = tmp;
+				npc = info;
 				break;
 			}
 		}
@@ -354,10 +354,10 @@ public class NPCFactory
 		
 		for(int i = 0; i < mNPCs.Length; i++)
 		{
-			NPCInfoConf tmp = mNPCs[i];
-			if(tmp.NPCId == npc_id)
+			NPCInfoConf info = mNPCs[i];
+			if(info.NPCId == npc_id)
 			{
-				npc = tmp;
+				npc = info;
 				break;
 			}
 		}
