@@ -157,8 +157,7 @@ public class BattleLog
     
     public static BattleLog Load(string path)
     {
-        BattleLog result = null;
-        return result;
+        return null;
     }
 
     /// <summary>
@@ -186,7 +185,7 @@ public class BattleLog
                             m_maidID = 3020,
                             m_maidLV = 35,
                             m_form = 2,
-                            m_type = 4
+                            m_type = (int)E_BattleUnitType.Leader
                         },
                     new BattleInitFighter()
                         {
@@ -219,7 +218,7 @@ public class BattleLog
                         m_maidLV = 32,
                         m_form = 2,
                         m_pos = 5,
-                        m_type = 4
+                        m_type = (int)E_BattleUnitType.Leader
                     },
                     new BattleInitFighter()
                     {

@@ -10,9 +10,9 @@ public class TutorialManager : Singleton<TutorialManager>
 	public bool IsInTutorial { get { return m_isInTutorial; } }
 	private string m_curTutorialName = string.Empty;
 
-	public void SetTutorialState(bool flag, string tutorialName = "")
+	public void SetTutorialState(bool isInTutorial, string tutorialName = "")
 	{
-		m_isInTutorial = flag;
+		m_isInTutorial = isInTutorial;
 		m_curTutorialName = tutorialName;
 	}
 
@@ -144,11 +144,11 @@ public class TutorialManager : Singleton<TutorialManager>
 
 	public TutorialInMission RecallInMission(int tutorialID, Action onEnd)
 	{
-		var tmp = StartInMission(tutorialID, onEnd);
+		var tutor = StartInMission(tutorialID, onEnd);
 		// Set right after creation so Start, which runs later, sees the flag and plays the recall
 		// path.
-		tmp.m_isRecall = true;
-		return tmp;
+		tutor.m_isRecall = true;
+		return tutor;
 	}
 	#endregion
 
