@@ -409,14 +409,14 @@ public class UIMenuGacha : MenuRootController
 	            PlayerTalkName.text = Localization.instance.Get("GACHA_HUNTER1_Name");
 	            PlayerTalkDes.text = Localization.instance.Get("GACHA_HUNTER1_Des1");
 
-	            ((Component)SinDelegateTitle).gameObject.SetActive(true);
+	            SinDelegateTitle.gameObject.SetActive(true);
 	            SinDelegateTitle.text = Localization.instance.Get("GACHA_GachaOne");
-	            ((Component) SinDelegateDes).gameObject.SetActive(true);
+	            SinDelegateDes.gameObject.SetActive(true);
 	            SinDelegateDes.text = Localization.instance.Get("GACHA_GoldDes") + NeedGoldPoint + "/" + Localization.instance.Get("GACHA_TicketDes") + NeedTicketPoint;
 
-	            ((Component)TenDelegateTitle).gameObject.SetActive(true);
+	            TenDelegateTitle.gameObject.SetActive(true);
 	            TenDelegateTitle.text = Localization.instance.Get("GACHA_GachaEleven");
-	            ((Component) TenDelegateDes).gameObject.SetActive(true);
+	            TenDelegateDes.gameObject.SetActive(true);
 	            TenDelegateDes.text = Localization.instance.Get("GACHA_GoldDes") + (NeedGoldPoint * 10) + "/" + Localization.instance.Get("GACHA_TicketDes") + (NeedTicketPoint * 10);
 
 	            BPickButtonMiddle.SetActive(false);
@@ -470,14 +470,14 @@ public class UIMenuGacha : MenuRootController
 	            PlayerTalkName.text = Localization.instance.Get("GACHA_HUNTER2_Name");
 	            PlayerTalkDes.text = Localization.instance.Get("GACHA_HUNTER2_Des2");
 
-                ((Component)SinDelegateTitle).gameObject.SetActive(true);
+                SinDelegateTitle.gameObject.SetActive(true);
                 SinDelegateTitle.text = Localization.instance.Get("GACHA_GachaOne");
-                ((Component)SinDelegateDes).gameObject.SetActive(true);
+                SinDelegateDes.gameObject.SetActive(true);
 	            SinDelegateDes.text = Localization.instance.Get("GACHA_Friend") + NeedFriendPoint;
 
-                ((Component)TenDelegateTitle).gameObject.SetActive(true);
+                TenDelegateTitle.gameObject.SetActive(true);
                 TenDelegateTitle.text = Localization.instance.Get("GACHA_GachaTen");
-                ((Component)TenDelegateDes).gameObject.SetActive(true);
+                TenDelegateDes.gameObject.SetActive(true);
 	            TenDelegateDes.text = Localization.instance.Get("GACHA_Friend") + (NeedFriendPoint * 10);
 
                 BPickButtonMiddle.SetActive(false);
@@ -576,14 +576,14 @@ public class UIMenuGacha : MenuRootController
 	            if ((Days == 1 || Days == 3 || Days == 5 || Days == 0) && sinceLastGacha.TotalMinutes > 1440d)
                 {
                     PlayerTalkDes.text = Localization.instance.Get("GACHA_HUNTER3_Des4");
-                    ((Component)SinDelegateTitle).gameObject.SetActive(true);
+                    SinDelegateTitle.gameObject.SetActive(true);
                     SinDelegateTitle.text = Localization.instance.Get("GACHA_GachaGold");
-                    ((Component)SinDelegateDes).gameObject.SetActive(true);
+                    SinDelegateDes.gameObject.SetActive(true);
                     SinDelegateDes.text = Localization.instance.Get("GACHA_GoldDes") + NeedGoldPoint;
 
-                    ((Component)TenDelegateTitle).gameObject.SetActive(true);
+                    TenDelegateTitle.gameObject.SetActive(true);
                     TenDelegateTitle.text = Localization.instance.Get("GACHA_HUNTER3_Name") + Localization.instance.Get("GACHA_Gacha0Limit");
-                    ((Component)TenDelegateDes).gameObject.SetActive(true);
+                    TenDelegateDes.gameObject.SetActive(true);
                     TenDelegateDes.text = Localization.instance.Get("GACHA_Monday") + "," + Localization.instance.Get("GACHA_Wednesday") + "," + Localization.instance.Get("GACHA_Friday") + "," + Localization.instance.Get("GACHA_SunDay");
                     TenDelegateDes.color = new Color(1, 1, 1);
 
@@ -638,14 +638,14 @@ public class UIMenuGacha : MenuRootController
                     BPickButtonMiddle.SetActive(true);
                     BPickButtonMiddle.transform.FindChild("Label").GetComponent<UILabel>().text = Localization.instance.Get("GACHA_CantGacha");
 
-                    ((Component)TenDelegateTitle).gameObject.SetActive(false);
+                    TenDelegateTitle.gameObject.SetActive(false);
 
-                    ((Component)SinDelegateTitle).gameObject.SetActive(true);
+                    SinDelegateTitle.gameObject.SetActive(true);
                     SinDelegateTitle.text = Localization.instance.Get("GACHA_HUNTER3_Name") + Localization.instance.Get("GACHA_Gacha0Limit");
-                    ((Component)SinDelegateDes).gameObject.SetActive(true);
+                    SinDelegateDes.gameObject.SetActive(true);
                     SinDelegateDes.text = Localization.instance.Get("GACHA_Gacha1Limit");
                     SinDelegateDes.color = new Color(1, 0, 0);
-                    ((Component)TenDelegateDes).gameObject.SetActive(true);
+                    TenDelegateDes.gameObject.SetActive(true);
                     TenDelegateDes.text = Localization.instance.Get("GACHA_Monday") + "," + Localization.instance.Get("GACHA_Wednesday") + "," + Localization.instance.Get("GACHA_Friday") + "," + Localization.instance.Get("GACHA_SunDay");
                     TenDelegateDes.color = new Color(1, 0, 0);
 
@@ -677,13 +677,13 @@ public class UIMenuGacha : MenuRootController
                     BPickButtonMiddle.SetActive(false);
                     BPickButtonRight.SetActive(false);
 
-                    ((Component)SinDelegateTitle).gameObject.SetActive(true);
+                    SinDelegateTitle.gameObject.SetActive(true);
                     SinDelegateTitle.text = Localization.instance.Get("GACHA_FreeDes1");
-                    ((Component)SinDelegateDes).gameObject.SetActive(false);
+                    SinDelegateDes.gameObject.SetActive(false);
 
-                    ((Component)TenDelegateTitle).gameObject.SetActive(true);
+                    TenDelegateTitle.gameObject.SetActive(true);
                     TenDelegateTitle.text = Localization.instance.Get("GACHA_FreeDes2");
-                    ((Component)TenDelegateDes).gameObject.SetActive(false);
+                    TenDelegateDes.gameObject.SetActive(false);
                 }
                 else
                 {
@@ -694,13 +694,13 @@ public class UIMenuGacha : MenuRootController
                     BPickButtonMiddle.transform.FindChild("Label").GetComponent<UILabel>().text = Localization.instance.Get("GACHA_FreeDelegated");
                     BPickButtonRight.SetActive(false);
 
-                    ((Component)SinDelegateTitle).gameObject.SetActive(true);
+                    SinDelegateTitle.gameObject.SetActive(true);
                     SinDelegateTitle.text = Localization.instance.Get("GACHA_FreeDes1");
-                    ((Component)SinDelegateDes).gameObject.SetActive(false);
+                    SinDelegateDes.gameObject.SetActive(false);
 
-                    ((Component)TenDelegateTitle).gameObject.SetActive(true);
+                    TenDelegateTitle.gameObject.SetActive(true);
                     TenDelegateTitle.text = Localization.instance.Get("GACHA_FreeDes2");
-                    ((Component)TenDelegateDes).gameObject.SetActive(false);
+                    TenDelegateDes.gameObject.SetActive(false);
                 }
 	            break;
 	        }
