@@ -42,7 +42,7 @@ public class UIMenuGacha : MenuRootController
     public Transform m_dynUIRoot;
 
     private bool Torefesh = false;
-    private int Days; //当前的天数 0-6
+    private DayOfWeek m_weekday; //当前的天数 0-6
 
     private bool m_bFreeDelegated;
     private bool m_bDelegatedCD;
@@ -116,7 +116,7 @@ public class UIMenuGacha : MenuRootController
 
 		// DayOfWeek maps Sunday to 0 through Saturday to 6. It is sampled once per open, so a
 		// screen left open past midnight keeps the old weekday for the panel 2 check.
-		Days = (int)ServerTime.Now.DayOfWeek;
+		m_weekday = ServerTime.Now.DayOfWeek;
 
 		BPickButtonMiddle.transform.FindChild("Label").GetComponent<UILabel>().text = Localization.instance.Get("GACHA_CantGacha");
 		BPickButtonMiddle.SetActive(false);
@@ -573,7 +573,7 @@ public class UIMenuGacha : MenuRootController
 
 	            BPickButtonMiddle.SetActive(false);
 
-	            if ((Days == 1 || Days == 3 || Days == 5 || Days == 0) && sinceLastGacha.TotalMinutes > 1440d)
+	            if ((m_weekday == DayOfWeek.Monday || m_weekday == DayOfWeek.Wednesday || m_weekday == DayOfWeek.Friday || m_weekday == DayOfWeek.Sunday) && sinceLastGacha.TotalMinutes > 1440d)
                 {
                     PlayerTalkDes.text = Localization.instance.Get("GACHA_HUNTER3_Des4");
                     SinDelegateTitle.gameObject.SetActive(true);
