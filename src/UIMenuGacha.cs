@@ -738,7 +738,7 @@ public class UIMenuGacha : MenuRootController
     {
         if (bSure_)
         {
-            Singleton<MenuStore>.ins.Show(null, 1);
+            Singleton<MenuStore>.ins.Show(null, (int)EClickStatus.ClickGold);
         }
     }
 

@@ -291,7 +291,7 @@ public class UIMenuLogin : MenuRootController
                 {
                     if (f)
                     {
-                        Singleton<MenuStore>.ins.Show(null, 2);
+                        Singleton<MenuStore>.ins.Show(null, (int)EClickStatus.ClickPayMonth);
                     }
                 }
             });
