@@ -49,32 +49,32 @@ public class UIMenuMessageBox : MenuRootController
 		}
 		else
 		{
-			Vector3 a = Vector3.zero;
+			Vector3 textSize = Vector3.zero;
 			Vector3 localScale = ((Component)this.m_lbText).transform.localScale;
-			Vector2 vector = this.m_lbText.font.CalculatePrintedSize(text, this.m_lbText.supportEncoding, this.m_lbText.symbolStyle, this.m_lbText.spacingX, this.m_lbText.spacingY);
-			// When relativeSize.y is below 1, "a" stays zero and the left-pivot text sits at the
+			Vector2 printedSize = this.m_lbText.font.CalculatePrintedSize(text, this.m_lbText.supportEncoding, this.m_lbText.symbolStyle, this.m_lbText.spacingX, this.m_lbText.spacingY);
+			// When relativeSize.y is below 1, textSize stays zero and the left-pivot text sits at the
 			// default position.
 			if (this.m_lbText.relativeSize.y == 1f)
 			{
-				a = new Vector3(vector.x * localScale.x, vector.y * localScale.y, localScale.z);
+				textSize = new Vector3(printedSize.x * localScale.x, printedSize.y * localScale.y, localScale.z);
 			}
 			else if (this.m_lbText.relativeSize.y > 1f)
 			{
 				// Text wider than the label box is clamped to the box size, so the shift never
 				// exceeds half the box width.
-				if (vector.x > this.m_lbText.relativeSize.x)
+				if (printedSize.x > this.m_lbText.relativeSize.x)
 				{
-					a = new Vector3(this.m_lbText.relativeSize.x * localScale.x, this.m_lbText.relativeSize.y * localScale.y, localScale.z);
+					textSize = new Vector3(this.m_lbText.relativeSize.x * localScale.x, this.m_lbText.relativeSize.y * localScale.y, localScale.z);
 				}
 				else
 				{
-					a = new Vector3(vector.x * localScale.x, vector.y * localScale.y, localScale.z);
+					textSize = new Vector3(printedSize.x * localScale.x, printedSize.y * localScale.y, localScale.z);
 				}
 			}
 			this.m_lbText.pivot = pivot;
 			// Shifts left by half the printed width, e.g. 200 wide at scale 1 moves the label 100
 			// units left, so the left-anchored text stays centred on the old spot.
-			this.m_lbText.cachedTransform.localPosition = this.m_textDefPos + Vector3.left * a.x * 0.5f;
+			this.m_lbText.cachedTransform.localPosition = this.m_textDefPos + Vector3.left * textSize.x * 0.5f;
 		}
 		this.m_onClick = onClick;
 		this.m_onClickWithFlag = onClickWithFlag;
