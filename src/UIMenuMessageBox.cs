@@ -50,7 +50,7 @@ public class UIMenuMessageBox : MenuRootController
 		else
 		{
 			Vector3 textSize = Vector3.zero;
-			Vector3 localScale = ((Component)this.m_lbText).transform.localScale;
+			Vector3 localScale = this.m_lbText.transform.localScale;
 			Vector2 printedSize = this.m_lbText.font.CalculatePrintedSize(text, this.m_lbText.supportEncoding, this.m_lbText.symbolStyle, this.m_lbText.spacingX, this.m_lbText.spacingY);
 			// When relativeSize.y is below 1, textSize stays zero and the left-pivot text sits at the
 			// default position.
