@@ -90,16 +90,16 @@ public class UIMenuMessageBox : MenuRootController
 		// can set fresh handlers without having them wiped.
 		Singleton<MenuMessageBox>.ins.FadeOut(true);
 		Action action = this.m_onClick;
-		Action<bool> action2 = this.m_onClickWithFlag;
+		Action<bool> actionWithFlag = this.m_onClickWithFlag;
 		this.m_onClick = null;
 		this.m_onClickWithFlag = null;
 		if (action != null)
 		{
 			action();
 		}
-		if (action2 != null)
+		if (actionWithFlag != null)
 		{
-			action2(true);
+			actionWithFlag(true);
 		}
 	}
 
@@ -109,16 +109,16 @@ public class UIMenuMessageBox : MenuRootController
 		// well, with the flag callback receiving false.
 		Singleton<MenuMessageBox>.ins.FadeOut(false);
 		Action action = this.m_onClick;
-		Action<bool> action2 = this.m_onClickWithFlag;
+		Action<bool> actionWithFlag = this.m_onClickWithFlag;
 		this.m_onClick = null;
 		this.m_onClickWithFlag = null;
 		if (action != null)
 		{
 			action();
 		}
-		if (action2 != null)
+		if (actionWithFlag != null)
 		{
-			action2(false);
+			actionWithFlag(false);
 		}
 	}
 }
