@@ -417,17 +417,17 @@ public class UIMenuLobby : MenuRootController
 
     /// <summary>
     /// Shows the order button for the first event whose window holds now, start exclusive and end
-    /// inclusive. isShow stays true only when no event is active, and only then is the button
+    /// inclusive. noEventActive stays true only when no event is active, and only then is the button
     /// hidden.
     /// </summary>
     private void CheckOrder()
     {
-        bool isShow = true;
+        bool noEventActive = true;
         for (int i = 0; i < StaticConfigure.ins.orderConfigures.Length; i++)
         {
             if (ServerTime.Now > StaticConfigure.ins.orderConfigures[i].OrderStartTime && ServerTime.Now <= StaticConfigure.ins.orderConfigures[i].OrderEndTime)
             {
-                isShow = false;
+                noEventActive = false;
 
                 // While the button is already visible the label, icon and stored id are left as
                 // they are, even if a different event has become the active one.
@@ -455,7 +455,7 @@ public class UIMenuLobby : MenuRootController
             }
 
         }
-        if (isShow && m_objOrder.activeSelf == true)
+        if (noEventActive && m_objOrder.activeSelf == true)
         {
             m_objOrder.SetActive(false);
         }
