@@ -436,11 +436,11 @@ public class UIMenuLobby : MenuRootController
                     m_objOrder.SetActive(true);
                     m_currOrderAcitvityId = StaticConfigure.ins.orderConfigures[i].Id;
 
-                    OrderConfigure m_orderConfig = StaticConfigure.ins.orderConfigures.Find(x => x.Id == m_currOrderAcitvityId);
-                    if (m_orderConfig != null)
+                    OrderConfigure orderConfig = StaticConfigure.ins.orderConfigures.Find(x => x.Id == m_currOrderAcitvityId);
+                    if (orderConfig != null)
                     {
-                        m_objOrder.transform.FindChild("Label").GetComponent<UILabel>().text = Localization.instance.Get(m_orderConfig.EventName);
-                        UIOrderIcon128.SetTexture(m_objOrder.transform.FindChild("tex_order").GetComponent<UITexture>(), m_orderConfig.EventIcon);
+                        m_objOrder.transform.FindChild("Label").GetComponent<UILabel>().text = Localization.instance.Get(orderConfig.EventName);
+                        UIOrderIcon128.SetTexture(m_objOrder.transform.FindChild("tex_order").GetComponent<UITexture>(), orderConfig.EventIcon);
                     }
                     else
                     {
