@@ -143,7 +143,7 @@ public class UIMenuLobby : MenuRootController
 
     void OnOpenStore()
     {
-        Singleton<MenuStore>.ins.Show((Action)null);
+        Singleton<MenuStore>.ins.Show(null);
     }
 
     void OnOpenCDKey()
@@ -208,7 +208,7 @@ public class UIMenuLobby : MenuRootController
 
     void OnMysticalTent()
     {
-        Singleton<MenuMessageBox>.ins.Show(Localization.instance.Get("LOBBY_NoOpen"), string.Empty, UIWidget.Pivot.Center, (Action)null, 0, E_ModalLayer.System);
+        Singleton<MenuMessageBox>.ins.Show(Localization.instance.Get("LOBBY_NoOpen"), string.Empty, UIWidget.Pivot.Center, null, 0, E_ModalLayer.System);
         Debug.Log("OnMysticalTent");
     }
     #endregion
@@ -232,7 +232,7 @@ public class UIMenuLobby : MenuRootController
 
     void OnHelp()
     {
-        Singleton<MenuMessageBox>.ins.Show(Localization.instance.Get("ERR_NotImplemented"), string.Empty, UIWidget.Pivot.Center, (Action)null, 0, E_ModalLayer.System);
+        Singleton<MenuMessageBox>.ins.Show(Localization.instance.Get("ERR_NotImplemented"), string.Empty, UIWidget.Pivot.Center, null, 0, E_ModalLayer.System);
     }
 
     void OnMaidCollection(GameObject go)
@@ -283,7 +283,7 @@ public class UIMenuLobby : MenuRootController
     {
         if (MonoSingleton<WWWConnect>.ins.State == E_ConnectionState.Local)
         {
-            Singleton<MenuMessageBox>.ins.Show(Localization.instance.Get("ERR_LocalModeNotSupported"), string.Empty, UIWidget.Pivot.Center, (Action)null, 0, E_ModalLayer.System);
+            Singleton<MenuMessageBox>.ins.Show(Localization.instance.Get("ERR_LocalModeNotSupported"), string.Empty, UIWidget.Pivot.Center, null, 0, E_ModalLayer.System);
             return;
         }
 
@@ -364,7 +364,7 @@ public class UIMenuLobby : MenuRootController
         if (Singleton<PlayerInfoManager>.ins.LocalPlayer != null
             && Singleton<PlayerInfoManager>.ins.LocalPlayer.profile.lv < StaticConfigure.ins.playerAttr.collectLv)
         {
-            Singleton<MenuMessageBox>.ins.Show(String.Format(Localization.instance.Get("CRG_PlayerLevel"), StaticConfigure.ins.playerAttr.collectLv), string.Empty, UIWidget.Pivot.Center, (Action)null, 0, E_ModalLayer.System);
+            Singleton<MenuMessageBox>.ins.Show(String.Format(Localization.instance.Get("CRG_PlayerLevel"), StaticConfigure.ins.playerAttr.collectLv), string.Empty, UIWidget.Pivot.Center, null, 0, E_ModalLayer.System);
         }
         else
         {
