@@ -46,13 +46,13 @@ public class UIMenuProgressAnim : MenuRootController
             this.OnAnimEnd();
             return;
         }
-        GameObject gameObject = UnityEngine.Object.Instantiate(this.mAnimPrefab) as GameObject;
-        Transform transform = gameObject.transform;
-        transform.parent = this.mCachedTrans;
-        transform.localPosition = Vector3.zero;
-        transform.localRotation = Quaternion.identity;
-        transform.localScale = Vector3.one;
-        this.m_animInPrefab = transform.GetComponent<UIAnimController>();
+        GameObject animObj = UnityEngine.Object.Instantiate(this.mAnimPrefab) as GameObject;
+        Transform animTrans = animObj.transform;
+        animTrans.parent = this.mCachedTrans;
+        animTrans.localPosition = Vector3.zero;
+        animTrans.localRotation = Quaternion.identity;
+        animTrans.localScale = Vector3.one;
+        this.m_animInPrefab = animTrans.GetComponent<UIAnimController>();
         this.m_animInPrefab.Play(new Action(this.OnAnimEnd));
     }
 
