@@ -28,7 +28,7 @@ public class UIMenuProgressAnim : MenuRootController
         this.mId = id;
         this.m_canSkip = canSkip;
         // Prefab path is built from the id, e.g. id 3 gives "Prefabs/ProgressAnim/ProgressAnim3".
-        this.mAnimPrefab = (Resources.Load("Prefabs/ProgressAnim/ProgressAnim" + id) as GameObject);
+        this.mAnimPrefab = Resources.Load("Prefabs/ProgressAnim/ProgressAnim" + id) as GameObject;
         // On a load failure an error box and a log follow; mAnimPrefab stays null, and Play ends
         // at once.
         if (this.mAnimPrefab == null)
@@ -53,7 +53,7 @@ public class UIMenuProgressAnim : MenuRootController
         animTrans.localRotation = Quaternion.identity;
         animTrans.localScale = Vector3.one;
         this.m_animInPrefab = animTrans.GetComponent<UIAnimController>();
-        this.m_animInPrefab.Play(new Action(this.OnAnimEnd));
+        this.m_animInPrefab.Play(this.OnAnimEnd);
     }
 
     /// <summary>
