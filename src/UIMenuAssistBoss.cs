@@ -849,11 +849,11 @@ public class UIMenuAssistBoss : MenuRootController {
 		if(null != assistBoss){
 			// The nature value decides the element sprite: 0 is liquid, 1 is solid, 2 is vapour.
 			// Any other value, or no matching boss, gives a single space.
-			if(0 == assistBoss.CachedMaid.nature){
+			if(E_MaidNature.Liquid == assistBoss.CachedMaid.Nature){
 				return m_imgLiquid;
-			}else if(1 == assistBoss.CachedMaid.nature){
+			}else if(E_MaidNature.Solid == assistBoss.CachedMaid.Nature){
 				return m_imgSolid;
-			}else if(2 == assistBoss.CachedMaid.nature){
+			}else if(E_MaidNature.Gas == assistBoss.CachedMaid.Nature){
 				return m_imgVapour;
 			}else{
 				return " ";
