@@ -878,25 +878,25 @@ public class UIMenuAssistBoss : MenuRootController {
 		AssistBossReward rewardTemp = StaticConfigureExtension.Find(StaticConfigure.ins.assistBossRewardConfigure,x=>x.id == m_currBossLv);
 		if(null != rewardTemp){
 			switch(rewardTemp.kRewardType){
-			case 1:
+			case (int)ERewardType.REWARD_PROPS:
 				ItemConfigure item = StaticConfigureExtension.Find(StaticConfigure.ins.items,x=>x.ItemId == rewardTemp.kRewardId);
 				if(null != item){
 					return item.ItemName;
 				}
 				break;
-			case 2:
+			case (int)ERewardType.REWARD_MAID:
 				MaidConfigure maid = StaticConfigureExtension.Find(StaticConfigure.ins.maids,x=>x.id == rewardTemp.kRewardId);
 				if(null != maid){
 					return maid.name;
 				}
 				break;
-			case 3:
+			case (int)ERewardType.REWARD_SILVER:
 				return "EXPLORE_Coin";
-			case 4:
+			case (int)ERewardType.REWARD_GOLD:
 				return "EXPLORE_Gold";
-			case 5:
+			case (int)ERewardType.REWARD_FP:
 				return "GACHA_Friend";
-			case 6:
+			case (int)ERewardType.REWARD_GACHA:
 				return "BAG_GachaTicket";
 			}
 		}
@@ -909,25 +909,25 @@ public class UIMenuAssistBoss : MenuRootController {
 		AssistBossReward rewardTemp = StaticConfigureExtension.Find(StaticConfigure.ins.assistBossRewardConfigure,x=>x.id == m_currBossLv);
 		if(null != rewardTemp){
 			switch(rewardTemp.kRewardType){
-			case 1:
+			case (int)ERewardType.REWARD_PROPS:
 				ItemConfigure item = StaticConfigureExtension.Find(StaticConfigure.ins.items,x=>x.ItemId == rewardTemp.kRewardId);
 				if(null != item){
 					return item.ItemIcon;
 				}
 				break;
-			case 2:
+			case (int)ERewardType.REWARD_MAID:
 				MaidConfigure maid = StaticConfigureExtension.Find(StaticConfigure.ins.maids,x=>x.id == rewardTemp.kRewardId);
 				if(null != maid){
 					return maid.pic1;
 				}
 				break;
-			case 3:
+			case (int)ERewardType.REWARD_SILVER:
 				return "player_carriageCoin";
-			case 4:
+			case (int)ERewardType.REWARD_GOLD:
 				return "player_goldCoin";
-			case 5:
+			case (int)ERewardType.REWARD_FP:
 				return "player_friendPoint";
-			case 6:
+			case (int)ERewardType.REWARD_GACHA:
 				return "player_gachaTicket";
 			}
 		}
@@ -978,25 +978,25 @@ public class UIMenuAssistBoss : MenuRootController {
 		AssistBossReward rewardTemp = StaticConfigureExtension.Find(StaticConfigure.ins.assistBossRewardConfigure,x=>x.id == m_currBossLv);
 		if(null != rewardTemp){
 			switch(rewardTemp.pRewardType){
-			case 1:
+			case (int)ERewardType.REWARD_PROPS:
 				ItemConfigure item = StaticConfigureExtension.Find(StaticConfigure.ins.items,x=>x.ItemId == rewardTemp.pRewardId);
 				if(null != item){
 					return item.ItemName;
 				}
 				break;
-			case 2:
+			case (int)ERewardType.REWARD_MAID:
 				MaidConfigure maid = StaticConfigureExtension.Find(StaticConfigure.ins.maids,x=>x.id == rewardTemp.pRewardId);
 				if(null != maid){
 					return maid.name;
 				}
 				break;
-			case 3:
+			case (int)ERewardType.REWARD_SILVER:
 				return "EXPLORE_Coin";
-			case 4:
+			case (int)ERewardType.REWARD_GOLD:
 				return "EXPLORE_Gold";
-			case 5:
+			case (int)ERewardType.REWARD_FP:
 				return "GACHA_Friend";
-			case 6:
+			case (int)ERewardType.REWARD_GACHA:
 				return "BAG_GachaTicket";
 			}
 		}
@@ -1007,25 +1007,25 @@ public class UIMenuAssistBoss : MenuRootController {
 		AssistBossReward rewardTemp = StaticConfigureExtension.Find(StaticConfigure.ins.assistBossRewardConfigure,x=>x.id == m_currBossLv);
 		if(null != rewardTemp){
 			switch(rewardTemp.pRewardType){
-			case 1:
+			case (int)ERewardType.REWARD_PROPS:
 				ItemConfigure item = StaticConfigureExtension.Find(StaticConfigure.ins.items,x=>x.ItemId == rewardTemp.pRewardId);
 				if(null != item){
 					return item.ItemIcon;
 				}
 				break;
-			case 2:
+			case (int)ERewardType.REWARD_MAID:
 				MaidConfigure maid = StaticConfigureExtension.Find(StaticConfigure.ins.maids,x=>x.id == rewardTemp.pRewardId);
 				if(null != maid){
 					return maid.pic1;
 				}
 				break;
-			case 3:
+			case (int)ERewardType.REWARD_SILVER:
 				return "player_carriageCoin";
-			case 4:
+			case (int)ERewardType.REWARD_GOLD:
 				return "player_goldCoin";
-			case 5:
+			case (int)ERewardType.REWARD_FP:
 				return "player_friendPoint";
-			case 6:
+			case (int)ERewardType.REWARD_GACHA:
 				return "player_gachaTicket";
 			}
 		}
