@@ -119,7 +119,7 @@ public class UIMenuStore : MenuRootController
 		ItemName.text = Localization.instance.Get(string.Empty);
 		ItemDesLine.text = Localization.instance.Get(string.Empty);
 		
-		UIItemIcon96.SetTexture(LittelItemImage.GetComponent<UITexture>(), "0");
+		UIItemIcon96.SetTexture(LittelItemImage, "0");
 
 		// delete all items
 		if (ListObject != null)
@@ -282,7 +282,7 @@ public class UIMenuStore : MenuRootController
 		ItemDesPanel.SetActive(false);
 		ItemName.text = Localization.instance.Get(string.Empty);
 		ItemDesLine.text = Localization.instance.Get(string.Empty);
-		UIItemIcon96.SetTexture(LittelItemImage.GetComponent<UITexture>(), "0");
+		UIItemIcon96.SetTexture(LittelItemImage, "0");
 
 		// delete all items
 		if (ListObject != null)
@@ -370,7 +370,7 @@ public class UIMenuStore : MenuRootController
 		ItemDesPanel.SetActive(false);
 		ItemName.text = Localization.instance.Get(string.Empty);
 		ItemDesLine.text = Localization.instance.Get(string.Empty);
-		UIItemIcon96.SetTexture(LittelItemImage.GetComponent<UITexture>(), "0");
+		UIItemIcon96.SetTexture(LittelItemImage, "0");
 
 		// delete all items
 		if (ListObject != null)
@@ -458,7 +458,7 @@ public class UIMenuStore : MenuRootController
 		ItemDesPanel.SetActive(false);
 		ItemName.text = Localization.instance.Get(string.Empty);
 		ItemDesLine.text = Localization.instance.Get(string.Empty);
-		UIItemIcon96.SetTexture(LittelItemImage.GetComponent<UITexture>(), "0");
+		UIItemIcon96.SetTexture(LittelItemImage, "0");
 
 		// delete all items
 		if (ListObject != null)
