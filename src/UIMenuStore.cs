@@ -72,14 +72,14 @@ public class UIMenuStore : MenuRootController
 	{
 		m_sprTitleHead.spriteName = "icon_buyItem";
 
-		(ItemSrc.transform.FindChild("BuyOne").gameObject.transform.FindChild("Label").GetComponent<UILabel>()).text 
+		(ItemSrc.transform.FindChild("BuyOne").FindChild("Label").GetComponent<UILabel>()).text 
             = Localization.instance.Get("STORE_BuyOne");
-        (ItemSrc.transform.FindChild("BuyTen").gameObject.transform.FindChild("Label").GetComponent<UILabel>()).text 
+        (ItemSrc.transform.FindChild("BuyTen").FindChild("Label").GetComponent<UILabel>()).text 
             = Localization.instance.Get("STORE_BuyTen");
 
 		ItemSrc.SetActive(false);
 		ItemDesPanel.SetActive(false);
-		(ItemGold.transform.FindChild("BuyMoney").gameObject.transform.FindChild("Label").GetComponent<UILabel>()).text 
+		(ItemGold.transform.FindChild("BuyMoney").FindChild("Label").GetComponent<UILabel>()).text 
             = Localization.instance.Get("STORE_BuyText");
 		ItemGold.SetActive(false);
 		SelectID = -1;
