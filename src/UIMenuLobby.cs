@@ -143,7 +143,7 @@ public class UIMenuLobby : MenuRootController
 
     void OnOpenStore()
     {
-        Singleton<MenuStore>.ins.Show((Action)null);
+        Singleton<MenuStore>.ins.Show(null);
     }
 
     void OnOpenCDKey()
@@ -208,7 +208,7 @@ public class UIMenuLobby : MenuRootController
 
     void OnMysticalTent()
     {
-        Singleton<MenuMessageBox>.ins.Show(Localization.instance.Get("LOBBY_NoOpen"), string.Empty, UIWidget.Pivot.Center, (Action)null, 0, E_ModalLayer.System);
+        Singleton<MenuMessageBox>.ins.Show(Localization.instance.Get("LOBBY_NoOpen"), string.Empty, UIWidget.Pivot.Center, null, 0, E_ModalLayer.System);
         Debug.Log("OnMysticalTent");
     }
     #endregion
@@ -232,7 +232,7 @@ public class UIMenuLobby : MenuRootController
 
     void OnHelp()
     {
-        Singleton<MenuMessageBox>.ins.Show(Localization.instance.Get("ERR_NotImplemented"), string.Empty, UIWidget.Pivot.Center, (Action)null, 0, E_ModalLayer.System);
+        Singleton<MenuMessageBox>.ins.Show(Localization.instance.Get("ERR_NotImplemented"), string.Empty, UIWidget.Pivot.Center, null, 0, E_ModalLayer.System);
     }
 
     void OnMaidCollection(GameObject go)
@@ -283,7 +283,7 @@ public class UIMenuLobby : MenuRootController
     {
         if (MonoSingleton<WWWConnect>.ins.State == E_ConnectionState.Local)
         {
-            Singleton<MenuMessageBox>.ins.Show(Localization.instance.Get("ERR_LocalModeNotSupported"), string.Empty, UIWidget.Pivot.Center, (Action)null, 0, E_ModalLayer.System);
+            Singleton<MenuMessageBox>.ins.Show(Localization.instance.Get("ERR_LocalModeNotSupported"), string.Empty, UIWidget.Pivot.Center, null, 0, E_ModalLayer.System);
             return;
         }
 
@@ -364,7 +364,7 @@ public class UIMenuLobby : MenuRootController
         if (Singleton<PlayerInfoManager>.ins.LocalPlayer != null
             && Singleton<PlayerInfoManager>.ins.LocalPlayer.profile.lv < StaticConfigure.ins.playerAttr.collectLv)
         {
-            Singleton<MenuMessageBox>.ins.Show(String.Format(Localization.instance.Get("CRG_PlayerLevel"), StaticConfigure.ins.playerAttr.collectLv), string.Empty, UIWidget.Pivot.Center, (Action)null, 0, E_ModalLayer.System);
+            Singleton<MenuMessageBox>.ins.Show(String.Format(Localization.instance.Get("CRG_PlayerLevel"), StaticConfigure.ins.playerAttr.collectLv), string.Empty, UIWidget.Pivot.Center, null, 0, E_ModalLayer.System);
         }
         else
         {
@@ -417,17 +417,17 @@ public class UIMenuLobby : MenuRootController
 
     /// <summary>
     /// Shows the order button for the first event whose window holds now, start exclusive and end
-    /// inclusive. isShow stays true only when no event is active, and only then is the button
+    /// inclusive. noEventActive stays true only when no event is active, and only then is the button
     /// hidden.
     /// </summary>
     private void CheckOrder()
     {
-        bool isShow = true;
+        bool noEventActive = true;
         for (int i = 0; i < StaticConfigure.ins.orderConfigures.Length; i++)
         {
             if (ServerTime.Now > StaticConfigure.ins.orderConfigures[i].OrderStartTime && ServerTime.Now <= StaticConfigure.ins.orderConfigures[i].OrderEndTime)
             {
-                isShow = false;
+                noEventActive = false;
 
                 // While the button is already visible the label, icon and stored id are left as
                 // they are, even if a different event has become the active one.
@@ -436,11 +436,11 @@ public class UIMenuLobby : MenuRootController
                     m_objOrder.SetActive(true);
                     m_currOrderAcitvityId = StaticConfigure.ins.orderConfigures[i].Id;
 
-                    OrderConfigure m_orderConfig = StaticConfigure.ins.orderConfigures.Find(x => x.Id == m_currOrderAcitvityId);
-                    if (m_orderConfig != null)
+                    OrderConfigure orderConfig = StaticConfigure.ins.orderConfigures.Find(x => x.Id == m_currOrderAcitvityId);
+                    if (orderConfig != null)
                     {
-                        m_objOrder.transform.FindChild("Label").GetComponent<UILabel>().text = Localization.instance.Get(m_orderConfig.EventName);
-                        UIOrderIcon128.SetTexture(m_objOrder.transform.FindChild("tex_order").GetComponent<UITexture>(), m_orderConfig.EventIcon);
+                        m_objOrder.transform.FindChild("Label").GetComponent<UILabel>().text = Localization.instance.Get(orderConfig.EventName);
+                        UIOrderIcon128.SetTexture(m_objOrder.transform.FindChild("tex_order").GetComponent<UITexture>(), orderConfig.EventIcon);
                     }
                     else
                     {
@@ -455,7 +455,7 @@ public class UIMenuLobby : MenuRootController
             }
 
         }
-        if (isShow && m_objOrder.activeSelf == true)
+        if (noEventActive && m_objOrder.activeSelf == true)
         {
             m_objOrder.SetActive(false);
         }

@@ -28,7 +28,7 @@ public class UIMenuProgressAnim : MenuRootController
         this.mId = id;
         this.m_canSkip = canSkip;
         // Prefab path is built from the id, e.g. id 3 gives "Prefabs/ProgressAnim/ProgressAnim3".
-        this.mAnimPrefab = (Resources.Load("Prefabs/ProgressAnim/ProgressAnim" + id) as GameObject);
+        this.mAnimPrefab = Resources.Load("Prefabs/ProgressAnim/ProgressAnim" + id) as GameObject;
         // On a load failure an error box and a log follow; mAnimPrefab stays null, and Play ends
         // at once.
         if (this.mAnimPrefab == null)
@@ -46,14 +46,14 @@ public class UIMenuProgressAnim : MenuRootController
             this.OnAnimEnd();
             return;
         }
-        GameObject gameObject = UnityEngine.Object.Instantiate(this.mAnimPrefab) as GameObject;
-        Transform transform = gameObject.transform;
-        transform.parent = this.mCachedTrans;
-        transform.localPosition = Vector3.zero;
-        transform.localRotation = Quaternion.identity;
-        transform.localScale = Vector3.one;
-        this.m_animInPrefab = transform.GetComponent<UIAnimController>();
-        this.m_animInPrefab.Play(new Action(this.OnAnimEnd));
+        GameObject animObj = UnityEngine.Object.Instantiate(this.mAnimPrefab) as GameObject;
+        Transform animTrans = animObj.transform;
+        animTrans.parent = this.mCachedTrans;
+        animTrans.localPosition = Vector3.zero;
+        animTrans.localRotation = Quaternion.identity;
+        animTrans.localScale = Vector3.one;
+        this.m_animInPrefab = animTrans.GetComponent<UIAnimController>();
+        this.m_animInPrefab.Play(this.OnAnimEnd);
     }
 
     /// <summary>
