@@ -97,25 +97,25 @@ namespace Assets.Scripts.Menu.MenuAchievement {
                 Singleton<MenuConnecting>.ins.Hide();
                 return;
             }
-            object obj2;
-            if (!response.TryGetValue("flags", out obj2)) {
+            object flagsValue;
+            if (!response.TryGetValue("flags", out flagsValue)) {
                 return;
             }
-            List<int> list = new List<int>();
+            List<int> states = new List<int>();
             try {
                 // "flags" is one decimal digit per achievement ID: character j belongs to ID j+1.
                 // For "012", ID 1 gets 0, ID 2 gets 1, ID 3 gets 2. Any non-digit throws and the
                 // whole response is dropped.
-                string str = obj2.ToString().Trim();
-                for (int i = str.Length, j = 0; j < i; j++) {
-                    list.Add((short) Convert.ToInt16(str[j].ToString(CultureInfo.InvariantCulture)));
+                string flags = flagsValue.ToString().Trim();
+                for (int i = flags.Length, j = 0; j < i; j++) {
+                    states.Add((short) Convert.ToInt16(flags[j].ToString(CultureInfo.InvariantCulture)));
                 }
             } catch {
                 return;
             }
-            Dictionary<int, int> source = new Dictionary<int, int>();
-            bool flag = false;
-            for (int k = 0; k < list.Count; k++) {
+            Dictionary<int, int> slotStates = new Dictionary<int, int>();
+            bool upgradeLevelListed = false;
+            for (int k = 0; k < states.Count; k++) {
                 int id = k + 1;
                 foreach (AchievementConfigure configure in StaticConfigure.ins.achievementConfigure) {
                     if (((configure.IsShow == 1) && (configure.ID == id)) && (configure.SubType == ((short) 2))) {
@@ -123,37 +123,37 @@ namespace Assets.Scripts.Menu.MenuAchievement {
                         // chain of such entries shows one slot at a time. A state-2 entry breaks
                         // only the inner loop, so later IDs are still checked.
                         if (AchievementDragSlotData.HardcodeCategory(configure.ID) == AchievementCategory.AchievementForXUpgradeLevel) {
-                            if (!flag) {
-                                if (list[k] == 2) {
+                            if (!upgradeLevelListed) {
+                                if (states[k] == 2) {
                                     break;
                                 }
-                                flag = true;
+                                upgradeLevelListed = true;
                                 // Dictionary.Add throws on a duplicate key, so
                                 // achievementConfigure must not hold two shown SubType 2 rows with
                                 // the same ID.
-                                source.Add(configure.ID, list[k]);
+                                slotStates.Add(configure.ID, states[k]);
                             }
                         } else {
-                            source.Add(configure.ID, list[k]);
+                            slotStates.Add(configure.ID, states[k]);
                         }
                     }
                 }
             }
-            if (!flag) {
+            if (!upgradeLevelListed) {
                 // With no pending upgrade-level entry, a placeholder slot with ID -4 and state 2
                 // is added instead. Its negative key sorts ahead of every real ID.
-                source.Add(-4, 2);
+                slotStates.Add(-4, 2);
             }
             // Dictionary enumeration order is not guaranteed, so a key-ordered copy is built to
             // set slot order; a single entry is kept as is.
-            if (source.Count > 1) {
-                source = (from key in source
-                    orderby key.Key
-                    select key).ToDictionary<KeyValuePair<int, int>, int, int>((Func<KeyValuePair<int, int>, int>) (keyItem => keyItem.Key), (Func<KeyValuePair<int, int>, int>) (valueItem => valueItem.Value));
+            if (slotStates.Count > 1) {
+                slotStates = (from pair in slotStates
+                    orderby pair.Key
+                    select pair).ToDictionary<KeyValuePair<int, int>, int, int>((Func<KeyValuePair<int, int>, int>) (keyItem => keyItem.Key), (Func<KeyValuePair<int, int>, int>) (valueItem => valueItem.Value));
             }
             // Each flag digit is cast straight to AchievementDragSlotData.State, so the server
             // digits must match that enum's values.
-            List<AchievementDragSlotData> slotDatas = (from keyValuePair in source select new AchievementDragSlotData(keyValuePair.Key, (AchievementDragSlotData.State) keyValuePair.Value)).ToList<AchievementDragSlotData>();
+            List<AchievementDragSlotData> slotDatas = (from pair in slotStates select new AchievementDragSlotData(pair.Key, (AchievementDragSlotData.State) pair.Value)).ToList<AchievementDragSlotData>();
             this.InitData(ButtonHighlightObject.HighlightID.Achievement, slotDatas);
         }
 
@@ -162,22 +162,22 @@ namespace Assets.Scripts.Menu.MenuAchievement {
                 Singleton<MenuConnecting>.ins.Hide();
                 return;
             }
-            object obj2;
-            if (!response.TryGetValue("flags", out obj2)) {
+            object flagsValue;
+            if (!response.TryGetValue("flags", out flagsValue)) {
                 return;
             }
-            List<int> list = new List<int>();
+            List<int> states = new List<int>();
             try {
-                string str = obj2.ToString().Trim();
-                for (int i = str.Length, j = 0; j < i; j++) {
-                    list.Add((short) Convert.ToInt16(str[j].ToString(CultureInfo.InvariantCulture)));
+                string flags = flagsValue.ToString().Trim();
+                for (int i = flags.Length, j = 0; j < i; j++) {
+                    states.Add((short) Convert.ToInt16(flags[j].ToString(CultureInfo.InvariantCulture)));
                 }
             } catch {
                 return;
             }
-            Dictionary<int, int> source = new Dictionary<int, int>();
-            bool flag = false;
-            for (int k = 0; k < list.Count; k++) {
+            Dictionary<int, int> slotStates = new Dictionary<int, int>();
+            bool timedEntryListed = false;
+            for (int k = 0; k < states.Count; k++) {
                 int id = k + 1;
                 foreach (AchievementConfigure configure in StaticConfigure.ins.achievementConfigure) {
                     if (((configure.IsShow == 1) && (configure.ID == id)) && (configure.SubType == ((short) 1))) {
@@ -185,35 +185,35 @@ namespace Assets.Scripts.Menu.MenuAchievement {
                         // whose Parameter2 hour is still ahead of the server clock. Entries whose
                         // hour has passed are skipped.
                         if (AchievementDragSlotData.HardcodeCategory(configure.ID) == AchievementCategory.DailyActivityForFixedTimeStamp) {
-                            if (!flag) {
-                                if (list[k] == 2) {
+                            if (!timedEntryListed) {
+                                if (states[k] == 2) {
                                     break;
                                 }
                                 // Hours compare on ServerTime, so the device clock does not decide
                                 // which timed reward appears.
                                 if (ServerTime.Now.Hour < configure.Parameter2) {
-                                    flag = true;
-                                    source.Add(configure.ID, list[k]);
+                                    timedEntryListed = true;
+                                    slotStates.Add(configure.ID, states[k]);
                                     break;
                                 }
                             }
                         } else {
-                            source.Add(configure.ID, list[k]);
+                            slotStates.Add(configure.ID, states[k]);
                         }
                     }
                 }
             }
-            if (!flag) {
+            if (!timedEntryListed) {
                 // Placeholder slot ID -1 stands in when no timed daily entry qualifies, and sorts
                 // first.
-                source.Add(-1, 2);
+                slotStates.Add(-1, 2);
             }
-            if (source.Count > 1) {
-                source = (from key in source
-                    orderby key.Key
-                    select key).ToDictionary<KeyValuePair<int, int>, int, int>((Func<KeyValuePair<int, int>, int>) (keyItem => keyItem.Key), (Func<KeyValuePair<int, int>, int>) (valueItem => valueItem.Value));
+            if (slotStates.Count > 1) {
+                slotStates = (from pair in slotStates
+                    orderby pair.Key
+                    select pair).ToDictionary<KeyValuePair<int, int>, int, int>((Func<KeyValuePair<int, int>, int>) (keyItem => keyItem.Key), (Func<KeyValuePair<int, int>, int>) (valueItem => valueItem.Value));
             }
-            List<AchievementDragSlotData> slotDatas = (from keyValuePair in source select new AchievementDragSlotData(keyValuePair.Key, (AchievementDragSlotData.State) keyValuePair.Value)).ToList<AchievementDragSlotData>();
+            List<AchievementDragSlotData> slotDatas = (from pair in slotStates select new AchievementDragSlotData(pair.Key, (AchievementDragSlotData.State) pair.Value)).ToList<AchievementDragSlotData>();
             this.InitData(ButtonHighlightObject.HighlightID.DailyActivity, slotDatas);
         }
 
