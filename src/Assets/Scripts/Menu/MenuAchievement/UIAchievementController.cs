@@ -107,8 +107,8 @@ namespace Assets.Scripts.Menu.MenuAchievement {
                 // For "012", ID 1 gets 0, ID 2 gets 1, ID 3 gets 2. Any non-digit throws and the
                 // whole response is dropped.
                 string flags = flagsValue.ToString().Trim();
-                for (int i = flags.Length, j = 0; j < i; j++) {
-                    states.Add((short) Convert.ToInt16(flags[j].ToString(CultureInfo.InvariantCulture)));
+                for (int j = 0; j < flags.Length; j++) {
+                    states.Add(Convert.ToInt16(flags[j].ToString(CultureInfo.InvariantCulture)));
                 }
             } catch {
                 return;
@@ -118,7 +118,7 @@ namespace Assets.Scripts.Menu.MenuAchievement {
             for (int k = 0; k < states.Count; k++) {
                 int id = k + 1;
                 foreach (AchievementConfigure configure in StaticConfigure.ins.achievementConfigure) {
-                    if (((configure.IsShow == 1) && (configure.ID == id)) && (configure.SubType == ((short) 2))) {
+                    if (((configure.IsShow == 1) && (configure.ID == id)) && (configure.SubType == 2)) {
                         // Only the first upgrade-level achievement not in state 2 is listed, so a
                         // chain of such entries shows one slot at a time. A state-2 entry breaks
                         // only the inner loop, so later IDs are still checked.
@@ -149,11 +149,11 @@ namespace Assets.Scripts.Menu.MenuAchievement {
             if (slotStates.Count > 1) {
                 slotStates = (from pair in slotStates
                     orderby pair.Key
-                    select pair).ToDictionary<KeyValuePair<int, int>, int, int>((Func<KeyValuePair<int, int>, int>) (keyItem => keyItem.Key), (Func<KeyValuePair<int, int>, int>) (valueItem => valueItem.Value));
+                    select pair).ToDictionary(pair => pair.Key, pair => pair.Value);
             }
             // Each flag digit is cast straight to AchievementDragSlotData.State, so the server
             // digits must match that enum's values.
-            List<AchievementDragSlotData> slotDatas = (from pair in slotStates select new AchievementDragSlotData(pair.Key, (AchievementDragSlotData.State) pair.Value)).ToList<AchievementDragSlotData>();
+            List<AchievementDragSlotData> slotDatas = (from pair in slotStates select new AchievementDragSlotData(pair.Key, (AchievementDragSlotData.State) pair.Value)).ToList();
             this.InitData(ButtonHighlightObject.HighlightID.Achievement, slotDatas);
         }
 
@@ -169,8 +169,8 @@ namespace Assets.Scripts.Menu.MenuAchievement {
             List<int> states = new List<int>();
             try {
                 string flags = flagsValue.ToString().Trim();
-                for (int i = flags.Length, j = 0; j < i; j++) {
-                    states.Add((short) Convert.ToInt16(flags[j].ToString(CultureInfo.InvariantCulture)));
+                for (int j = 0; j < flags.Length; j++) {
+                    states.Add(Convert.ToInt16(flags[j].ToString(CultureInfo.InvariantCulture)));
                 }
             } catch {
                 return;
@@ -180,7 +180,7 @@ namespace Assets.Scripts.Menu.MenuAchievement {
             for (int k = 0; k < states.Count; k++) {
                 int id = k + 1;
                 foreach (AchievementConfigure configure in StaticConfigure.ins.achievementConfigure) {
-                    if (((configure.IsShow == 1) && (configure.ID == id)) && (configure.SubType == ((short) 1))) {
+                    if (((configure.IsShow == 1) && (configure.ID == id)) && (configure.SubType == 1)) {
                         // Only one fixed-time daily entry is shown: the first one not in state 2
                         // whose Parameter2 hour is still ahead of the server clock. Entries whose
                         // hour has passed are skipped.
@@ -211,9 +211,9 @@ namespace Assets.Scripts.Menu.MenuAchievement {
             if (slotStates.Count > 1) {
                 slotStates = (from pair in slotStates
                     orderby pair.Key
-                    select pair).ToDictionary<KeyValuePair<int, int>, int, int>((Func<KeyValuePair<int, int>, int>) (keyItem => keyItem.Key), (Func<KeyValuePair<int, int>, int>) (valueItem => valueItem.Value));
+                    select pair).ToDictionary(pair => pair.Key, pair => pair.Value);
             }
-            List<AchievementDragSlotData> slotDatas = (from pair in slotStates select new AchievementDragSlotData(pair.Key, (AchievementDragSlotData.State) pair.Value)).ToList<AchievementDragSlotData>();
+            List<AchievementDragSlotData> slotDatas = (from pair in slotStates select new AchievementDragSlotData(pair.Key, (AchievementDragSlotData.State) pair.Value)).ToList();
             this.InitData(ButtonHighlightObject.HighlightID.DailyActivity, slotDatas);
         }
 
