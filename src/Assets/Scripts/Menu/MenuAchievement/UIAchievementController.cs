@@ -118,13 +118,13 @@ namespace Assets.Scripts.Menu.MenuAchievement {
             for (int k = 0; k < states.Count; k++) {
                 int id = k + 1;
                 foreach (AchievementConfigure configure in StaticConfigure.ins.achievementConfigure) {
-                    if (((configure.IsShow == 1) && (configure.ID == id)) && (configure.SubType == 2)) {
+                    if (((configure.IsShow == 1) && (configure.ID == id)) && (configure.SubType == (int) AchievementSubType.Achievement)) {
                         // Only the first upgrade-level achievement not in state 2 is listed, so a
                         // chain of such entries shows one slot at a time. A state-2 entry breaks
                         // only the inner loop, so later IDs are still checked.
                         if (AchievementDragSlotData.HardcodeCategory(configure.ID) == AchievementCategory.AchievementForXUpgradeLevel) {
                             if (!upgradeLevelListed) {
-                                if (states[k] == 2) {
+                                if (states[k] == (int) AchievementDragSlotData.State.Completed) {
                                     break;
                                 }
                                 upgradeLevelListed = true;
@@ -142,7 +142,7 @@ namespace Assets.Scripts.Menu.MenuAchievement {
             if (!upgradeLevelListed) {
                 // With no pending upgrade-level entry, a placeholder slot with ID -4 and state 2
                 // is added instead. Its negative key sorts ahead of every real ID.
-                slotStates.Add(-4, 2);
+                slotStates.Add((int) HardcodeAchievementID.FinalUpgradeLevel, (int) AchievementDragSlotData.State.Completed);
             }
             // Dictionary enumeration order is not guaranteed, so a key-ordered copy is built to
             // set slot order; a single entry is kept as is.
@@ -180,13 +180,13 @@ namespace Assets.Scripts.Menu.MenuAchievement {
             for (int k = 0; k < states.Count; k++) {
                 int id = k + 1;
                 foreach (AchievementConfigure configure in StaticConfigure.ins.achievementConfigure) {
-                    if (((configure.IsShow == 1) && (configure.ID == id)) && (configure.SubType == 1)) {
+                    if (((configure.IsShow == 1) && (configure.ID == id)) && (configure.SubType == (int) AchievementSubType.DailyActivity)) {
                         // Only one fixed-time daily entry is shown: the first one not in state 2
                         // whose Parameter2 hour is still ahead of the server clock. Entries whose
                         // hour has passed are skipped.
                         if (AchievementDragSlotData.HardcodeCategory(configure.ID) == AchievementCategory.DailyActivityForFixedTimeStamp) {
                             if (!timedEntryListed) {
-                                if (states[k] == 2) {
+                                if (states[k] == (int) AchievementDragSlotData.State.Completed) {
                                     break;
                                 }
                                 // Hours compare on ServerTime, so the device clock does not decide
@@ -206,7 +206,7 @@ namespace Assets.Scripts.Menu.MenuAchievement {
             if (!timedEntryListed) {
                 // Placeholder slot ID -1 stands in when no timed daily entry qualifies, and sorts
                 // first.
-                slotStates.Add(-1, 2);
+                slotStates.Add((int) HardcodeAchievementID.DailyActivityForFinalFixedTimeStamp, (int) AchievementDragSlotData.State.Completed);
             }
             if (slotStates.Count > 1) {
                 slotStates = (from pair in slotStates

@@ -41,7 +41,7 @@ namespace Assets.Scripts.Menu.MenuAchievement.SubPanel
         {
             // -4 and -1 are special ids that are treated as hard-coded categories without a
             // configuration lookup.
-            if (achievementID == -4 || achievementID == -1)
+            if (achievementID == (int)HardcodeAchievementID.FinalUpgradeLevel || achievementID == (int)HardcodeAchievementID.DailyActivityForFinalFixedTimeStamp)
             {
                 return true;
             }
@@ -52,12 +52,12 @@ namespace Assets.Scripts.Menu.MenuAchievement.SubPanel
 
         public static AchievementCategory HardcodeCategory(int achievementID)
         {
-            if (achievementID == -4)
+            if (achievementID == (int)HardcodeAchievementID.FinalUpgradeLevel)
             {
                 return AchievementCategory.AchievementForXUpgradeLevel;
             }
 
-            if (achievementID == -1)
+            if (achievementID == (int)HardcodeAchievementID.DailyActivityForFinalFixedTimeStamp)
             {
                 return AchievementCategory.DailyActivityForFixedTimeStamp;
             }
@@ -134,7 +134,7 @@ namespace Assets.Scripts.Menu.MenuAchievement.SubPanel
                 tmpIconName = tmpConfigure.Icon;
                 // The special ids take their icon from the configuration but keep the threshold
                 // from earlier and the unformatted description.
-                if (CurrentID != -4 && CurrentID != -1)
+                if (CurrentID != (int)HardcodeAchievementID.FinalUpgradeLevel && CurrentID != (int)HardcodeAchievementID.DailyActivityForFinalFixedTimeStamp)
                 {
                     CurrentDefaultThreshold = tmpConfigure.Parameter1;
                     if (AchievementDragSlotData.HardcodeCategory(CurrentID) == AchievementCategory.DailyActivityForFixedTimeStamp)
@@ -203,7 +203,7 @@ namespace Assets.Scripts.Menu.MenuAchievement.SubPanel
                     TiggerElement.Set(tmpSubTitle2);
                     SetBackgroundColor(DefaultTop1NotYetBackgroundColor);
                 }
-                else if (CurrentID == 3)
+                else if (CurrentID == (int)HardcodeAchievementID.DailyActivityForMonthlyUser)
                 {
                     if (!Singleton<PlayerInfoManager>.ins.LocalPlayer.profile.IsMonthlyPlayer)
                     {
@@ -231,7 +231,7 @@ namespace Assets.Scripts.Menu.MenuAchievement.SubPanel
                 {
                     SetBackgroundColor(DefaultTop1ReadyBackgroundColor);
                 }
-                else if (CurrentID == 3)
+                else if (CurrentID == (int)HardcodeAchievementID.DailyActivityForMonthlyUser)
                 {
                     SetBackgroundColor(DefaultTop2ReadyBackgroundColor);
                 }
