@@ -113,10 +113,10 @@ namespace Assets.Scripts.Menu.MenuAchievement.SubPanel
                 CurrentID = rewardDataList[i].ID;
             }
 
-            InnnerInit();
+            InnerInit();
         }
 
-        private void InnnerInit()
+        private void InnerInit()
         {
             // Ids are padded to three digits, e.g. 7 becomes "Achievement_ID007_TITLE".
             var tmpTitle = Localization.instance.Get(string.Format("Achievement_ID{0:000}_TITLE", CurrentID));
