@@ -229,7 +229,7 @@ public class NameCreater : BasePanelController
 	
 	public static bool IsContainsIllegalWords(string pStr)
 	{
-		bool no = false;
+		bool contains = false;
 		
 		if(m_illegalWords == null || m_illegalWords.Length == 0)
 		{
@@ -243,12 +243,12 @@ public class NameCreater : BasePanelController
 			// a trailing comma matches every name.
 			if(pStr.Contains(str))
 			{
-				no = true;
+				contains = true;
 				break;
 			}
 		}
 		
-		return no;
+		return contains;
 	}
 	
 	public static string ReplaceIllegalWords(string pStr)
@@ -276,18 +276,18 @@ public class NameCreater : BasePanelController
 	
 	public bool IsContainsSpecialWords()
 	{
-		bool yes = false;
+		bool contains = false;
 		foreach(string str in m_specialWords)
 		{
 			if(mLabelNameInput.text.Contains(str))
 			{
 				Debug.Log("str = "+str);
-				yes = true;
+				contains = true;
 				break;
 			}
 		}
 		
-		return yes;
+		return contains;
 	}
 	
 	public void DoCurrentSelect()
