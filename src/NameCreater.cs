@@ -218,7 +218,7 @@ public class NameCreater : BasePanelController
 		foreach(RoleController rc in RoleFactory.Instance().mRoles)
 		{
 			// Only the role in slot 1 is lit.
-			rc.LightOrDark(rc.CurrentPosIndex==1?true:false);
+			rc.LightOrDark(rc.CurrentPosIndex==1);
 		}
 	}
 	
@@ -294,7 +294,7 @@ public class NameCreater : BasePanelController
 	{
 		foreach(RoleController rc in RoleFactory.Instance().mRoles)
 		{
-			rc.DoSelect(rc.CurrentPosIndex==1?true:false);
+			rc.DoSelect(rc.CurrentPosIndex==1);
 		}
 	}
 	
@@ -319,8 +319,7 @@ public class NameCreater : BasePanelController
 			Singleton<MenuMessageBox>.ins.Show(Localization.instance.Get("pam_contain_special_word"),string.Empty,UIWidget.Pivot.Center,null,0,E_ModalLayer.System);
 			return;
 		}
-		// Same limit as m_maxCharCount.
-		if(nc.LabelNameInput.text.Length < 1 || nc.LabelNameInput.text.Length > 8)
+		if(nc.LabelNameInput.text.Length < 1 || nc.LabelNameInput.text.Length > m_maxCharCount)
 		{
 			Singleton<MenuMessageBox>.ins.Show(Localization.instance.Get("pam_invalid_length"),string.Empty,UIWidget.Pivot.Center,null,0,E_ModalLayer.System);
 			return;
