@@ -90,13 +90,13 @@ public class NameCreater : BasePanelController
 	{
 		Debug.Log("OnSubmit");
 
-		string tmp = LabelNameInput.text;
+		string playerName = LabelNameInput.text;
 		int beginKey = -1;
 		int endKey = -1;
-		char[] tmp_array = tmp.ToCharArray();
-		for(int i = 0; i < tmp_array.Length; i++)
+		char[] chars = playerName.ToCharArray();
+		for(int i = 0; i < chars.Length; i++)
 		{
-			char c = tmp_array[i];
+			char c = chars[i];
 			if(!c.Equals(' '))
 			{
 				beginKey = i;
@@ -107,13 +107,13 @@ public class NameCreater : BasePanelController
 		// Only the space character is trimmed; tabs and other whitespace stay.
 		if(beginKey > 0) 
 		{ 
-			tmp = tmp.Substring(beginKey); 
+			playerName = playerName.Substring(beginKey); 
 		}
 		
-		tmp_array = tmp.ToCharArray();
-		for(int i = tmp_array.Length - 1; i >= 0; i--)
+		chars = playerName.ToCharArray();
+		for(int i = chars.Length - 1; i >= 0; i--)
 		{
-			char c = tmp_array[i];
+			char c = chars[i];
 			if(!c.Equals(' '))
 			{
 				endKey = i;
@@ -123,23 +123,23 @@ public class NameCreater : BasePanelController
 		
 		if(endKey >= 0) 
 		{ 
-			tmp = tmp.Substring(0, endKey + 1); 
+			playerName = playerName.Substring(0, endKey + 1); 
 		}
 		
 		// All-space input, such as "   ", becomes empty.
 		if(beginKey == -1 && endKey == -1)
 		{
-			tmp = string.Empty;
+			playerName = string.Empty;
 		}
 		
 		// Keeps at most eight UTF-16 units, so "  abcdefghij " becomes "abcdefgh".
-		if(tmp.Length > m_maxCharCount)
+		if(playerName.Length > m_maxCharCount)
 		{
-			tmp = tmp.Substring(0, m_maxCharCount);
+			playerName = playerName.Substring(0, m_maxCharCount);
 		}
 		
-		m_input.text = tmp;
-		SingletonProvider<Global>.Instance.mPlayer.name = tmp;
+		m_input.text = playerName;
+		SingletonProvider<Global>.Instance.mPlayer.name = playerName;
 	}
 	
 	/// <summary>
