@@ -10,7 +10,7 @@ public class MenuAnnounce : MenuBase<MenuAnnounce>
     {
         base.Show(true);
         MonoSingleton < WebViewManager >.ins.InstallWebView();
-        string uRL = string.Empty;
+        string url = string.Empty;
        
         try
         {
@@ -19,25 +19,25 @@ public class MenuAnnounce : MenuBase<MenuAnnounce>
             {
                 UnityEngine.Debug.LogWarning("announceURLConfigures is null");
                 // Fallback used when the configured announcement list is absent.
-                uRL = "http://m.ck.mobage.tw/article/category/2/0/15?from=anngame";
+                url = "http://m.ck.mobage.tw/article/category/2/0/15?from=anngame";
             }
             else
             {
                 // An empty array throws IndexOutOfRange here, which the catch below turns into the
                 // fallback URL.
-                uRL = announceURLConfigures[0].URL;
+                url = announceURLConfigures[0].URL;
                 UnityEngine.Debug.Log("get URL from xls");
             }
         }
         catch
         {
             UnityEngine.Debug.LogWarning("get URL exception");
-            uRL = "http://m.ck.mobage.tw/article/category/2/0/15?from=anngame";
+            url = "http://m.ck.mobage.tw/article/category/2/0/15?from=anngame";
         }
         
-        UnityEngine.Debug.Log("URL = " + uRL);
+        UnityEngine.Debug.Log("URL = " + url);
 
-        MonoSingleton<WebViewManager>.ins.ActivateWebView(uRL);
+        MonoSingleton<WebViewManager>.ins.ActivateWebView(url);
         if (Singleton<GameDefine>.ins.MOBAGE)
         {
             MobageClient.Instance.setMenubarHidden();
