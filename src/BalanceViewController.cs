@@ -20,7 +20,7 @@ public class BalanceViewController : MonoBehaviour
     MyTimer m_myTimer;
     int m_times;
 
-    public static BalanceViewController Insance
+    public static BalanceViewController Instance
     {
         get 
         {

@@ -69,7 +69,7 @@ public class MenuStore : MenuBase<MenuStore>
         {
             // Refreshes the displayed balance straight away instead of waiting for the next
             // 3-second poll.
-            BalanceViewController.Insance.getBalance();
+            BalanceViewController.Instance.getBalance();
         }
     }
 
