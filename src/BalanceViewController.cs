@@ -48,11 +48,7 @@ public class BalanceViewController : MonoBehaviour
         // Shown until the first balance reply arrives.
         m_labBalanceValue.text = "-";
 
-        string str = string.Empty;
-
-        str = Localization.instance.Get("STORE_AndroidMB");
-
-        m_labBalanceTitle.text =str;
+        m_labBalanceTitle.text = Localization.instance.Get("STORE_AndroidMB");
 
 
     }
@@ -88,12 +84,8 @@ public class BalanceViewController : MonoBehaviour
         Debug.Log("FUN >>> OnGetBalanceSuccess");
         Debug.Log("message = " + message);
 
-        string balanceValue = string.Empty;
-
         // Only the text before the first comma is shown; a message without a comma is shown whole.
-        balanceValue = message.Split(',')[0];
-
-        m_labBalanceValue.text = balanceValue;
+        m_labBalanceValue.text = message.Split(',')[0];
     }
 
     void OnGetBalanceError(MobageError error)
