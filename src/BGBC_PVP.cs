@@ -19,7 +19,7 @@ public class BGBC_PVP : TutorialInClient
         () =>
         {
             // Chip index 0 is clicked on the PVP menu, which must already be shown.
-            Singleton<MenuPVP>.ins.m_meunCtrl.SendMessage("ClickChip", 0, SendMessageOptions.DontRequireReceiver);
+            Singleton<MenuPVP>.ins.m_menuCtrl.SendMessage("ClickChip", 0, SendMessageOptions.DontRequireReceiver);
             Singleton<MenuCommonTutorial>.ins.Unload();
         }, 
         0.5f);

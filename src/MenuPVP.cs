@@ -5,11 +5,11 @@
 //*********************************************************************
 public class MenuPVP : MenuBase<MenuPVP>
 {
-    public MenuRootController m_meunCtrl;     // controller of this menu
+    public MenuRootController m_menuCtrl;     // controller of this menu
 
     public void Show()
     {
         base.Show(true);
-        m_meunCtrl = Controller;
+        m_menuCtrl = Controller;
     }
 }
