@@ -69,13 +69,13 @@ public class MenuMessageBox : MenuBase<MenuMessageBox>
     /// <summary>
     ///  Close the message box with fade-out effect
     /// </summary>
-    public void FadeOut( bool flag )
+    public void FadeOut( bool isOK )
     {
         // Input is blocked during the closing animation so the box cannot be clicked twice. The
         // box hides when the animation ends.
         BlockInput();
 
-        if( flag ) {
+        if( isOK ) {
             m_menuCtrl.m_animConfirm.Play(Hide);
         }
         else {
