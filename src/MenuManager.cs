@@ -534,10 +534,10 @@ public class MenuManager : MonoSingleton<MenuManager>
     /// <summary>
     /// Add click animation
     /// </summary>
-    private void OnPress(bool flag)
+    private void OnPress(bool isPressed)
     {
         // The animation plays on release only, not on press.
-        if (flag) { return; }
+        if (isPressed) { return; }
 
         Vector3 point = StageRoot.transform.worldToLocalMatrix * UICamera.lastHit.point;
         // Pulls the effect slightly toward the camera so it draws over the touched widget.
