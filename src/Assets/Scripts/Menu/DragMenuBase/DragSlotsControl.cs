@@ -134,27 +134,26 @@ namespace Assets.Scripts.Menu.DragMenuBase
                 int maxItemCount = SlotList.Count > realDataCount ? SlotList.Count : realDataCount;
                 for (int i = 0; i < maxItemCount; i++)
                 {
-                    var index = i;
-                    if (index < realDataCount)
+                    if (i < realDataCount)
                     {
-                        if (index >= SlotList.Count)
+                        if (i >= SlotList.Count)
                         {
                             // Clones are appended in order, so a new clone always takes position
-                            // "index".
+                            // i.
                             SlotList.Add((T)ReferenceSlot.Clone(ReferenceSlot.transform.localPosition - Vector3.up, ReferenceSlot.transform.localScale, ReferenceSlot.transform.localRotation));
                         }
 
                         var itemListForOneSlot = new List<TData>();
                         for (int j = 0; j < ReferenceSlot.DefaultItemNumberInASlot; j++)
                         {
-                            int itemIndex = index * ReferenceSlot.DefaultItemNumberInASlot + j;
+                            int itemIndex = i * ReferenceSlot.DefaultItemNumberInASlot + j;
                             if (itemIndex < allItemStateList.Count)
                             {
                                 itemListForOneSlot.Add(allItemStateList[itemIndex]);
                             }
                         }
 
-                        SlotList[index].Init(index, itemListForOneSlot);
+                        SlotList[i].Init(i, itemListForOneSlot);
                         // One slot is filled per frame to spread the work.
                         yield return null;
                     }
@@ -178,9 +177,9 @@ namespace Assets.Scripts.Menu.DragMenuBase
                 // is set up.
                 yield return null;
 
-                foreach (var data in SlotList)
+                foreach (var slot in SlotList)
                 {
-                    data.Active();
+                    slot.Active();
                 }
                 SpringPanelAtItemIndex(targetItemIndex);
             }
