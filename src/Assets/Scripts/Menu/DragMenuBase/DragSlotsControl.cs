@@ -36,8 +36,6 @@ namespace Assets.Scripts.Menu.DragMenuBase
         /// </summary>
         protected readonly List<T> SlotList = new List<T>();
 
-        private Action _onFinishInitAction;
-
         private void Awake()
         {
             // The guard stops the template being added twice if the list was already filled.
