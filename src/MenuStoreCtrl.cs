@@ -20,14 +20,12 @@ public class MenuStore : MenuBase<MenuStore>
         // m_reqBuyHistoryList may be stale or null while the store is open.
         RequestBuyHistory();
 
-        // -1 means no specific item is to be shown.
-        int iTempItemId = -1;
-
         base.Show(true);
 
         m_menuCtrl = Controller as UIMenuStore;
         m_menuCtrl.SelectedPanel = 0;
-        m_menuCtrl.ShowItemId = iTempItemId;
+        // -1 means no specific item is to be shown.
+        m_menuCtrl.ShowItemId = -1;
         m_menuCtrl.Initialize(onClose);
     }
 
@@ -36,13 +34,11 @@ public class MenuStore : MenuBase<MenuStore>
 
         RequestBuyHistory();
 
-        int itemId = -1;
-
         base.Show(true);
 
         m_menuCtrl = Controller as UIMenuStore;
         m_menuCtrl.SelectedPanel = indexPanel_;
-        m_menuCtrl.ShowItemId = itemId;
+        m_menuCtrl.ShowItemId = -1;
         m_menuCtrl.Initialize(onClose);
     }
 
