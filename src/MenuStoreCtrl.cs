@@ -29,7 +29,7 @@ public class MenuStore : MenuBase<MenuStore>
         m_menuCtrl.Initialize(onClose);
     }
 
-    public void Show(Action onClose, int indexPanel_)
+    public void Show(Action onClose, int panelIndex)
     {
 
         RequestBuyHistory();
@@ -37,12 +37,12 @@ public class MenuStore : MenuBase<MenuStore>
         base.Show(true);
 
         m_menuCtrl = Controller as UIMenuStore;
-        m_menuCtrl.SelectedPanel = indexPanel_;
+        m_menuCtrl.SelectedPanel = panelIndex;
         m_menuCtrl.ShowItemId = -1;
         m_menuCtrl.Initialize(onClose);
     }
 
-    public void Show(Action onClose, int indexPanel_, int itemId)
+    public void Show(Action onClose, int panelIndex, int itemId)
     {
 
         RequestBuyHistory();
@@ -51,7 +51,7 @@ public class MenuStore : MenuBase<MenuStore>
         base.Show(true);
 
         m_menuCtrl = Controller as UIMenuStore;
-        m_menuCtrl.SelectedPanel = indexPanel_;
+        m_menuCtrl.SelectedPanel = panelIndex;
         m_menuCtrl.ShowItemId = itemId;
         m_menuCtrl.Initialize(onClose);
     }
