@@ -13,9 +13,9 @@ public class DragTower : MonoBehaviour
         return m_bDragingTower;
     }
 
-    public static void SetDragingTower(bool bValue_)
+    public static void SetDragingTower(bool isDragging)
     {
-        m_bDragingTower = bValue_;
+        m_bDragingTower = isDragging;
     }
 
 	void OnDrag(Vector2 delta)
