@@ -42,19 +42,19 @@ public class UIPlayerInfoBoard : MonoBehaviour
         {
             return;
         }
-        PlayerInfo s = Singleton<PlayerInfoManager>.ins.LocalPlayer;
+        PlayerInfo player = Singleton<PlayerInfoManager>.ins.LocalPlayer;
 
-        m_lbPlayerName.text = s.profile.name;
+        m_lbPlayerName.text = player.profile.name;
 
         // display level and exp
-        m_lbPlayerLevel.text = s.profile.lv.ToString();
+        m_lbPlayerLevel.text = player.profile.lv.ToString();
         // Fill is the share of exp earned within the current level. With 100 exp needed for this
         // level, 160 for the next and 130 current, the fill is (130-100)/(160-100) = 0.5.
-        if (s.profile.lv < PlayerInfo.MaxLevel)
+        if (player.profile.lv < PlayerInfo.MaxLevel)
         {
-            float currentExp = (float)s.profile.exp;
-            float thisLevelExp = PlayerInfo.GetExpByLevel(s.profile.lv);
-            float nextLevelExp = PlayerInfo.GetExpByLevel(s.profile.lv + 1);
+            float currentExp = (float)player.profile.exp;
+            float thisLevelExp = PlayerInfo.GetExpByLevel(player.profile.lv);
+            float nextLevelExp = PlayerInfo.GetExpByLevel(player.profile.lv + 1);
             m_spPlayerExp.fillAmount = (currentExp - thisLevelExp) / (nextLevelExp - thisLevelExp);
         }
         else
@@ -65,7 +65,7 @@ public class UIPlayerInfoBoard : MonoBehaviour
 
 
         // display vip lavel
-        if (s.profile.vipLv == 0)
+        if (player.profile.vipLv == 0)
         {
             m_lbVIPLevel.text = string.Empty;
             // Zero scale hides the sprite without deactivating it.
@@ -75,11 +75,11 @@ public class UIPlayerInfoBoard : MonoBehaviour
         {
             m_spVIP.cachedTransform.localScale = new Vector3(80, 26, 1);
             // Levels 8 and up use "vip789", 5 to 7 "vip456", 1 to 4 "vip123".
-            if (s.profile.vipLv > 7)
+            if (player.profile.vipLv > 7)
             {
                 m_spVIP.spriteName = "vip789";
             }
-            else if (s.profile.vipLv > 4)
+            else if (player.profile.vipLv > 4)
             {
                 m_spVIP.spriteName = "vip456";
             }
@@ -87,11 +87,11 @@ public class UIPlayerInfoBoard : MonoBehaviour
             {
                 m_spVIP.spriteName = "vip123";
             }
-            m_lbVIPLevel.text = "VIP " + s.profile.vipLv.ToString();
+            m_lbVIPLevel.text = "VIP " + player.profile.vipLv.ToString();
         }
 
         // display monthly info
-        if (s.profile.IsMonthlyPlayer == false)
+        if (player.profile.IsMonthlyPlayer == false)
         {
             m_spMonthly.cachedTransform.localScale = new Vector3(0, 0, 1);
         }
@@ -100,16 +100,16 @@ public class UIPlayerInfoBoard : MonoBehaviour
             m_spMonthly.cachedTransform.localScale = new Vector3(26, 26, 1);
         }
 
-        m_lbMoney.text = s.profile.money.ToString();
-        m_lbGold.text = s.profile.gold.ToString();
+        m_lbMoney.text = player.profile.money.ToString();
+        m_lbGold.text = player.profile.gold.ToString();
 
-        m_lbAPCurrent.text = s.profile.CurAP.ToString();
-        m_lbAPMax.text = s.profile.MaxAP.ToString();
+        m_lbAPCurrent.text = player.profile.CurAP.ToString();
+        m_lbAPMax.text = player.profile.MaxAP.ToString();
         // MaxAP and MaxBP are used as divisors with no check for zero.
-        m_spAP.fillAmount = (float)s.profile.CurAP / (float)s.profile.MaxAP;
+        m_spAP.fillAmount = (float)player.profile.CurAP / (float)player.profile.MaxAP;
 
-        m_lbBPCurrent.text = s.profile.CurBP.ToString();
-        m_lbBPMax.text = s.profile.MaxBP.ToString();
-        m_spBP.fillAmount = (float)s.profile.CurBP / (float)s.profile.MaxBP;
+        m_lbBPCurrent.text = player.profile.CurBP.ToString();
+        m_lbBPMax.text = player.profile.MaxBP.ToString();
+        m_spBP.fillAmount = (float)player.profile.CurBP / (float)player.profile.MaxBP;
     }
 }
