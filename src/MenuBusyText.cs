@@ -24,9 +24,7 @@ public class MenuBusyText : MenuBase<MenuBusyText>
 
     private void RequestGetBroadcast()
     {
-        E_ConnectionState con_state = MonoSingleton<WWWConnect>.ins.State;
-
-        if (con_state == E_ConnectionState.Offline)
+        if (MonoSingleton<WWWConnect>.ins.State == E_ConnectionState.Offline)
             return;
 
         SimpleJson.JsonObject json = new SimpleJson.JsonObject();
