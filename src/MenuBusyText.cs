@@ -48,9 +48,9 @@ public class MenuBusyText : MenuBase<MenuBusyText>
         }
 
         RespGetBroadcast broadcast = SerializerExtension.FromJSonString<RespGetBroadcast>(response.ToString());
-        RequestGetBroadcastResp[] request_datas = broadcast.content;
+        RequestGetBroadcastResp[] contents = broadcast.content;
 
-        if (request_datas == null || request_datas.Length == 0)
+        if (contents == null || contents.Length == 0)
             return;
 
         SetLayer(E_ModalLayer.Top);
@@ -58,6 +58,6 @@ public class MenuBusyText : MenuBase<MenuBusyText>
         base.Show(false);
 
         m_menuCtrl = Controller as UIMenuBusyText;
-        m_menuCtrl.Initialize(request_datas);
+        m_menuCtrl.Initialize(contents);
     }
 }
