@@ -16,8 +16,6 @@ public class NameCreater : BasePanelController
 	private string m_lastAudio;
 	private UIInput m_input;
 	
-	public NameCreater(){}
-	
 	public static NameCreater Instance()
 	{
 		return mInstance;

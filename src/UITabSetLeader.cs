@@ -9,10 +9,6 @@ public class UITabSetLeader : MonoBehaviour {
 	/// </summary>
 	public UISetLeader[] m_uiSetLeaders;
 
-	public UITabSetLeader()
-	{
-
-	}
 	/// <summary>
 	/// 先頭0-3までのidを表示
 	/// </summary>
