@@ -4,18 +4,18 @@ public class UIStoreSelectList : MonoBehaviour {
 
     public GameObject Tager;
 
-    private UIMenuStore MenuStore;
+    private UIMenuStore m_storeCtrl;
 
     public int IndexID = -1;
 
     private void Awake()
     {
-        // Tager must carry a UIMenuStore; otherwise MenuStore stays null and every click throws.
-        MenuStore = Tager.GetComponent<UIMenuStore>();
+        // Tager must carry a UIMenuStore; otherwise m_storeCtrl stays null and every click throws.
+        m_storeCtrl = Tager.GetComponent<UIMenuStore>();
     }
 
 	void OnClick()
 	{
-        MenuStore.SelectID = IndexID;
+        m_storeCtrl.SelectID = IndexID;
 	}
 }
