@@ -47,10 +47,10 @@ public class FormulaController : BasePanelController
         mFormulas = new List<SingleFormulaController>();
         foreach (FormulaConfigure conf in StaticConfigure.ins.formulas)
         {
-            GameObject obj = MonoUtil.CreatePrefab(mFormulaTemplate.gameObject, "Formula" + conf.FormulaId, mFormulaGrid.transform).gameObject;
-            obj.SetActive(true);
+            GameObject row = MonoUtil.CreatePrefab(mFormulaTemplate.gameObject, "Formula" + conf.FormulaId, mFormulaGrid.transform).gameObject;
+            row.SetActive(true);
 
-            SingleFormulaController ctrl = obj.GetComponent<SingleFormulaController>();
+            SingleFormulaController ctrl = row.GetComponent<SingleFormulaController>();
             ctrl.Initiate(conf.FormulaId);
             mFormulas.Add(ctrl);
         }

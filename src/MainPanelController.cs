@@ -55,14 +55,14 @@ public class MainPanelController : BasePanelController
 
         for (int i = mPotRows.Count; i < mPlayerInfo.pots.Length; i++)
         {
-            GameObject obj = MonoUtil.CreatePrefab(mPotTemplate.gameObject, "Pot" + mPlayerInfo.pots[i].id, mPotGrid.transform).gameObject;
-            obj.SetActive(true);
+            GameObject row = MonoUtil.CreatePrefab(mPotTemplate.gameObject, "Pot" + mPlayerInfo.pots[i].id, mPotGrid.transform).gameObject;
+            row.SetActive(true);
 
             int index = i;
-            UIEventListener.Get(obj).onClick += delegate(GameObject go) {
+            UIEventListener.Get(row).onClick += delegate(GameObject go) {
                 OnPotClick(index);
             };
-            mPotRows.Add(obj.GetComponent<UILabel>());
+            mPotRows.Add(row.GetComponent<UILabel>());
         }
         mPotGrid.Reposition();
     }

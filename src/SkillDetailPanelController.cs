@@ -81,9 +81,9 @@ public class SkillDetailPanelController : BasePanelController
 
     private GameObject AddItem(GameObject template, string name)
     {
-        GameObject obj = MonoUtil.CreatePrefab(template, name, mSkillGrid.transform).gameObject;
-        mItems.Add(obj);
-        return obj;
+        GameObject item = MonoUtil.CreatePrefab(template, name, mSkillGrid.transform).gameObject;
+        mItems.Add(item);
+        return item;
     }
 
     //++++++++++++++++++++++++++    事件    +++++++++++++++++++++++++++++
