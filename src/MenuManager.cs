@@ -132,11 +132,11 @@ public class MenuManager : MonoSingleton<MenuManager>
     public Transform GetMenuBelow(Transform menuTrans, E_ModalLayer layer)
     {
         Transform ret = null;
-        var pair = new List<Transform>(m_modalMenuTranses[(int)layer]);
+        var menus = new List<Transform>(m_modalMenuTranses[(int)layer]);
         // Sorts descending by z, so the bottom, least negative menu comes first.
-        pair.Sort(delegate(Transform x, Transform y) { return (int)(y.localPosition.z - x.localPosition.z); });
+        menus.Sort(delegate(Transform x, Transform y) { return (int)(y.localPosition.z - x.localPosition.z); });
 
-        foreach (var trans in pair)
+        foreach (var trans in menus)
         {
             if (trans == menuTrans)
             {
@@ -151,12 +151,12 @@ public class MenuManager : MonoSingleton<MenuManager>
     public Transform GetTopFullScreenMenu(E_ModalLayer layer)
     {
         Transform ret = null;
-        var pair = new List<Transform>(m_modalMenuTranses[(int)layer]);
+        var menus = new List<Transform>(m_modalMenuTranses[(int)layer]);
         // Sorts ascending by z, so the frontmost menu is checked first. Returns null when the
         // layer has no full-screen menu.
-        pair.Sort(delegate(Transform x, Transform y) { return (int)(x.localPosition.z - y.localPosition.z); });
+        menus.Sort(delegate(Transform x, Transform y) { return (int)(x.localPosition.z - y.localPosition.z); });
 
-        foreach (var trans in pair)
+        foreach (var trans in menus)
         {
             // Every modal menu must carry a MenuRootController with a MenuBase, or this throws.
             if (trans.GetComponent<MenuRootController>().MenuBase.IsFullScreen)
@@ -175,13 +175,13 @@ public class MenuManager : MonoSingleton<MenuManager>
     public List<Transform> GetMenusBelowUntilFullScreen(Transform menuTrans, E_ModalLayer layer)
     {
         List<Transform> results = new List<Transform>();
-        var pair = new List<Transform>(m_modalMenuTranses[(int)layer]);
+        var menus = new List<Transform>(m_modalMenuTranses[(int)layer]);
         // Frontmost first. The result starts just under menuTrans and includes the first
         // full-screen menu found. It is empty when menuTrans is absent.
-        pair.Sort(delegate(Transform x, Transform y) { return (int)(x.localPosition.z - y.localPosition.z); });
+        menus.Sort(delegate(Transform x, Transform y) { return (int)(x.localPosition.z - y.localPosition.z); });
 
         bool isFind = false;
-        foreach (Transform trans in pair)
+        foreach (Transform trans in menus)
         {
             if (trans == menuTrans)
             {
