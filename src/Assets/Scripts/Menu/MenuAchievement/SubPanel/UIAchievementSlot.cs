@@ -122,7 +122,7 @@ namespace Assets.Scripts.Menu.MenuAchievement.SubPanel
             var tmpTitle = Localization.instance.Get(string.Format("Achievement_ID{0:000}_TITLE", CurrentID));
             var tmpDescription = Localization.instance.Get(string.Format("Achievement_ID{0:000}_DESCRIPTION", CurrentID));
             var tmpRewardDescription = Localization.instance.Get(string.Format("Achievement_ID{0:000}_REWARD_DESCRIPTION_EXT", CurrentID));
-            var tmpSubTitle2 = Localization.instance.Get(string.Format("Achievement_ID{0:000}_SUBTITLE_NOTOK", CurrentID));
+            var tmpSubTitleNotOk = Localization.instance.Get(string.Format("Achievement_ID{0:000}_SUBTITLE_NOTOK", CurrentID));
 
             var tmpIconName = string.Empty;
             var tmpConfigure =
@@ -200,7 +200,7 @@ namespace Assets.Scripts.Menu.MenuAchievement.SubPanel
             {
                 if (AchievementDragSlotData.IsInHardCodeCategory(CurrentID))
                 {
-                    TiggerElement.Set(tmpSubTitle2);
+                    TiggerElement.Set(tmpSubTitleNotOk);
                     SetBackgroundColor(DefaultTop1NotYetBackgroundColor);
                 }
                 else if (CurrentID == (int)HardcodeAchievementID.DailyActivityForMonthlyUser)
@@ -212,7 +212,7 @@ namespace Assets.Scripts.Menu.MenuAchievement.SubPanel
                     }
                     else
                     {
-                        TiggerElement.Set(tmpSubTitle2);
+                        TiggerElement.Set(tmpSubTitleNotOk);
                         SetBackgroundColor(DefaultTop2NotYetBackgroundColor);
                     }
                 }
@@ -242,7 +242,7 @@ namespace Assets.Scripts.Menu.MenuAchievement.SubPanel
             }
             else if (CurrentState == AchievementDragSlotData.State.Completed)
             {
-                TiggerElement.Set(tmpSubTitle2);
+                TiggerElement.Set(tmpSubTitleNotOk);
                 SetBackgroundColor(DefaultNormalClaimedBackgroundColor);
             }
         }
