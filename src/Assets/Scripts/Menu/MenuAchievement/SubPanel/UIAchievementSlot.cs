@@ -161,9 +161,9 @@ namespace Assets.Scripts.Menu.MenuAchievement.SubPanel
                                 if (rewardConfigure.Reward0Type != -1)
                                 {
                                     isRewardShown = true;
-                                    var tmpAllRewardDescription = Localization.instance.Get(string.Format("Achievement_REWARDID{0:000}_DESCRIPTION", rewardConfigure.Reward0Type));
-                                    tmpAllRewardDescription = string.Format(tmpAllRewardDescription, rewardConfigure.Reward0Value);
-                                    tmpRewardDescription += tmpAllRewardDescription;
+                                    var tmpSingleRewardDescription = Localization.instance.Get(string.Format("Achievement_REWARDID{0:000}_DESCRIPTION", rewardConfigure.Reward0Type));
+                                    tmpSingleRewardDescription = string.Format(tmpSingleRewardDescription, rewardConfigure.Reward0Value);
+                                    tmpRewardDescription += tmpSingleRewardDescription;
                                 }
                                 if (rewardConfigure.Reward1Type != -1)
                                 {
@@ -172,9 +172,9 @@ namespace Assets.Scripts.Menu.MenuAchievement.SubPanel
                                         tmpRewardDescription += ", ";
                                     }
                                     isRewardShown = true;
-                                    var tmpAllRewardDescription = Localization.instance.Get(string.Format("Achievement_REWARDID{0:000}_DESCRIPTION", rewardConfigure.Reward1Type));
-                                    tmpAllRewardDescription = string.Format(tmpAllRewardDescription, rewardConfigure.Reward1Value);
-                                    tmpRewardDescription += tmpAllRewardDescription;
+                                    var tmpSingleRewardDescription = Localization.instance.Get(string.Format("Achievement_REWARDID{0:000}_DESCRIPTION", rewardConfigure.Reward1Type));
+                                    tmpSingleRewardDescription = string.Format(tmpSingleRewardDescription, rewardConfigure.Reward1Value);
+                                    tmpRewardDescription += tmpSingleRewardDescription;
                                 }
                                 if (rewardConfigure.Reward2Type != -1)
                                 {
@@ -182,9 +182,9 @@ namespace Assets.Scripts.Menu.MenuAchievement.SubPanel
                                     {
                                         tmpRewardDescription += ", ";
                                     }
-                                    var tmpAllRewardDescription = Localization.instance.Get(string.Format("Achievement_REWARDID{0:000}_DESCRIPTION", rewardConfigure.Reward2Type));
-                                    tmpAllRewardDescription = string.Format(tmpAllRewardDescription, rewardConfigure.Reward2Value);
-                                    tmpRewardDescription += tmpAllRewardDescription;
+                                    var tmpSingleRewardDescription = Localization.instance.Get(string.Format("Achievement_REWARDID{0:000}_DESCRIPTION", rewardConfigure.Reward2Type));
+                                    tmpSingleRewardDescription = string.Format(tmpSingleRewardDescription, rewardConfigure.Reward2Value);
+                                    tmpRewardDescription += tmpSingleRewardDescription;
                                 }
                                 // Only the first matching reward row is used.
                                 break;
