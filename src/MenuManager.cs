@@ -381,9 +381,9 @@ public class MenuManager : MonoSingleton<MenuManager>
                 isFound = true;
 
                 // update z position of the rest
-                for (int i1 = index; i1 < m_modalMenuTranses[i].Count; ++i1)
+                for (int j = index; j < m_modalMenuTranses[i].Count; ++j)
                 {
-                    SetDepth(m_modalMenuTranses[i][i1], m_layerDepth[i] + MENU_INTERVAL * (i1 + 1));
+                    SetDepth(m_modalMenuTranses[i][j], m_layerDepth[i] + MENU_INTERVAL * (j + 1));
                 }
             }
         }
