@@ -47,35 +47,35 @@ public class NameCreater : BasePanelController
 
 		m_currentRole = 1;
 		RoleFactory.Instance().Init(mCachedTrans);
-		string res = string.Empty;
+		string text = string.Empty;
 		
-		// If the callback is not run before this returns, res stays empty and the bundled file is
+		// If the callback is not run before this returns, text stays empty and the bundled file is
 		// used below.
-		MonoSingleton<CKResMgr>.ins.AsyncLoad("BlockKeyWord", delegate(CKResMgr.CKRes res_) {
-			if(res_ != null && res_.m_obj != null)
+		MonoSingleton<CKResMgr>.ins.AsyncLoad("BlockKeyWord", delegate(CKResMgr.CKRes loaded) {
+			if(loaded != null && loaded.m_obj != null)
 			{
-				res = (res_.m_obj as TextAsset).text;
+				text = (loaded.m_obj as TextAsset).text;
 			}
 			else
 			{
-				res = (Resources.Load("BlockKeyWord") as TextAsset).text;
+				text = (Resources.Load("BlockKeyWord") as TextAsset).text;
 			}
 		}, null, ".unity3d", false);
 		
-		if(string.IsNullOrEmpty(res))
+		if(string.IsNullOrEmpty(text))
 		{
-			res = (Resources.Load("BlockKeyWord") as TextAsset).text;
+			text = (Resources.Load("BlockKeyWord") as TextAsset).text;
 		}
 		
-		if(!string.IsNullOrEmpty(res))
+		if(!string.IsNullOrEmpty(text))
 		{
-			m_illegalWords = res.Split(',');
+			m_illegalWords = text.Split(',');
 		}
 		
-		res = (Resources.Load("SpecialCharacters") as TextAsset).text;
+		text = (Resources.Load("SpecialCharacters") as TextAsset).text;
 		// The special-character list is split on the letter 'a', so that letter is never a blocked
 		// entry.
-		m_specialWords = res.Split('a');
+		m_specialWords = text.Split('a');
 	}
 	
 	// Use this for initialization
