@@ -18,9 +18,7 @@ public class MenuMetallurge : MenuBase<MenuMetallurge>
 
     private void RequestGetAlchemyInfo()
     {
-        E_ConnectionState con_state = MonoSingleton<WWWConnect>.ins.State;
-
-        if (con_state != E_ConnectionState.Local)
+        if (MonoSingleton<WWWConnect>.ins.State != E_ConnectionState.Local)
         {
             SimpleJson.JsonObject json = new SimpleJson.JsonObject();
             json.Add("potId", 0);
