@@ -18,9 +18,9 @@ public class SingleFormulaController : BasePanelController
     private bool m_playingHighlight = false;
     public UISprite m_spPad;
 
-    public void Initiate(long pId)
+    public void Initiate(long formulaId)
     {
-        mId = pId;
+        mId = formulaId;
         DataCenter dataCenter = SingletonProvider<DataCenter>.Instance;
 
         mFormulaInfo = dataCenter.GetFormulaFromId(mId);
