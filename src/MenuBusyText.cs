@@ -24,9 +24,7 @@ public class MenuBusyText : MenuBase<MenuBusyText>
 
     private void RequestGetBroadcast()
     {
-        E_ConnectionState con_state = MonoSingleton<WWWConnect>.ins.State;
-
-        if (con_state == E_ConnectionState.Offline)
+        if (MonoSingleton<WWWConnect>.ins.State == E_ConnectionState.Offline)
             return;
 
         SimpleJson.JsonObject json = new SimpleJson.JsonObject();
@@ -50,9 +48,9 @@ public class MenuBusyText : MenuBase<MenuBusyText>
         }
 
         RespGetBroadcast broadcast = SerializerExtension.FromJSonString<RespGetBroadcast>(response.ToString());
-        RequestGetBroadcastResp[] request_datas = broadcast.content;
+        RequestGetBroadcastResp[] contents = broadcast.content;
 
-        if (request_datas == null || request_datas.Length == 0)
+        if (contents == null || contents.Length == 0)
             return;
 
         SetLayer(E_ModalLayer.Top);
@@ -60,6 +58,6 @@ public class MenuBusyText : MenuBase<MenuBusyText>
         base.Show(false);
 
         m_menuCtrl = Controller as UIMenuBusyText;
-        m_menuCtrl.Initialize(request_datas);
+        m_menuCtrl.Initialize(contents);
     }
 }

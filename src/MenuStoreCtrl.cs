@@ -20,33 +20,29 @@ public class MenuStore : MenuBase<MenuStore>
         // m_reqBuyHistoryList may be stale or null while the store is open.
         RequestBuyHistory();
 
-        // -1 means no specific item is to be shown.
-        int iTempItemId = -1;
-
         base.Show(true);
 
         m_menuCtrl = Controller as UIMenuStore;
         m_menuCtrl.SelectedPanel = 0;
-        m_menuCtrl.ShowItemId = iTempItemId;
+        // -1 means no specific item is to be shown.
+        m_menuCtrl.ShowItemId = -1;
         m_menuCtrl.Initialize(onClose);
     }
 
-    public void Show(Action onClose, int indexPanel_)
+    public void Show(Action onClose, int panelIndex)
     {
 
         RequestBuyHistory();
 
-        int itemId = -1;
-
         base.Show(true);
 
         m_menuCtrl = Controller as UIMenuStore;
-        m_menuCtrl.SelectedPanel = indexPanel_;
-        m_menuCtrl.ShowItemId = itemId;
+        m_menuCtrl.SelectedPanel = panelIndex;
+        m_menuCtrl.ShowItemId = -1;
         m_menuCtrl.Initialize(onClose);
     }
 
-    public void Show(Action onClose, int indexPanel_, int itemId)
+    public void Show(Action onClose, int panelIndex, int itemId)
     {
 
         RequestBuyHistory();
@@ -55,7 +51,7 @@ public class MenuStore : MenuBase<MenuStore>
         base.Show(true);
 
         m_menuCtrl = Controller as UIMenuStore;
-        m_menuCtrl.SelectedPanel = indexPanel_;
+        m_menuCtrl.SelectedPanel = panelIndex;
         m_menuCtrl.ShowItemId = itemId;
         m_menuCtrl.Initialize(onClose);
     }
@@ -69,7 +65,7 @@ public class MenuStore : MenuBase<MenuStore>
         {
             // Refreshes the displayed balance straight away instead of waiting for the next
             // 3-second poll.
-            BalanceViewController.Insance.getBalance();
+            BalanceViewController.Instance.getBalance();
         }
     }
 

@@ -16,8 +16,6 @@ public class NameCreater : BasePanelController
 	private string m_lastAudio;
 	private UIInput m_input;
 	
-	public NameCreater(){}
-	
 	public static NameCreater Instance()
 	{
 		return mInstance;
@@ -49,35 +47,35 @@ public class NameCreater : BasePanelController
 
 		m_currentRole = 1;
 		RoleFactory.Instance().Init(mCachedTrans);
-		string res = string.Empty;
+		string text = string.Empty;
 		
-		// If the callback is not run before this returns, res stays empty and the bundled file is
+		// If the callback is not run before this returns, text stays empty and the bundled file is
 		// used below.
-		MonoSingleton<CKResMgr>.ins.AsyncLoad("BlockKeyWord", delegate(CKResMgr.CKRes res_) {
-			if(res_ != null && res_.m_obj != null)
+		MonoSingleton<CKResMgr>.ins.AsyncLoad("BlockKeyWord", delegate(CKResMgr.CKRes loaded) {
+			if(loaded != null && loaded.m_obj != null)
 			{
-				res = (res_.m_obj as TextAsset).text;
+				text = (loaded.m_obj as TextAsset).text;
 			}
 			else
 			{
-				res = (Resources.Load("BlockKeyWord") as TextAsset).text;
+				text = (Resources.Load("BlockKeyWord") as TextAsset).text;
 			}
 		}, null, ".unity3d", false);
 		
-		if(string.IsNullOrEmpty(res))
+		if(string.IsNullOrEmpty(text))
 		{
-			res = (Resources.Load("BlockKeyWord") as TextAsset).text;
+			text = (Resources.Load("BlockKeyWord") as TextAsset).text;
 		}
 		
-		if(!string.IsNullOrEmpty(res))
+		if(!string.IsNullOrEmpty(text))
 		{
-			m_illegalWords = res.Split(',');
+			m_illegalWords = text.Split(',');
 		}
 		
-		res = (Resources.Load("SpecialCharacters") as TextAsset).text;
+		text = (Resources.Load("SpecialCharacters") as TextAsset).text;
 		// The special-character list is split on the letter 'a', so that letter is never a blocked
 		// entry.
-		m_specialWords = res.Split('a');
+		m_specialWords = text.Split('a');
 	}
 	
 	// Use this for initialization
@@ -90,13 +88,13 @@ public class NameCreater : BasePanelController
 	{
 		Debug.Log("OnSubmit");
 
-		string tmp = LabelNameInput.text;
+		string playerName = LabelNameInput.text;
 		int beginKey = -1;
 		int endKey = -1;
-		char[] tmp_array = tmp.ToCharArray();
-		for(int i = 0; i < tmp_array.Length; i++)
+		char[] chars = playerName.ToCharArray();
+		for(int i = 0; i < chars.Length; i++)
 		{
-			char c = tmp_array[i];
+			char c = chars[i];
 			if(!c.Equals(' '))
 			{
 				beginKey = i;
@@ -107,13 +105,13 @@ public class NameCreater : BasePanelController
 		// Only the space character is trimmed; tabs and other whitespace stay.
 		if(beginKey > 0) 
 		{ 
-			tmp = tmp.Substring(beginKey); 
+			playerName = playerName.Substring(beginKey); 
 		}
 		
-		tmp_array = tmp.ToCharArray();
-		for(int i = tmp_array.Length - 1; i >= 0; i--)
+		chars = playerName.ToCharArray();
+		for(int i = chars.Length - 1; i >= 0; i--)
 		{
-			char c = tmp_array[i];
+			char c = chars[i];
 			if(!c.Equals(' '))
 			{
 				endKey = i;
@@ -123,23 +121,23 @@ public class NameCreater : BasePanelController
 		
 		if(endKey >= 0) 
 		{ 
-			tmp = tmp.Substring(0, endKey + 1); 
+			playerName = playerName.Substring(0, endKey + 1); 
 		}
 		
 		// All-space input, such as "   ", becomes empty.
 		if(beginKey == -1 && endKey == -1)
 		{
-			tmp = string.Empty;
+			playerName = string.Empty;
 		}
 		
 		// Keeps at most eight UTF-16 units, so "  abcdefghij " becomes "abcdefgh".
-		if(tmp.Length > m_maxCharCount)
+		if(playerName.Length > m_maxCharCount)
 		{
-			tmp = tmp.Substring(0, m_maxCharCount);
+			playerName = playerName.Substring(0, m_maxCharCount);
 		}
 		
-		m_input.text = tmp;
-		SingletonProvider<Global>.Instance.mPlayer.name = tmp;
+		m_input.text = playerName;
+		SingletonProvider<Global>.Instance.mPlayer.name = playerName;
 	}
 	
 	/// <summary>
@@ -218,7 +216,7 @@ public class NameCreater : BasePanelController
 		foreach(RoleController rc in RoleFactory.Instance().mRoles)
 		{
 			// Only the role in slot 1 is lit.
-			rc.LightOrDark(rc.CurrentPosIndex==1?true:false);
+			rc.LightOrDark(rc.CurrentPosIndex==1);
 		}
 	}
 	
@@ -229,7 +227,7 @@ public class NameCreater : BasePanelController
 	
 	public static bool IsContainsIllegalWords(string pStr)
 	{
-		bool no = false;
+		bool contains = false;
 		
 		if(m_illegalWords == null || m_illegalWords.Length == 0)
 		{
@@ -243,12 +241,12 @@ public class NameCreater : BasePanelController
 			// a trailing comma matches every name.
 			if(pStr.Contains(str))
 			{
-				no = true;
+				contains = true;
 				break;
 			}
 		}
 		
-		return no;
+		return contains;
 	}
 	
 	public static string ReplaceIllegalWords(string pStr)
@@ -276,25 +274,25 @@ public class NameCreater : BasePanelController
 	
 	public bool IsContainsSpecialWords()
 	{
-		bool yes = false;
+		bool contains = false;
 		foreach(string str in m_specialWords)
 		{
 			if(mLabelNameInput.text.Contains(str))
 			{
 				Debug.Log("str = "+str);
-				yes = true;
+				contains = true;
 				break;
 			}
 		}
 		
-		return yes;
+		return contains;
 	}
 	
 	public void DoCurrentSelect()
 	{
 		foreach(RoleController rc in RoleFactory.Instance().mRoles)
 		{
-			rc.DoSelect(rc.CurrentPosIndex==1?true:false);
+			rc.DoSelect(rc.CurrentPosIndex==1);
 		}
 	}
 	
@@ -319,8 +317,7 @@ public class NameCreater : BasePanelController
 			Singleton<MenuMessageBox>.ins.Show(Localization.instance.Get("pam_contain_special_word"),string.Empty,UIWidget.Pivot.Center,null,0,E_ModalLayer.System);
 			return;
 		}
-		// Same limit as m_maxCharCount.
-		if(nc.LabelNameInput.text.Length < 1 || nc.LabelNameInput.text.Length > 8)
+		if(nc.LabelNameInput.text.Length < 1 || nc.LabelNameInput.text.Length > m_maxCharCount)
 		{
 			Singleton<MenuMessageBox>.ins.Show(Localization.instance.Get("pam_invalid_length"),string.Empty,UIWidget.Pivot.Center,null,0,E_ModalLayer.System);
 			return;

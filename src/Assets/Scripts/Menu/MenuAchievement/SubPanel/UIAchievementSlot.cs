@@ -41,7 +41,7 @@ namespace Assets.Scripts.Menu.MenuAchievement.SubPanel
         {
             // -4 and -1 are special ids that are treated as hard-coded categories without a
             // configuration lookup.
-            if (achievementID == -4 || achievementID == -1)
+            if (achievementID == (int)HardcodeAchievementID.FinalUpgradeLevel || achievementID == (int)HardcodeAchievementID.DailyActivityForFinalFixedTimeStamp)
             {
                 return true;
             }
@@ -52,12 +52,12 @@ namespace Assets.Scripts.Menu.MenuAchievement.SubPanel
 
         public static AchievementCategory HardcodeCategory(int achievementID)
         {
-            if (achievementID == -4)
+            if (achievementID == (int)HardcodeAchievementID.FinalUpgradeLevel)
             {
                 return AchievementCategory.AchievementForXUpgradeLevel;
             }
 
-            if (achievementID == -1)
+            if (achievementID == (int)HardcodeAchievementID.DailyActivityForFinalFixedTimeStamp)
             {
                 return AchievementCategory.DailyActivityForFixedTimeStamp;
             }
@@ -113,16 +113,16 @@ namespace Assets.Scripts.Menu.MenuAchievement.SubPanel
                 CurrentID = rewardDataList[i].ID;
             }
 
-            InnnerInit();
+            InnerInit();
         }
 
-        private void InnnerInit()
+        private void InnerInit()
         {
             // Ids are padded to three digits, e.g. 7 becomes "Achievement_ID007_TITLE".
             var tmpTitle = Localization.instance.Get(string.Format("Achievement_ID{0:000}_TITLE", CurrentID));
             var tmpDescription = Localization.instance.Get(string.Format("Achievement_ID{0:000}_DESCRIPTION", CurrentID));
             var tmpRewardDescription = Localization.instance.Get(string.Format("Achievement_ID{0:000}_REWARD_DESCRIPTION_EXT", CurrentID));
-            var tmpSubTitle2 = Localization.instance.Get(string.Format("Achievement_ID{0:000}_SUBTITLE_NOTOK", CurrentID));
+            var tmpSubTitleNotOk = Localization.instance.Get(string.Format("Achievement_ID{0:000}_SUBTITLE_NOTOK", CurrentID));
 
             var tmpIconName = string.Empty;
             var tmpConfigure =
@@ -134,7 +134,7 @@ namespace Assets.Scripts.Menu.MenuAchievement.SubPanel
                 tmpIconName = tmpConfigure.Icon;
                 // The special ids take their icon from the configuration but keep the threshold
                 // from earlier and the unformatted description.
-                if (CurrentID != -4 && CurrentID != -1)
+                if (CurrentID != (int)HardcodeAchievementID.FinalUpgradeLevel && CurrentID != (int)HardcodeAchievementID.DailyActivityForFinalFixedTimeStamp)
                 {
                     CurrentDefaultThreshold = tmpConfigure.Parameter1;
                     if (AchievementDragSlotData.HardcodeCategory(CurrentID) == AchievementCategory.DailyActivityForFixedTimeStamp)
@@ -161,9 +161,9 @@ namespace Assets.Scripts.Menu.MenuAchievement.SubPanel
                                 if (rewardConfigure.Reward0Type != -1)
                                 {
                                     isRewardShown = true;
-                                    var tmpAllRewardDescription = Localization.instance.Get(string.Format("Achievement_REWARDID{0:000}_DESCRIPTION", rewardConfigure.Reward0Type));
-                                    tmpAllRewardDescription = string.Format(tmpAllRewardDescription, rewardConfigure.Reward0Value);
-                                    tmpRewardDescription += tmpAllRewardDescription;
+                                    var tmpSingleRewardDescription = Localization.instance.Get(string.Format("Achievement_REWARDID{0:000}_DESCRIPTION", rewardConfigure.Reward0Type));
+                                    tmpSingleRewardDescription = string.Format(tmpSingleRewardDescription, rewardConfigure.Reward0Value);
+                                    tmpRewardDescription += tmpSingleRewardDescription;
                                 }
                                 if (rewardConfigure.Reward1Type != -1)
                                 {
@@ -172,9 +172,9 @@ namespace Assets.Scripts.Menu.MenuAchievement.SubPanel
                                         tmpRewardDescription += ", ";
                                     }
                                     isRewardShown = true;
-                                    var tmpAllRewardDescription = Localization.instance.Get(string.Format("Achievement_REWARDID{0:000}_DESCRIPTION", rewardConfigure.Reward1Type));
-                                    tmpAllRewardDescription = string.Format(tmpAllRewardDescription, rewardConfigure.Reward1Value);
-                                    tmpRewardDescription += tmpAllRewardDescription;
+                                    var tmpSingleRewardDescription = Localization.instance.Get(string.Format("Achievement_REWARDID{0:000}_DESCRIPTION", rewardConfigure.Reward1Type));
+                                    tmpSingleRewardDescription = string.Format(tmpSingleRewardDescription, rewardConfigure.Reward1Value);
+                                    tmpRewardDescription += tmpSingleRewardDescription;
                                 }
                                 if (rewardConfigure.Reward2Type != -1)
                                 {
@@ -182,9 +182,9 @@ namespace Assets.Scripts.Menu.MenuAchievement.SubPanel
                                     {
                                         tmpRewardDescription += ", ";
                                     }
-                                    var tmpAllRewardDescription = Localization.instance.Get(string.Format("Achievement_REWARDID{0:000}_DESCRIPTION", rewardConfigure.Reward2Type));
-                                    tmpAllRewardDescription = string.Format(tmpAllRewardDescription, rewardConfigure.Reward2Value);
-                                    tmpRewardDescription += tmpAllRewardDescription;
+                                    var tmpSingleRewardDescription = Localization.instance.Get(string.Format("Achievement_REWARDID{0:000}_DESCRIPTION", rewardConfigure.Reward2Type));
+                                    tmpSingleRewardDescription = string.Format(tmpSingleRewardDescription, rewardConfigure.Reward2Value);
+                                    tmpRewardDescription += tmpSingleRewardDescription;
                                 }
                                 // Only the first matching reward row is used.
                                 break;
@@ -200,10 +200,10 @@ namespace Assets.Scripts.Menu.MenuAchievement.SubPanel
             {
                 if (AchievementDragSlotData.IsInHardCodeCategory(CurrentID))
                 {
-                    TiggerElement.Set(tmpSubTitle2);
+                    TiggerElement.Set(tmpSubTitleNotOk);
                     SetBackgroundColor(DefaultTop1NotYetBackgroundColor);
                 }
-                else if (CurrentID == 3)
+                else if (CurrentID == (int)HardcodeAchievementID.DailyActivityForMonthlyUser)
                 {
                     if (!Singleton<PlayerInfoManager>.ins.LocalPlayer.profile.IsMonthlyPlayer)
                     {
@@ -212,7 +212,7 @@ namespace Assets.Scripts.Menu.MenuAchievement.SubPanel
                     }
                     else
                     {
-                        TiggerElement.Set(tmpSubTitle2);
+                        TiggerElement.Set(tmpSubTitleNotOk);
                         SetBackgroundColor(DefaultTop2NotYetBackgroundColor);
                     }
                 }
@@ -231,7 +231,7 @@ namespace Assets.Scripts.Menu.MenuAchievement.SubPanel
                 {
                     SetBackgroundColor(DefaultTop1ReadyBackgroundColor);
                 }
-                else if (CurrentID == 3)
+                else if (CurrentID == (int)HardcodeAchievementID.DailyActivityForMonthlyUser)
                 {
                     SetBackgroundColor(DefaultTop2ReadyBackgroundColor);
                 }
@@ -242,7 +242,7 @@ namespace Assets.Scripts.Menu.MenuAchievement.SubPanel
             }
             else if (CurrentState == AchievementDragSlotData.State.Completed)
             {
-                TiggerElement.Set(tmpSubTitle2);
+                TiggerElement.Set(tmpSubTitleNotOk);
                 SetBackgroundColor(DefaultNormalClaimedBackgroundColor);
             }
         }
